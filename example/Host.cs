@@ -1,0 +1,100 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+// The host: builds the scene named by the first argument, runs the frame loop and reads commands.
+public static class Host
+{
+	public static void Main (string[] args)
+	{
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+		Load (args.Length > 0 ? args [0] : "map");
+		Console.WriteLine ("scene " + Scenes.current + "; commands: click CAPTION, key NAME, axis NAME VALUE, frames N, call METHOD [ARGS], show NAME, screen, quit");
+		string line;
+		while ((line = Console.ReadLine ()) != null && !Application.quit_requested) {
+			string[] w = line.Trim ().Split (' ', 2);
+			string arg = w.Length > 1 ? w [1].Trim () : "";
+			try {
+				switch (w [0]) {
+				case "quit": return;
+				case "frames": Frames (int.Parse (arg)); break;
+				case "key": Input.PressKey (Enum.Parse<KeyCode> (arg, true)); Frames (1); break;
+				case "axis": string[] a = arg.Split (' '); Input.SetAxis (a [0], float.Parse (a [1])); Frames (1); break;
+				case "click": if (!Click (arg)) Console.WriteLine ("no button " + arg); break;
+				case "call": Console.WriteLine (CallMethod (arg)); break;
+				case "show": Show (arg); break;
+				case "screen": Console.Write (Screen ()); break;
+				case "": break;
+				default: Console.WriteLine ("unknown command " + w [0]); break;
+				}
+			} catch (Exception e) { Console.WriteLine ("error: " + e.Message); }
+		}
+	}
+
+	public static void Load (string scene)
+	{
+		Engine.UnloadScene ();
+		Scenes.Build (scene);
+		Frames (1);
+	}
+
+	// Runs frames; a level that the game asks for is built before the next frame.
+	public static void Frames (int n)
+	{
+		for (int i = 0; i < n && !Application.quit_requested; i++) {
+			Engine.Frame ();
+			string level = Application.requested_level;
+			if (level != null) {
+				Application.requested_level = null;
+				string scene = Scenes.ForLevel (level);
+				Console.WriteLine ("load level " + level + " -> " + scene);
+				if (scene != null) { Engine.UnloadScene (); Scenes.Build (scene); }
+			}
+		}
+	}
+
+	// Clicks the middle of the drawn button with that caption (or of the button under a label with
+	// that text) and runs two frames: the press in the first, its Update in the second.
+	public static bool Click (string caption)
+	{
+		var drawn = GUI.last_frame;
+		var button = drawn.FirstOrDefault (d => d.kind == "button" && d.text == caption);
+		if (button == null) {
+			var label = drawn.FirstOrDefault (d => d.text == caption);
+			if (label != null) button = drawn.LastOrDefault (d => d.kind == "button" && d.rect.Contains (label.rect.center));
+			if (button != null) button = new GUI.Drawn { rect = new Rect (label.rect.center.x, label.rect.center.y, 0, 0) };
+		}
+		if (button == null) return false;
+		GUI.Click (button.rect.center);
+		Frames (2);
+		return true;
+	}
+
+	public static string Screen () =>
+		string.Concat (GUI.last_frame.Where (d => d.text != "" || d.kind == "button")
+			.Select (d => $"[{d.kind}] {d.text} @{d.rect.x:F0},{d.rect.y:F0}\n"));
+
+	// What the editor's inspector buttons (or SendMessage) do: a public method of the scene's components by name.
+	public static string CallMethod (string text)
+	{
+		string[] w = text.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+		foreach (GameObject g in Engine.Objects.ToList ())
+			foreach (MonoBehaviour m in g.GetComponents<MonoBehaviour> ()) {
+				MethodInfo mi = m.GetType ().GetMethods ().FirstOrDefault (x => x.Name == w [0] && x.GetParameters ().Length == w.Length - 1 && x.DeclaringType.Assembly == m.GetType ().Assembly);
+				if (mi == null) continue;
+				object[] args = mi.GetParameters ().Select ((p, i) => Convert.ChangeType (w [i + 1], p.ParameterType, CultureInfo.InvariantCulture)).ToArray ();
+				return m.GetType ().Name + "." + w [0] + " -> " + (mi.Invoke (m, args) ?? "done");
+			}
+		return "no method " + w [0];
+	}
+
+	static void Show (string name)
+	{
+		GameObject g = Engine.Objects.FirstOrDefault (o => o.name == name);
+		if (!g) { Console.WriteLine ("no object " + name); return; }
+		Console.WriteLine (name + ": " + g.transform.childCount + " children");
+		foreach (Transform t in g.transform) Console.WriteLine ("  " + t.name + " " + t.position);
+	}
+}
