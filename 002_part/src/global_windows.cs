@@ -298,7 +298,7 @@ public class global_windows : MonoBehaviour {
 	}
 	
 	//в зависимости от того, каким окном загружается игра или выбирается в меню окон выбирается определенрый объект
-	public void ActivateWindow(bool _active, int _num, int _time=0,bool _camera=true)
+	public void ActivateWindow(bool _active, int _num, int _time=0,bool b_1=true)
 	{
 		window_num=_num;
 		

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_advisor : MonoBehaviour {
+	public void Activate () {}
+}

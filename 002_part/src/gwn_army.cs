@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_army : MonoBehaviour {
+	public void Activate () {}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_auto_fight : MonoBehaviour {
+	public void Activate () {}
+}

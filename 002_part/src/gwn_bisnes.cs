@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_bisnes : MonoBehaviour {
+	public void Activate () {}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_booty : MonoBehaviour {
+	public void Activate () {}
+}

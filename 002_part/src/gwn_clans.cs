@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_clans : MonoBehaviour {
+	public void Activate () {}
+}

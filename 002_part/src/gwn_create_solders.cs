@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_create_solders : MonoBehaviour {
+	public void Activate () {}
+}

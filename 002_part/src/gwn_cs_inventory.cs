@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_cs_inventory : MonoBehaviour {
+	public void Activate () {}
+}

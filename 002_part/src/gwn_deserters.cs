@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_deserters : MonoBehaviour {
+	public void Activate () {}
+}

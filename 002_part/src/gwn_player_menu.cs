@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_player_menu : MonoBehaviour {
+	public void Activate () {}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_profit : MonoBehaviour {
+	public void Activate () {}
+}

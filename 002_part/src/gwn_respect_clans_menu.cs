@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_respect_clans_menu : MonoBehaviour {
+	public void Activate () {}
+}

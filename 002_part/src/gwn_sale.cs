@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_sale : MonoBehaviour {
+	public void Activate () {}
+}

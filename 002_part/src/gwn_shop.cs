@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_shop : MonoBehaviour {
+	public void Activate () {}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_trade : MonoBehaviour {
+	public void Activate () {}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_trainers : MonoBehaviour {
+	public void Activate () {}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_tribute : MonoBehaviour {
+	public void Activate () {}
+}

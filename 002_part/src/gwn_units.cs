@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_units : MonoBehaviour {
+	public void Activate () {}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gwn_wp_aply : MonoBehaviour {
+	public void Activate () {}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// камера игрока
+public class sc_camera : MonoBehaviour {
+	public sc_arrow arrow;
+}
