@@ -82,9 +82,9 @@ public static class Host
 		string[] w = text.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		foreach (GameObject g in Engine.Objects.ToList ())
 			foreach (MonoBehaviour m in g.GetComponents<MonoBehaviour> ()) {
-				MethodInfo mi = m.GetType ().GetMethods ().FirstOrDefault (x => x.Name == w [0] && x.GetParameters ().Length == w.Length - 1 && x.DeclaringType.Assembly == m.GetType ().Assembly);
+				MethodInfo mi = m.GetType ().GetMethods ().FirstOrDefault (x => x.Name == w [0] && x.GetParameters ().Count (p => !p.IsOptional) <= w.Length - 1 && x.GetParameters ().Length >= w.Length - 1 && x.DeclaringType.Assembly == m.GetType ().Assembly);
 				if (mi == null) continue;
-				object[] args = mi.GetParameters ().Select ((p, i) => Convert.ChangeType (w [i + 1], p.ParameterType, CultureInfo.InvariantCulture)).ToArray ();
+				object[] args = mi.GetParameters ().Select ((p, i) => i + 1 < w.Length ? Convert.ChangeType (w [i + 1], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray ();
 				return m.GetType ().Name + "." + w [0] + " -> " + (mi.Invoke (m, args) ?? "done");
 			}
 		return "no method " + w [0];

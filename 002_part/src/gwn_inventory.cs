@@ -232,6 +232,7 @@ private int current_inventory;
 	// The take and take-off branches edit script_info.inventory by index, and this view is set to
 	// that same list.
 	inventory.objects = script_info.inventory;
-	script_windows.SelectObject(0, inventory.objects, 0);
+	// Back from confirmation 9 (apply set) the chosen entry stays selected, for the removal on apply.
+	script_windows.SelectObject(0, inventory.objects, script_windows.apply ? script_windows.select_index : 0);
 	}
 }

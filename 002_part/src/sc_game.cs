@@ -141,7 +141,8 @@ public class sc_game : MonoBehaviour {
 			s_new.health_max = unit.health;
 			if (_kind == 1)
 				man.gameObject.AddComponent<sc_bot_town>().script_man = s_new;
-			if (_fight && !_player)
+			//a man of no team (worker, trader) does not fight
+			if (_fight && !_player && _team >= 0)
 				man.gameObject.AddComponent<sc_bot_new>();
 		}
 		units.Add(man);

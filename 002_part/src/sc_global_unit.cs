@@ -20,6 +20,7 @@ public class sc_global_unit : MonoBehaviour {
 
 	void Start () {
 		script_info = GameObject.Find ("Info").GetComponent<sc_info> ();
+		color = script_info.clan [global_unit.clan].color;
 		GameObject.Find ("Game").GetComponent<sc_global_game> ().unit.Add (transform);
 	}
 

@@ -32,10 +32,12 @@ public class sc_player : MonoBehaviour {
 		set { script_info.max_inventory = value; }
 	}
 
-	//visual: the local scenes show the money in their windows, so there is nothing more to show
+	//visual: the local scenes show the money in their windows, so there is nothing more to show.
+	//Stored at once: a door takes its fee after the save, just before the next scene.
 	public void AddMoney(int _money, bool _visual)
 	{
 		money += _money;
+		PlayerPrefs.SetInt("money", money);
 	}
 
 	public void AddSatiety(int _satiety)

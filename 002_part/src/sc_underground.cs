@@ -54,8 +54,17 @@ public class sc_underground : MonoBehaviour {
 		if (bet > 0 && bet_team == _winner)
 			script_game.script_player.AddMoney(bet * 2, true);
 		bet = 0;
-		if (fighter[_winner])
-			fighter[_winner].GetComponent<sc_man_new>().Invoke("Cheer", 1f);
+		Transform _w = fighter[_winner];
+		if (_w) {
+			_w.GetComponent<sc_man_new>().Invoke("Cheer", 1f);
+			//бот-победитель не ищет нового врага (игрока) и уходит с арены
+			if (_w.GetComponent<sc_bot_new>()) {
+				Destroy(_w.GetComponent<sc_bot_new>());
+				script_game.units.Remove(_w);
+				script_game.team_units[_w.GetComponent<sc_man_new>().team]._transform.Remove(_w);
+				Destroy(_w.gameObject, 3f);
+			}
+		}
 		script_game.Save();
 	}
 }

@@ -44,7 +44,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool isKinematic, useGravity = true;
-		public float mass = 1;
+		public float mass = 1, drag;
 	}
 
 	public struct RaycastHit
@@ -107,7 +107,7 @@ namespace UnityEngine
 		internal static void Step ()
 		{
 			foreach (Rigidbody r in Engine.Objects.Where (g => g.activeInHierarchy).SelectMany (g => g.GetComponents<Rigidbody> ()).ToList ())
-				if (!r.isKinematic) r.transform.position += r.velocity * Time.deltaTime;
+				if (!r.isKinematic) { r.transform.position += r.velocity * Time.deltaTime; r.velocity /= 1 + r.drag * Time.deltaTime; }
 			List<Collider> all = Colliders ().ToList ();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)> ();
 			foreach (Collider t in all.Where (c => c.isTrigger))
