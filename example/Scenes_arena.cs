@@ -9,6 +9,7 @@ public static partial class Scenes
 	static void Arena ()
 	{
 		LocalScene s = Local ();
+		s.game.fight = true;
 		s.language.language = 1;
 		s.game.CreateUnit (null, 0, 0, new Vector3 (0, 0, -20), Vector3.zero, true, 0, 0, true);
 		Transform arena = Obj ("Arena").transform, p0 = Obj ("point 0", arena, -4).transform, p1 = Obj ("point 1", arena, 4).transform;

@@ -49,6 +49,7 @@ public static partial class Scenes
 	static void Fight (bool armies)
 	{
 		LocalScene s = Local ();
+		s.game.fight = true;
 		Transform prefabs = Obj ("Prefabs").transform;
 		prefabs.gameObject.SetActive (false);
 		GameObject cat = Obj ("catapult", prefabs);

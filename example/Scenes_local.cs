@@ -30,13 +30,13 @@ public static partial class Scenes
 		Box (Obj ("Ground", null, 0, -1, 0), new Vector3 (1000, 2, 1000));
 		s.ui = Obj ("UI").transform;
 		// the input controls: the man's, spectator's and horse's sets, the defence buttons, fire, joystick, bar
-		Transform inp = Obj ("Input", s.ui).transform;
+		Transform inp = Obj ("Input", s.ui).transform, line = Obj ("bar_line", inp).transform;
 		s.input = Add<sc_input> (inp.gameObject, ("input_man", Obj ("input_man", inp).transform), ("input_cpectator", Obj ("input_cpectator", inp).transform),
 			("input_horse", Obj ("input_horse", inp).transform), ("input_buttons2", Obj ("input_buttons2", inp).transform),
 			("ui_but_defence1", Obj ("but_defence1", inp).transform), ("ui_but_defence2", Obj ("but_defence2", inp).transform),
 			("ui_but_dismount", Obj ("but_dismount", inp).transform), ("but_fire", Obj ("but_fire", inp, 0.85f, 0.7f).AddComponent<gui_fire_button> ()),
-			("joystick", Obj ("joystick", inp, 0.1f, 0.7f).AddComponent<gui_joystick> ()), ("bar", Obj ("bar", inp).transform),
-			("bar_tarhsform", Obj ("bar_line", inp).transform), ("text_bar", Widget<gui_text> ("text_bar", inp, 0.4f, 0.9f, 0.2f, 0.05f)));
+			("joystick", Obj ("joystick", inp, 0.1f, 0.7f).AddComponent<gui_joystick> ()), ("bar", Obj ("bar", line).transform),
+			("bar_tarhsform", line), ("text_bar", Widget<gui_text> ("text_bar", line, 0.4f, 0.9f, 0.2f, 0.05f)));
 		s.input.opt_button = new [] { s.input.but_fire.transform, s.input.joystick.transform };
 		GameObject game = Obj ("Game");
 		s.player = Add<sc_player> (game, ("script_info", s.info), ("script_input", s.input));

@@ -39,8 +39,7 @@ public static partial class Scenes
 		// the player starts where the bed's and the worker's zones meet (nothing here walks him)
 		Transform[] sp = { Obj ("spawn_player 0", null, 1).transform, Obj ("spawn_player 1", null, 1, 0, 1).transform };
 		Add<sc_door_trigger> (Obj ("door", null, -5, 1, 0), ("point", sp [0])).gameObject.AddComponent<BoxCollider> ().isTrigger = true;
-		// no spawn_man: CreateUnit gives men of team 0 the battle AI, and here the player is of team 1
-		Add<sc_home> (Obj ("Home"), ("buttons", new gui_button [0]), ("spawn_man", new Transform [0]), ("spawn_player", sp),
+		Add<sc_home> (Obj ("Home"), ("buttons", new gui_button [0]), ("spawn_man", new [] { Obj ("spawn_man 0", null, 8, 0, 4).transform, Obj ("spawn_man 1", null, 8, 0, -4).transform }), ("spawn_player", sp),
 			("spawn_work", Obj ("spawn_work", null, 3).transform), ("script_game", s.game), ("language", s.language), ("script_windows", s.win),
 			("hit_area", new [] { Zone ("zone bed", 0, 0), Zone ("zone work", 2, 0) }),
 			("button", new [] { LocButton ("", s.ui, 0.3f, 0.85f), LocButton ("", s.ui, 0.55f, 0.85f) }));

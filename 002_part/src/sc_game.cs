@@ -12,6 +12,8 @@ public class sc_game : MonoBehaviour {
 	public Transform squad_catapult;
 
 	public bool pause;
+	//режим боя (бой, арена): боты сражаются
+	public bool fight;
 	//бой перезапускается: юниты убраны
 	public bool restart;
 
@@ -113,7 +115,7 @@ public class sc_game : MonoBehaviour {
 
 	/// <summary>
 	/// Makes a man in code: a BoxCollider and sc_man; in a town (_kind 1) sc_bot_town walking with
-	/// sc_man_new; in a fight sc_man_new and, unless he is the player, sc_bot_new. _unit null takes
+	/// sc_man_new; with _fight sc_man_new and, in fight mode (fight), unless he is the player, sc_bot_new. _unit null takes
 	/// clan _clan's unit _type. He joins units and team_units[_team] (_team -1: no team).
 	/// </summary>
 	public Transform CreateUnit(ClassGlobalUnit _unit, int _clan, int _type, Vector3 _position, Vector3 _euler, bool _player, int _team, int _kind, bool _fight)
@@ -141,8 +143,7 @@ public class sc_game : MonoBehaviour {
 			s_new.health_max = unit.health;
 			if (_kind == 1)
 				man.gameObject.AddComponent<sc_bot_town>().script_man = s_new;
-			//a man of no team (worker, trader) does not fight
-			if (_fight && !_player && _team >= 0)
+			if (fight && !_player)
 				man.gameObject.AddComponent<sc_bot_new>();
 		}
 		units.Add(man);
