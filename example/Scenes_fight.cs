@@ -86,6 +86,7 @@ public static partial class Scenes
 			("script_windows", s.win), ("script_gate", gate));
 		// serialized lists are never null in Unity
 		s.win.global_unit_0 = s.win.global_unit_1 = new List<ClassGlobalMapUnit> ();
+		s.game.script_fight = fight;
 
 		// the squad menu (sc_squad_controll shows it) with the three squads of the player's soldiers
 		Transform sq = Obj ("SquadMenu", s.ui).transform;

@@ -2,14 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // The global map's scene: the base (Info, Game, language, the window hub and its menu bar, the lords,
-// a town) and the windows of issue 3. Windows by owner (the scene files that add them):
-// M1 (this file): 0 gwn_player_menu, 1 gwn_clans, 72 gwn_army, 63 gwn_profit, 36 gwn_advisor (the menu
+// a town) and the windows of issue 3. Windows by the scene file that adds them:
+// this file: 0 gwn_player_menu, 1 gwn_clans, 72 gwn_army, 63 gwn_profit, 36 gwn_advisor (the menu
 //   bar's targets), 3 gwn_dialog (the lord dialog), 5 gwn_fight_set, 11 gwn_units (DialogFunction 3, 5),
 //   9 and 12 gwn_help, global_windows.help_simple gwn_help_simple.
-// M2 (MapWindows2): gwn_flags, 68 gwn_gocastle, gwn_info, 15 gwn_inventory, 29 gwn_king, 24 gwn_level,
-//   gwn_mail, 31 gwn_war_peace; free numbers 40-49.
-// M3 (MapWindows3): gwn_many_units, gwn_map, gwn_menu, gwn_menu_difficulty, gwn_menu_st, gwn_menu_town
-//   (8, 10), 2 gwn_units_town, the army lists; free numbers 50-59.
+// Scenes_map2 (MapWindows2) and Scenes_map3 (MapWindows3): the windows of issue 4, listed at their tops.
 public class MapScene { public global_windows gw; public sc_info info; public sc_global_game game; public sc_global_player player; public sc_language language; public sc_global_unit lord, lord2; public sc_global_build town; public Transform[] window; public Transform ui; }
 
 public static partial class Scenes

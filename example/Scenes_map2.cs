@@ -13,11 +13,11 @@ public static partial class Scenes
 		for (int i = 0; i < n; i++) r [i] = Widget<T> (name + " " + i, w, x, y + i * 0.08f, width, 0.06f);
 		return r;
 	}
-	// the window's component with its fields, and the hub, Info, Game and language where it has such fields
+	// the window's component with its fields, and the hub, Info, Game, language and player where it has such fields
 	static T MapWin<T> (MapScene m, Transform w, params (string, object)[] f) where T : Component
 	{
 		T c = Add<T> (w.gameObject, f);
-		foreach (var (k, v) in new (string, object)[] { ("script_windows", m.gw), ("script_info", m.info), ("script_game", m.game), ("language", m.language) })
+		foreach (var (k, v) in new (string, object)[] { ("script_windows", m.gw), ("script_info", m.info), ("script_game", m.game), ("language", m.language), ("script_player", m.player) })
 			if (typeof (T).GetField (k, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) != null) Set (c, k, v);
 		return c;
 	}
@@ -26,7 +26,7 @@ public static partial class Scenes
 	{
 		// the castles of the clans, and the lord's own will (gwn_gocastle sends him)
 		m.info.clan [1].building.Add (new ClassBuilding { point = m.town.transform });
-		m.info.clan [2].building.Add (new ClassBuilding { index = 1, point = Obj ("Castle", null, -30, 0, 30).transform });
+		m.info.clan [2].building.Add (new ClassBuilding { point = Obj ("Castle", null, -30, 0, 30).transform });
 		if (!m.lord2.GetComponent<sc_global_bot> ()) m.lord2.gameObject.AddComponent<sc_global_bot> ();
 		// the player's flag and icon show their textures on a material
 		foreach (Renderer r in m.lord.GetComponentsInChildren<Renderer> ()) r.sharedMaterial ??= new Material ();

@@ -6,16 +6,12 @@ using UnityEngine;
 // the town menus' other targets 16, 33, 44, 46, 52, 55, 58 show a title.
 public static partial class Scenes
 {
-	// the window's component: its buttons in columns of 7, the hub, Info, Game, language and player where it has
-	// such fields, and the given fields
+	// the window's component (MapWin) with its buttons in columns of 7
 	static T MapWin3<T> (MapScene m, int n, string buttons, params (string, object)[] fields) where T : Component
 	{
-		T c = m.window [n].gameObject.AddComponent<T> ();
+		T c = MapWin<T> (m, m.window [n], fields);
 		string[] b = buttons.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		for (int i = 0; i < b.Length; i++) Set (c, b [i], Widget<gui_button2> (b [i], m.window [n], 0.6f + i / 7 * 0.2f, 0.15f + i % 7 * 0.08f, 0.18f, 0.06f));
-		foreach (var f in new (string, object)[] { ("script_windows", m.gw), ("script_info", m.info), ("script_game", m.game), ("language", m.language), ("script_player", m.player) })
-			try { Set (c, f.Item1, f.Item2); } catch (ArgumentException) { }
-		foreach (var f in fields) Set (c, f.Item1, f.Item2);
 		return c;
 	}
 	static gui_label MapLab3 (Transform w, string name, float x, float y, float width = 0.25f) => Widget<gui_label> (name, w, x, y, width, 0.06f);

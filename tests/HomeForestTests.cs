@@ -67,7 +67,7 @@ public class HomeTests : LocalTest
 		Load ("home");
 		Assert.Equal (GameObject.Find ("spawn_player 0").transform.position, Player.position);
 		Frames (100);
-		// the worker (no team) does not fight
+		// fight mode is off: the home men (team 0) do not attack the player (team 1)
 		Assert.Equal (500, Player.GetComponent<sc_man_new> ().health);
 		Time.timeScale = 0.5f;
 		Frames (1);
@@ -126,14 +126,12 @@ public class ForestTests : LocalTest
 {
 	static sc_forest2 Forest => One<sc_forest2> ();
 	static Transform Cam => GameObject.Find ("Camera").transform;
-	static void Still () => Scenes.Set (Engine.Objects.Single (o => o.name == "deer").GetComponent<sc_animal> (), "speed", 0f);
 	static float Flat (Transform a) => Vector2.Distance (new Vector2 (a.position.x, a.position.z), new Vector2 (Cam.position.x, Cam.position.z));
 
 	[Fact]
 	public void Animals_appear_30_from_the_camera_up_to_the_cap_and_taken_items_show_and_save ()
 	{
 		Load ("forest");
-		Still ();
 		Frames (3000);
 		// the cap is "mans_town" + 3; a try is made while the list holds no more than that
 		Assert.Equal (4, Forest.animals.Count);
@@ -169,7 +167,6 @@ public class ForestTests : LocalTest
 	{
 		PlayerPrefs.SetInt ("mans_town", 7);
 		Load ("forest");
-		Still ();
 		GameObject oak = GameObject.Find ("oak");
 		oak.GetComponent<BoxCollider> ().size = new Vector3 (100, 10, 100);
 		Frames (1500);
@@ -232,19 +229,13 @@ public class HuntTests : LocalTest
 		Frames (1);
 		Assert.Equal ((1300, 0, 1300), (Info.money, score.score, PlayerPrefs.GetInt ("money")));
 		Assert.Equal (1, PlayerPrefs.GetInt ("save"));
-	}
-
-	[Fact]
-	public void Score_under_5_pays_nothing_and_a_jump_past_5_pays_once ()
-	{
-		Load ("hunt");
-		sc_object_score score = One<sc_object_score> ();
+		// under 5 pays nothing; a jump past 5 pays once
 		score.score = 4;
 		Frames (5);
-		Assert.Equal (1000, Info.money);
+		Assert.Equal (1300, Info.money);
 		score.score = 7;
 		Frames (5);
-		Assert.Equal ((1300, 0), (Info.money, score.score));
+		Assert.Equal ((1600, 0), (Info.money, score.score));
 	}
 
 	[Fact]

@@ -225,9 +225,10 @@ public class MapMenusTests : SceneTest
 		Click ("Oath");
 		Frames (1);
 		Assert.Equal ((9, 1), (m.gw.window_num, m.gw.help_index));
+		PlayerPrefs.SetInt ("lord_throne1", 1);
 		Click ("OK");
 		Frames (1);
-		Assert.Equal ((8, 1, 0, 0, false), (m.gw.window_num, m.lord.global_unit.clan, m.info.throne, m.info.lord_support, m.gw.apply));
+		Assert.Equal ((8, 1, 0, 0, false, false), (m.gw.window_num, m.lord.global_unit.clan, m.info.throne, m.info.lord_support, m.gw.apply, PlayerPrefs.HasKey ("lord_throne1")));
 		Assert.InRange (m.info.clan [0].respect [1], 15, 24);
 		Assert.Contains (m.lord.global_unit, m.info.clan [1].global_unit);
 		Frames (1);

@@ -80,14 +80,15 @@ public class MapTests : SceneTest
 		Key (KeyCode.R);
 		Assert.Equal (0, PlayerPrefs.GetInt ("save"));
 
-		// crown, dethrone (two thirds of the money over 10000 go), warlord and back
+		// crown (the clan's king steps down), dethrone (two thirds of the money over 10000 go), warlord and back
 		Image king = Field<Button> (m.gw, "button_king_ui").image;
 		Sprite[] icons = m.gw.icons_but_king;
 		Assert.Equal (icons [0], king.sprite);
+		m.lord2.NewClan (0);
 		m.gw.apply_index = 4;
 		m.gw.apply = true;
 		Frames (2);
-		Assert.Equal ((1, 11, 12, false), (m.lord.global_unit.king, m.gw.help_index, m.gw.window_num, m.gw.apply));
+		Assert.Equal ((1, 0, 11, 12, false), (m.lord.global_unit.king, m.lord2.global_unit.king, m.gw.help_index, m.gw.window_num, m.gw.apply));
 		Assert.Equal (icons [1], king.sprite);
 		m.info.money = 30000;
 		m.gw.apply_index = 5;
@@ -223,6 +224,16 @@ public class MapTests : SceneTest
 		Open (3);
 		Click ("Back");
 		Assert.False (m.window [3].gameObject.activeSelf);
+
+		// an entry with a function forks: DialogDoubleFunction (1) is false for a warlord, so the next entry shows
+		gwn_dialog d = m.window [3].GetComponent<gwn_dialog> ();
+		ClassDialog E (int text, int function) => new ClassDialog { text = text, function = function, button = new ClassDialogButton [0] };
+		Scenes.Set (d, "dialog", new [] { E (1, 1), E (2, 0) });
+		Open (3);
+		Assert.Equal ("Tell me of your deeds", Field<gui_box> (d, "gui_text").text);
+		m.lord.global_unit.king = 0;
+		Open (3);
+		Assert.Equal ("Greetings. What brings you here?", Field<gui_box> (d, "gui_text").text);
 	}
 
 	[Fact]

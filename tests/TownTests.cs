@@ -265,6 +265,13 @@ public class TownTests : SceneTest
 		Click ("Pay the debt");
 		Assert.Equal (1000 - 15 - 40, Info.money);
 		Assert.Equal (10, man.dialog_want_recruit);
+		// the army is saved, with the money paid, once the window is closed and time runs
+		Click ("Back");
+		Frames (1);
+		Click ("Back");
+		Frames (5);
+		Assert.Equal (945, PlayerPrefs.GetInt ("money"));
+		Assert.Contains ("\"clan\":4,\"type\":5", PlayerPrefs.GetString ("global_unit0"));
 	}
 
 	[Fact]
@@ -300,8 +307,11 @@ public class TownTests : SceneTest
 		Assert.False (Open (1));
 		Assert.Equal (995, Info.money);
 		Assert.Equal (new [] { 120, 120, 420 }, new [] { p.satiety, p.stamina, p.script_man.health });
-		Assert.Equal (120, PlayerPrefs.GetInt ("satiety"));
-		Assert.Equal (995, PlayerPrefs.GetInt ("money"));
+		// saved: a new start reads it back
+		Restart ();
+		Load ("interior");
+		p = One<sc_player> ();
+		Assert.Equal (new [] { 120, 120, 420, 995 }, new [] { p.satiety, p.stamina, p.script_man.health, Info.money });
 	}
 
 	[Fact]

@@ -30,12 +30,12 @@ public class sc_catapult : MonoBehaviour {
 		}
 		else {
 			ClassTransformList _siege = script_game.team_siege[_t];
+			if (target_enemy && target_enemy.death)
+				target_enemy = null;
 			if (!target_enemy && _siege._transform.Count > 0)
 				target_enemy = _siege._transform[Random.Range(0, _siege._transform.Count)].GetComponent<sc_siege>();
 			if (target_enemy)
 				target_enemy.health -= 200;
-			if (target_enemy && target_enemy.death)
-				target_enemy = null;
 		}
 	}
 }

@@ -772,7 +772,6 @@ public class sc_fight : MonoBehaviour {
         // from slot 0.
         input_canvas_ob.gameObject.SetActive(false);
         script_game.Restart();
-        Invoke("AddUnits", 1f);
         FU_all_0.Clear();
         FU_all_1.Clear();
         fight_sit[0].count = 0;

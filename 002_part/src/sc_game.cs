@@ -32,6 +32,8 @@ public class sc_game : MonoBehaviour {
 	public sc_language language;
 	public sc_player script_player;
 	public sc_info script_info;
+	//бой сцены: после Restart снова выводит юнитов
+	public sc_fight script_fight;
 
 	// Use this for initialization
 	void Start () {
@@ -140,7 +142,6 @@ public class sc_game : MonoBehaviour {
 			s_new.type = _type;
 			s_new.team = _team;
 			s_new.health = unit.health;
-			s_new.health_max = unit.health;
 			if (_kind == 1)
 				man.gameObject.AddComponent<sc_bot_town>().script_man = s_new;
 			if (fight && !_player)
@@ -158,7 +159,8 @@ public class sc_game : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Clears the scene for a new battle: every unit leaves it and the lists.
+	/// Clears the scene for a new battle: every unit leaves it and the lists; a second later the
+	/// battle brings its units in again.
 	/// </summary>
 	public void Restart()
 	{
@@ -171,5 +173,6 @@ public class sc_game : MonoBehaviour {
 		for (int i = 0; i < team_units.Length; i++)
 			team_units[i]._transform.Clear();
 		player = null;
+		script_fight.Invoke("AddUnits", 1f);
 	}
 }

@@ -4,7 +4,6 @@ using UnityEngine;
 [Serializable]
 public class ClassBuilding
 {
-	public int index;
 	public Transform point;
 }
 

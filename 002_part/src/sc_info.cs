@@ -93,19 +93,12 @@ public class sc_info : MonoBehaviour {
 		PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") + 5);
 	}
 
-	//king: 0 - лорд, 1 - король, 2 - воевода. В клане один король: прежний становится лордом,
-	//а ушедшего с трона сменяет сильнейший лорд клана
+	//king: 0 - лорд, 1 - король, 2 - воевода. В клане один король: прежний становится лордом
 	public void SetKing (sc_global_unit unit, int king) {
 		ClassGlobalMapUnit u = unit.global_unit;
 		List<ClassGlobalMapUnit> lords = clan[u.clan].global_unit;
-		if (king == 1) {
+		if (king == 1)
 			for (int i = 0; i < lords.Count; i++) if (lords[i].king == 1) lords[i].king = 0;
-		} else if (u.king == 1) {
-			ClassGlobalMapUnit next = null;
-			for (int i = 0; i < lords.Count; i++)
-				if (lords[i] != u && (next == null || lords[i].unit_count > next.unit_count)) next = lords[i];
-			if (next != null) next.king = 1;
-		}
 		u.king = king;
 	}
 

@@ -8,7 +8,6 @@ public class sc_man_new : MonoBehaviour {
 	public int type;
 	public int team;
 	public int health;
-	public int health_max;
 	public sc_fight script_fight;
 	public ClassFU fight_unit;
 	private sc_game script_game;
@@ -17,12 +16,6 @@ public class sc_man_new : MonoBehaviour {
 		script_game = GameObject.Find("Game").GetComponent<sc_game>();
 	}
 
-	void Start () {
-		if (health_max == 0) {
-			health_max = unit.health;
-			health = health_max;
-		}
-	}
 	//урон; _attacker получает _exp опыта за убийство
 	public void Damage(int _damage, Vector3 _dir, int _type, sc_man_new _attacker, int _exp) {
 		if (health <= 0)

@@ -50,17 +50,15 @@ public class windows : MonoBehaviour {
 	/// <summary>
 	/// Opens (or, with _active false, closes) window _num; every other window is switched off.
 	/// While it is open the game is paused and time runs at _time, or at window_sit[_num].time when
-	/// _time is 0 (0 stops the scene). The camera stays on if _camera or window_sit[_num]._camera;
-	/// _input hides the input controls too. The callers pass (_camera, _pause, _input) = (false, true, false).
+	/// _time is 0 (0 stops the scene); the camera stays on only if window_sit[_num]._camera.
+	/// The callers always pass (false, true, false) for the last three.
 	/// </summary>
 	public void ActivateWindow(bool _active, int _num, int _time, bool _camera, bool _pause, bool _input)
 	{
-		script_game.pause = _active && _pause;
-		Time.timeScale = script_game.pause ? (_time > 0 ? _time : window_sit[_num].time) : 1;
+		script_game.pause = _active;
+		Time.timeScale = _active ? (_time > 0 ? _time : window_sit[_num].time) : 1;
 		// при закрытии камера всегда включается
-		script_game._camera.gameObject.SetActive(!_active || _camera || window_sit[_num]._camera);
-		if (_input)
-			script_input.gameObject.SetActive(!_active);
+		script_game._camera.gameObject.SetActive(!_active || window_sit[_num]._camera);
 		// Only the first component found in this order gets Activate.
 		for (int i = 0; i < window.Length; i++) {
 			if (i == _num) {
