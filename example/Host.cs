@@ -11,7 +11,7 @@ public static class Host
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		Load (args.Length > 0 ? args [0] : "map");
-		Console.WriteLine ("scene " + Scenes.current + "; commands: click CAPTION, key NAME, axis NAME VALUE, frames N, call METHOD [ARGS], show NAME, screen, quit");
+		Console.WriteLine ("scene " + Scenes.current + "; commands: click CAPTION, key NAME, axis NAME VALUE, frames N, call METHOD [ARGS], set OBJECT FIELD VALUE, show NAME, screen, quit");
 		string line;
 		while ((line = Console.ReadLine ()) != null && !Application.quit_requested) {
 			string[] w = line.Trim ().Split (' ', 2);
@@ -25,6 +25,7 @@ public static class Host
 				case "click": if (!Click (arg)) Console.WriteLine ("no button " + arg); break;
 				case "call": Console.WriteLine (CallMethod (arg)); break;
 				case "show": Show (arg); break;
+				case "set": Console.WriteLine (SetField (arg)); break;
 				case "screen": Console.Write (Screen ()); break;
 				case "": break;
 				default: Console.WriteLine ("unknown command " + w [0]); break;
@@ -84,16 +85,37 @@ public static class Host
 			foreach (MonoBehaviour m in g.GetComponents<MonoBehaviour> ()) {
 				MethodInfo mi = m.GetType ().GetMethods ().FirstOrDefault (x => x.Name == w [0] && x.GetParameters ().Count (p => !p.IsOptional) <= w.Length - 1 && x.GetParameters ().Length >= w.Length - 1 && x.DeclaringType.Assembly == m.GetType ().Assembly);
 				if (mi == null) continue;
-				object[] args = mi.GetParameters ().Select ((p, i) => i + 1 < w.Length ? Convert.ChangeType (w [i + 1], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray ();
+				object[] args = mi.GetParameters ().Select ((p, i) => i + 1 < w.Length ? Value (w [i + 1], p.ParameterType) : p.DefaultValue).ToArray ();
 				return m.GetType ().Name + "." + w [0] + " -> " + (mi.Invoke (m, args) ?? "done");
 			}
 		return "no method " + w [0];
 	}
 
+	// A typed value; an array as a comma list.
+	static object Value (string text, Type t) => t.IsArray
+		? text.Split (',').Select (x => Value (x, t.GetElementType ())).ToArray () is object[] a ? (object)ToArray (a, t.GetElementType ()) : null
+		: Convert.ChangeType (text, t, CultureInfo.InvariantCulture);
+	static Array ToArray (object[] a, Type t) { Array r = Array.CreateInstance (t, a.Length); Array.Copy (a, r, a.Length); return r; }
+
+	// The inspector while the game runs: sets a field of a component of the named object.
+	static string SetField (string text)
+	{
+		string[] w = text.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+		GameObject g = Engine.Objects.FirstOrDefault (o => o.name == w [0]);
+		foreach (MonoBehaviour m in g ? g.GetComponents<MonoBehaviour> () : new MonoBehaviour[0]) {
+			FieldInfo f = m.GetType ().GetField (w [1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (f != null) { f.SetValue (m, Value (w [2], f.FieldType)); return m.GetType ().Name + "." + w [1] + " = " + w [2]; }
+		}
+		return "no field " + w [1] + " on " + w [0];
+	}
+
 	static void Show (string name)
 	{
 		GameObject g = Engine.Objects.FirstOrDefault (o => o.name == name);
-		if (!g) { Console.WriteLine ("no object " + name); return; }
+		if (!g) {
+			foreach (GameObject o in Engine.Objects.Where (o => o.name.StartsWith (name))) Console.WriteLine (o.name + " " + o.transform.position);
+			return;
+		}
 		Console.WriteLine (name + ": " + g.transform.childCount + " children");
 		foreach (Transform t in g.transform) Console.WriteLine ("  " + t.name + " " + t.position);
 	}
