@@ -200,20 +200,16 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime => Engine.frame_time;
-		public static float fixedDeltaTime = Engine.frame_time;
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale = 1;
 		public static int frameCount { get; private set; }
 		internal static void Advance ()
 		{
 			deltaTime = Engine.frame_time * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += Engine.frame_time;
 			frameCount++;
 		}
-		internal static void Reset () { deltaTime = 0; time = 0; realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+		internal static void Reset () { deltaTime = 0; time = 0; timeScale = 1; frameCount = 0; }
 	}
 
 	public static class Application
@@ -221,8 +217,6 @@ namespace UnityEngine
 		// What the game asked of the host: the scene to load next, and whether to quit.
 		public static string requested_level;
 		public static bool quit_requested;
-		public static string loadedLevelName = "";
-		public static bool isMobilePlatform => false;
 		public static void LoadLevel (string name) { requested_level = name; }
 		public static void LoadLevel (int index) { requested_level = index.ToString (); }
 		public static void Quit () { quit_requested = true; }
@@ -233,13 +227,10 @@ namespace UnityEngine
 	{
 		public static int width { get; private set; } = 1280;
 		public static int height { get; private set; } = 720;
-		public static void SetResolution (int w, int h, bool fullscreen) { width = w; height = h; }
 	}
 
 	public static class Debug
 	{
 		public static void Log (object message) => Console.Error.WriteLine (message);
-		public static void LogWarning (object message) => Console.Error.WriteLine (message);
-		public static void LogError (object message) => Console.Error.WriteLine (message);
 	}
 }

@@ -7,21 +7,12 @@ using System.Linq;
 namespace UnityEngine
 {
 	public class GUIStyleState { public Color textColor = Color.white; public Texture2D background; }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public class Font : Object { }
 
 	public class GUIStyle
 	{
 		public GUIStyleState normal = new GUIStyleState (), hover = new GUIStyleState (), active = new GUIStyleState ();
 		public float fixedWidth, fixedHeight;
 		public int fontSize;
-		public Font font;
-		public FontStyle fontStyle;
-		public TextAnchor alignment;
-		public bool wordWrap, richText = true;
-		public GUIStyle () { }
-		public GUIStyle (GUIStyle s) { normal = s.normal; fixedWidth = s.fixedWidth; fixedHeight = s.fixedHeight; fontSize = s.fontSize; alignment = s.alignment; wordWrap = s.wordWrap; }
 		public static implicit operator GUIStyle (string name) => new GUIStyle ();
 	}
 
@@ -39,7 +30,6 @@ namespace UnityEngine
 		public static Event current { get; } = new Event ();
 	}
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
 	public static class GUI
 	{
@@ -54,7 +44,6 @@ namespace UnityEngine
 		public static GUISkin skin = new GUISkin ();
 		public static int depth;
 		public static bool enabled = true, changed;
-		public static Matrix4x4 matrix = Matrix4x4.identity;
 
 		// The host's part: a click (or a held press, for repeat buttons) at this screen point in the next frame.
 		public static void Click (Vector2 p, bool held = false) { click = p; hold = held; Event.current.mousePosition = p; }
@@ -92,7 +81,6 @@ namespace UnityEngine
 		public static void Box (Rect r, Texture t) => Record ("box", r, "");
 		public static void Box (Rect r, Texture t, GUIStyle style) => Record ("box", r, "");
 		public static void DrawTexture (Rect r, Texture t) => Record ("texture", r, "");
-		public static void DrawTexture (Rect r, Texture t, ScaleMode m) => Record ("texture", r, "");
 		public static bool Button (Rect r, string text) { Record ("button", r, text); return Hit (r, false); }
 		public static bool Button (Rect r, string text, GUIStyle style) { Record ("button", r, text); return Hit (r, false); }
 		public static bool Button (Rect r, Texture t) { Record ("button", r, ""); return Hit (r, false); }
@@ -112,7 +100,5 @@ namespace UnityEngine
 			return scroll;
 		}
 		public static void EndScrollView () { if (views.Count > 0) views.Pop (); }
-		public static void BeginGroup (Rect position) { Rect s = Screen (position); views.Push ((new Vector2 (s.x, s.y), s)); }
-		public static void EndGroup () => EndScrollView ();
 	}
 }

@@ -21,11 +21,9 @@ namespace UnityEngine
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public static class Input
@@ -46,13 +44,7 @@ namespace UnityEngine
 		public static bool GetKey (KeyCode k) => held.Contains (k);
 		public static bool GetKeyDown (KeyCode k) => pressed.Contains (k);
 		public static bool GetKeyUp (KeyCode k) => pressed.Contains (k);
-		public static bool GetMouseButton (int b) => GetKey (KeyCode.Mouse0 + b);
-		public static bool GetMouseButtonDown (int b) => GetKeyDown (KeyCode.Mouse0 + b);
-		public static bool GetMouseButtonUp (int b) => GetKeyUp (KeyCode.Mouse0 + b);
 		public static Touch[] touches => touch_list;
-		public static int touchCount => touch_list.Length;
-		public static Touch GetTouch (int i) => touch_list [i];
-		public static float GetAxisRaw (string name) => GetAxis (name);
 		public static float GetAxis (string name)
 		{
 			if (axes.TryGetValue (name, out float v)) return v;
@@ -80,7 +72,6 @@ namespace UnityEngine
 		public static void Save () => File.WriteAllText (FilePath, JsonSerializer.Serialize (Data));
 		public static bool HasKey (string key) => Data.ContainsKey (key);
 		public static void DeleteKey (string key) { Data.Remove (key); Save (); }
-		public static void DeleteAll () { Data.Clear (); Save (); }
 		public static void SetInt (string key, int v) => Set (key, v);
 		public static void SetFloat (string key, float v) => Set (key, v);
 		public static void SetString (string key, string v) => Set (key, v);

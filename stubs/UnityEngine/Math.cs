@@ -14,7 +14,6 @@ namespace UnityEngine
 		public float sqrMagnitude => x * x + y * y;
 		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Distance (Vector2 a, Vector2 b) => (a - b).magnitude;
-		public static Vector2 Lerp (Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
 		public static Vector2 operator + (Vector2 a, Vector2 b) => new Vector2 (a.x + b.x, a.y + b.y);
 		public static Vector2 operator - (Vector2 a, Vector2 b) => new Vector2 (a.x - b.x, a.y - b.y);
 		public static Vector2 operator - (Vector2 a) => new Vector2 (-a.x, -a.y);
@@ -50,7 +49,6 @@ namespace UnityEngine
 		public float magnitude => (float)Math.Sqrt (x * x + y * y + z * z);
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public Vector3 normalized => Normalize (this);
-		public void Normalize () { this = Normalize (this); }
 		public static Vector3 Normalize (Vector3 v) { float m = v.magnitude; return m > 1e-5f ? v / m : zero; }
 		public static float Distance (Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static float Dot (Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
@@ -58,11 +56,6 @@ namespace UnityEngine
 		public static Vector3 Scale (Vector3 a, Vector3 b) => new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
 		public static Vector3 MoveTowards (Vector3 a, Vector3 b, float d) { Vector3 v = b - a; float m = v.magnitude; return m <= d || m == 0 ? b : a + v / m * d; }
-		public static float Angle (Vector3 a, Vector3 b)
-		{
-			float d = (float)Math.Sqrt (a.sqrMagnitude * b.sqrMagnitude);
-			return d < 1e-15f ? 0 : (float)Math.Acos (Mathf.Clamp (Dot (a, b) / d, -1, 1)) * Mathf.Rad2Deg;
-		}
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator - (Vector3 a) => new Vector3 (-a.x, -a.y, -a.z);
@@ -118,7 +111,6 @@ namespace UnityEngine
 			return v + t * q.w + Vector3.Cross (u, t);
 		}
 		public static float Dot (Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-		public static float Angle (Quaternion a, Quaternion b) => (float)Math.Acos (Math.Min (Math.Abs (Dot (a, b)), 1f)) * 2 * Mathf.Rad2Deg;
 		public static Quaternion LookRotation (Vector3 forward) => LookRotation (forward, Vector3.up);
 		public static Quaternion LookRotation (Vector3 forward, Vector3 up)
 		{
@@ -137,7 +129,6 @@ namespace UnityEngine
 			if (axis.sqrMagnitude < 1e-10f) { axis = Vector3.Cross (Vector3.right, from); if (axis.sqrMagnitude < 1e-10f) axis = Vector3.Cross (Vector3.up, from); }
 			return AngleAxis ((float)Math.Acos (Mathf.Clamp (d, -1, 1)) * Mathf.Rad2Deg, axis);
 		}
-		public static Quaternion Slerp (Quaternion a, Quaternion b, float t) => Lerp (a, b, t);
 		public static Quaternion Lerp (Quaternion a, Quaternion b, float t)
 		{
 			t = Mathf.Clamp01 (t);
@@ -145,11 +136,6 @@ namespace UnityEngine
 			Quaternion q = new Quaternion (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t);
 			float m = (float)Math.Sqrt (Dot (q, q));
 			return new Quaternion (q.x / m, q.y / m, q.z / m, q.w / m);
-		}
-		public static Quaternion RotateTowards (Quaternion a, Quaternion b, float maxDegrees)
-		{
-			float angle = Angle (a, b);
-			return angle <= maxDegrees || angle == 0 ? b : Slerp (a, b, maxDegrees / angle);
 		}
 		public static bool operator == (Quaternion a, Quaternion b) => Dot (a, b) > 0.999999f;
 		public static bool operator != (Quaternion a, Quaternion b) => !(a == b);
@@ -160,11 +146,6 @@ namespace UnityEngine
 	public struct Matrix4x4
 	{
 		public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33;
-		public float this [int r, int c] {
-			get { return c switch { 0 => Row (r).x, 1 => Row (r).y, 2 => Row (r).z, _ => Row (r).w }; }
-		}
-		(float x, float y, float z, float w) Row (int r) => r switch {
-			0 => (m00, m01, m02, m03), 1 => (m10, m11, m12, m13), 2 => (m20, m21, m22, m23), _ => (m30, m31, m32, m33) };
 		public static Matrix4x4 identity => new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 };
 		public static Matrix4x4 TRS (Vector3 p, Quaternion q, Vector3 s)
 		{
@@ -184,7 +165,6 @@ namespace UnityEngine
 		static Matrix4x4 FromArray (float[] r) => new Matrix4x4 { m00 = r [0], m01 = r [1], m02 = r [2], m03 = r [3], m10 = r [4], m11 = r [5], m12 = r [6], m13 = r [7],
 			m20 = r [8], m21 = r [9], m22 = r [10], m23 = r [11], m30 = r [12], m31 = r [13], m32 = r [14], m33 = r [15] };
 		public Vector3 MultiplyPoint3x4 (Vector3 p) => new Vector3 (m00 * p.x + m01 * p.y + m02 * p.z + m03, m10 * p.x + m11 * p.y + m12 * p.z + m13, m20 * p.x + m21 * p.y + m22 * p.z + m23);
-		public Vector3 MultiplyPoint (Vector3 p) => MultiplyPoint3x4 (p);
 		public Vector3 MultiplyVector (Vector3 v) => new Vector3 (m00 * v.x + m01 * v.y + m02 * v.z, m10 * v.x + m11 * v.y + m12 * v.z, m20 * v.x + m21 * v.y + m22 * v.z);
 		public Matrix4x4 inverse {
 			get {
@@ -217,13 +197,10 @@ namespace UnityEngine
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public const float Infinity = float.PositiveInfinity;
-		public const float Epsilon = float.Epsilon;
 		public static float Abs (float f) => Math.Abs (f);
 		public static int Abs (int i) => Math.Abs (i);
 		public static float Min (float a, float b) => a < b ? a : b;
 		public static int Min (int a, int b) => a < b ? a : b;
-		public static float Max (float a, float b) => a > b ? a : b;
-		public static int Max (int a, int b) => a > b ? a : b;
 		public static float Clamp (float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp (int v, int min, int max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01 (float v) => Clamp (v, 0, 1);
@@ -232,19 +209,11 @@ namespace UnityEngine
 		public static float Sin (float f) => (float)Math.Sin (f);
 		public static float Cos (float f) => (float)Math.Cos (f);
 		public static float Tan (float f) => (float)Math.Tan (f);
-		public static float Atan2 (float y, float x) => (float)Math.Atan2 (y, x);
 		public static float Sqrt (float f) => (float)Math.Sqrt (f);
-		public static float Pow (float f, float p) => (float)Math.Pow (f, p);
-		public static float Sign (float f) => f >= 0 ? 1 : -1;
 		public static float Floor (float f) => (float)Math.Floor (f);
 		public static float Ceil (float f) => (float)Math.Ceiling (f);
-		public static float Round (float f) => (float)Math.Round (f);
-		public static int FloorToInt (float f) => (int)Math.Floor (f);
-		public static int CeilToInt (float f) => (int)Math.Ceiling (f);
 		public static int RoundToInt (float f) => (int)Math.Round (f);
 		public static float Repeat (float t, float length) => Clamp (t - Floor (t / length) * length, 0, length);
-		public static float DeltaAngle (float a, float b) { float d = Repeat (b - a, 360); return d > 180 ? d - 360 : d; }
-		public static bool Approximately (float a, float b) => Math.Abs (b - a) < Math.Max (1e-6f * Math.Max (Math.Abs (a), Math.Abs (b)), 1e-6f);
 	}
 
 	public struct Color
@@ -257,11 +226,8 @@ namespace UnityEngine
 		public static Color red => new Color (1, 0, 0);
 		public static Color green => new Color (0, 1, 0);
 		public static Color blue => new Color (0, 0, 1);
-		public static Color yellow => new Color (1, 0.92f, 0.016f);
 		public static Color cyan => new Color (0, 1, 1);
-		public static Color magenta => new Color (1, 0, 1);
 		public static Color gray => new Color (0.5f, 0.5f, 0.5f);
-		public static Color grey => gray;
 		public static Color clear => new Color (0, 0, 0, 0);
 		public static Color Lerp (Color x, Color y, float t) { t = Mathf.Clamp01 (t); return new Color (x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t); }
 		public static Color operator * (Color c, float d) => new Color (c.r * d, c.g * d, c.b * d, c.a * d);
@@ -290,8 +256,6 @@ namespace UnityEngine
 		public Vector2 position => new Vector2 (x, y);
 		public Vector2 size => new Vector2 (width, height);
 		public Vector2 center => new Vector2 (x + width / 2, y + height / 2);
-		public float xMin => x;
-		public float yMin => y;
 		public float xMax => x + width;
 		public float yMax => y + height;
 		public bool Contains (Vector2 p) => p.x >= x && p.x < x + width && p.y >= y && p.y < y + height;
@@ -302,7 +266,6 @@ namespace UnityEngine
 	{
 		public Vector3 origin, direction;
 		public Ray (Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint (float d) => origin + direction * d;
 	}
 
 	public struct LayerMask
@@ -323,6 +286,5 @@ namespace UnityEngine
 		public static int Range (int min, int max) => max <= min ? min : rnd.Next (min, max);
 		public static float Range (float min, float max) => min + (float)rnd.NextDouble () * (max - min);
 		public static float value => (float)rnd.NextDouble ();
-		public static Vector2 insideUnitCircle { get { float a = Range (0, 2 * Mathf.PI), r = Mathf.Sqrt (value); return new Vector2 (Mathf.Cos (a) * r, Mathf.Sin (a) * r); } }
 	}
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
 		public static bool operator != (Object a, Object b) => !(a == b);
 		public override bool Equals (object o) => o is Object ob ? this == ob : o == null && !this;
 		public override int GetHashCode () => RuntimeHelpers.GetHashCode (this);
-		public int GetInstanceID () => RuntimeHelpers.GetHashCode (this);
 		public override string ToString () => name;
 
 		public static T Instantiate<T> (T original) where T : Object => (T)Engine.Clone (original);
@@ -76,7 +75,6 @@ namespace UnityEngine
 			active_self = value;
 			if (was != activeInHierarchy) Engine.ActiveChanged (this, !was);
 		}
-		public bool CompareTag (string t) => tag == t;
 		public T AddComponent<T> () where T : Component => (T)AddComponent (typeof (T));
 		public Component AddComponent (Type type)
 		{
@@ -105,7 +103,6 @@ namespace UnityEngine
 		}
 		public static GameObject Find (string name) => Engine.objects.FirstOrDefault (g => !g.destroyed && g.name == name && g.activeInHierarchy);
 		public static GameObject FindWithTag (string tag) => Engine.objects.FirstOrDefault (g => !g.destroyed && g.tag == tag && g.activeInHierarchy);
-		public static GameObject[] FindGameObjectsWithTag (string tag) => Engine.objects.Where (g => !g.destroyed && g.tag == tag && g.activeInHierarchy).ToArray ();
 	}
 
 	public class Component : Object
@@ -121,7 +118,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T> () => game_object.GetComponentInChildren<T> ();
 		public T[] GetComponentsInChildren<T> (bool includeInactive = false) => game_object.GetComponentsInChildren<T> (includeInactive);
 		public Component[] GetComponentsInChildren (Type type) => game_object.GetComponentsInChildren (type);
-		public bool CompareTag (string t) => game_object.tag == t;
 	}
 
 	public class Behaviour : Component
@@ -135,18 +131,15 @@ namespace UnityEngine
 				if (this is MonoBehaviour m && m.awoken && gameObject.activeInHierarchy) Engine.Call (m, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
 		public void Invoke (string methodName, float time) => Engine.invokes.Add (new Engine.Invocation { target = this, method = methodName, time = Time.time + time });
-		public void InvokeRepeating (string methodName, float time, float repeat) => Engine.invokes.Add (new Engine.Invocation { target = this, method = methodName, time = Time.time + time, repeat = repeat });
 		public void CancelInvoke () => Engine.invokes.RemoveAll (i => i.target == this);
 		public void CancelInvoke (string methodName) => Engine.invokes.RemoveAll (i => i.target == this && i.method == methodName);
 		public bool IsInvoking (string methodName) => Engine.invokes.Any (i => i.target == this && i.method == methodName);
-		public static void print (object message) => Debug.Log (message);
 	}
 
 	public class Transform : Component, IEnumerable
@@ -188,7 +181,6 @@ namespace UnityEngine
 		public Transform root => _parent ? _parent.root : this;
 		public int childCount => children.Count;
 		public Transform GetChild (int i) => children [i];
-		public int GetSiblingIndex () => _parent ? _parent.children.IndexOf (this) : 0;
 		public Transform Find (string n)
 		{
 			Transform t = this;
@@ -199,7 +191,6 @@ namespace UnityEngine
 			return t;
 		}
 		public IEnumerator GetEnumerator () => children.ToList ().GetEnumerator ();
-		public bool IsChildOf (Transform p) => this == p || (_parent && _parent.IsChildOf (p));
 
 		public Matrix4x4 localToWorldMatrix {
 			get {
@@ -227,25 +218,18 @@ namespace UnityEngine
 		public Vector3 TransformPoint (Vector3 p) => localToWorldMatrix.MultiplyPoint3x4 (p);
 		public Vector3 InverseTransformPoint (Vector3 p) => worldToLocalMatrix.MultiplyPoint3x4 (p);
 		public Vector3 TransformDirection (Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection (Vector3 d) => Quaternion.Inverse (rotation) * d;
 		public void Translate (Vector3 d) => position += TransformDirection (d);
 		public void Translate (float x, float y, float z) => Translate (new Vector3 (x, y, z));
-		public void Rotate (Vector3 e) => localRotation = local_rotation * Quaternion.Euler (e);
-		public void Rotate (float x, float y, float z) => Rotate (new Vector3 (x, y, z));
 		public void LookAt (Transform t) => LookAt (t.position);
 		public void LookAt (Vector3 p) => rotation = Quaternion.LookRotation (p - position);
 	}
 
 	public class RectTransform : Transform
 	{
-		public Vector2 anchorMin, anchorMax, anchoredPosition, sizeDelta;
+		public Vector2 anchorMin, anchorMax;
 	}
 
 	[AttributeUsage (AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage (AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage (AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent (Type t) { } }
-	[AttributeUsage (AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute (string h) { } }
-	[AttributeUsage (AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute (float min, float max) { } }
-	[AttributeUsage (AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute (string t) { } }
 }

@@ -37,14 +37,13 @@ namespace UnityEngine
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh;
-		public bool convex;
 	}
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool isKinematic, useGravity = true;
-		public float mass = 1, drag;
+		public bool isKinematic;
+		public float drag;
 	}
 
 	public struct RaycastHit
@@ -54,7 +53,6 @@ namespace UnityEngine
 		public float distance { get; set; }
 		public Collider collider { get; set; }
 		public Transform transform => collider ? collider.transform : null;
-		public Rigidbody rigidbody => collider ? collider.GetComponent<Rigidbody> () : null;
 	}
 
 	public static class Physics

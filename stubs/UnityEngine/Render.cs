@@ -10,15 +10,11 @@ namespace UnityEngine
 	public class Texture2D : Texture { public Texture2D (int w, int h) { width = w; height = h; } public Texture2D () { } }
 	public class Sprite : Object { public Texture2D texture; }
 	public class AudioClip : Object { public float length; }
-	public class Shader : Object { public static Shader Find (string n) => new Shader { name = n }; }
 
 	public class Material : Object
 	{
 		readonly Dictionary<string, object> values = new Dictionary<string, object> ();
-		public Shader shader;
 		public Material () { }
-		public Material (Shader s) { shader = s; }
-		public Material (Material m) { shader = m.shader; foreach (var v in m.values) values [v.Key] = v.Value; }
 		T Get<T> (string n) => values.TryGetValue (n, out object v) ? (T)v : default;
 		public Color color { get { return values.ContainsKey ("_Color") ? GetColor ("_Color") : Color.white; } set { SetColor ("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture ("_MainTex"); } set { SetTexture ("_MainTex", value); } }
@@ -41,9 +37,7 @@ namespace UnityEngine
 		public int subMeshCount { get { return sub.Count; } set { while (sub.Count < value) sub.Add (new int[0]); if (sub.Count > value) sub.RemoveRange (value, sub.Count - value); } }
 		public int[] triangles { get { return sub.SelectMany (s => s).ToArray (); } set { sub = new List<int[]> { value }; } }
 		public int[] GetTriangles (int i) => sub [i];
-		public void SetTriangles (int[] t, int i) { subMeshCount = Math.Max (subMeshCount, i + 1); sub [i] = t; }
 		public void RecalculateBounds () { }
-		public void RecalculateNormals () { }
 	}
 
 	public class MeshFilter : Component
@@ -74,8 +68,6 @@ namespace UnityEngine
 		LOD[] lods = new LOD[0];
 		public int lodCount => lods.Length;
 		public void SetLODS (LOD[] l) { lods = l; }
-		public void SetLODs (LOD[] l) { lods = l; }
-		public LOD[] GetLODs () => lods;
 		public void RecalculateBounds () { }
 	}
 
@@ -114,37 +106,28 @@ namespace UnityEngine
 	public static class RenderSettings
 	{
 		public static Material skybox;
-		public static float fogStartDistance, fogEndDistance;
-		public static bool fog;
-		public static Color fogColor, ambientLight;
+		public static float fogStartDistance;
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake;
 		public bool isPlaying { get; private set; }
 		// Every clip played at a point, for the host to read.
 		public static readonly List<AudioClip> played_at_point = new List<AudioClip> ();
 		public void Play () { isPlaying = true; }
 		public void Stop () { isPlaying = false; }
-		public void PlayOneShot (AudioClip c) { isPlaying = true; }
 		public static void PlayClipAtPoint (AudioClip c, Vector3 p) => played_at_point.Add (c);
 	}
 
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> values = new Dictionary<string, object> ();
-		public float speed = 1;
 		public void SetInteger (string n, int v) => values [n] = v;
 		public int GetInteger (string n) => values.TryGetValue (n, out object v) ? (int)v : 0;
-		public void SetBool (string n, bool v) => values [n] = v;
-		public bool GetBool (string n) => values.TryGetValue (n, out object v) && (bool)v;
 		public void SetFloat (string n, float v) => values [n] = v;
 		public float GetFloat (string n) => values.TryGetValue (n, out object v) ? (float)v : 0;
-		public void SetTrigger (string n) => values [n] = true;
-		public void Play (string state) => values ["state"] = state;
 	}
 
 	public static class Gizmos
