@@ -89,13 +89,13 @@ public class sc_global_game : MonoBehaviour {
 		Time.timeScale = active ? time : 1;
 	}
 
-	// Armour (defence false) sums info[0] of the items in slots of types 0-2 and 6; defence adds
-	// the shield (type 3).
+	// Armour (defence false) sums info[0] of the worn items of types 0-2 and 6; defence sums the
+	// shields (types 3 and 10), as sc_game does.
 	public int CalculateArmor (ClassGlobalUnit unit, bool defence) {
 		int sum = 0;
 		for (int i = 0; i < unit.armor.Length; i++) {
 			ClassObject obj = script_info.objects [unit.armor [i].value [0]];
-			if (unit.armor [i].value [0] > 0 && (obj.type < 3 || obj.type == 6 || (defence && obj.type == 3))) {
+			if (unit.armor [i].value [0] > 0 && (defence ? obj.type == 3 || obj.type == 10 : obj.type < 3 || obj.type == 6)) {
 				sum += (int)obj.info [0];
 			}
 		}
