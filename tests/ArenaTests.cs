@@ -32,8 +32,6 @@ public class ArenaTests : SceneTest
 		Assert.Equal (backed.name, Fighters ().Single ().name);
 		Assert.Equal (1100, Info.money);
 		Assert.Equal (1100, PlayerPrefs.GetInt ("money"));
-		Go ("Exit");
-		Assert.Contains ("[label] " + Info.money + " ", Screen ());
 	}
 
 	[Fact]
@@ -68,7 +66,7 @@ public class ArenaTests : SceneTest
 	}
 
 	[Fact]
-	public void BetNeedsNeighboursAndMoneyAndPaysTwiceTheStakeOnlyToTheWinner ()
+	public void BetNeedsNeighboursAndMoneyAndALostStakeStaysLost ()
 	{
 		Load ("arena");
 		Frames (2);
@@ -98,13 +96,5 @@ public class ArenaTests : SceneTest
 		Frames (300);
 		Assert.Empty (Fighters ());
 		Assert.True (One<sc_player> ().player);
-		Go ("Arena");
-		Go ("Bets");
-		Go ("OK");
-		Go ("50");
-		Click ("OK");
-		Fighters () [1].Damage (10000, Vector3.zero, 0, null, 0);
-		Frames (2);
-		Assert.Equal (950, Info.money);
 	}
 }

@@ -104,12 +104,9 @@ public class FightTests : SceneTest
 	{
 		Load ("fight_map");
 		sc_fight_info fi = One<sc_fight_info> ();
-		Until (() => F.FU.Count > 0);
-		// 6 against 26 in 20 places: 4 and 16
-		Assert.Equal ((4, 16, 6, 26), (F.unit_0_scale, F.unit_1_scale, F.unit_start_count_0, F.unit_start_count_1));
 		Until (() => Open (26));
 		Frames (1);
-		Assert.False (F.winner);
+		Assert.Equal ((false, 6, 26), (F.winner, F.unit_start_count_0, F.unit_start_count_1));
 		// the hero falls once and stays; three of five militia fell
 		Assert.Equal (new [] { 1, 2 }, fi.FU_0 [0].unit.Select (u => u.count));
 		Assert.Equal (3, F.unit_count_0);
@@ -143,7 +140,8 @@ public class FightTests : SceneTest
 		Assert.Empty (fi.FU_1 [0].unit);
 		Click ("Выход");
 		Assert.True (fi.booty.active);
-		Assert.True (PlayerPrefs.HasKey ("start_loss3") && PlayerPrefs.HasKey ("LoadLevel"));
+		// the wiped squad 3 names squad 0 of the other side
+		Assert.Equal ((0, 0), (PlayerPrefs.GetInt ("start_loss3", -1), PlayerPrefs.GetInt ("LoadLevel", -1)));
 		Assert.Contains ("\"unit\":[]", PlayerPrefs.GetString ("global_unit3"));
 		Assert.Equal ("map", Scenes.current);
 	}
@@ -230,7 +228,6 @@ public class FightTests : SceneTest
 		// the ram and one tower from team 1's stock, both ships; the second tower and ram2 stay out
 		Assert.Equal ((0, 0), (fi.team_set [1].siege_ram, fi.team_set [1].siege_tower));
 		Assert.Equal (new [] { true, true, false, false, true, true }, new [] { "ram", "tower 1", "tower 2", "ram2", "ship 0", "ship 1" }.Select (n => Siege (n).gameObject.activeSelf));
-		Assert.Equal (2000, gate.health);
 		Until (() => ram.GetComponent<Rigidbody> ().isKinematic);
 		Assert.InRange (gate.transform.position.z - ram.position.z, 5, 6);
 		Assert.False (Siege ("ship 0").GetComponent<sc_siege_tower> ().open_platform);

@@ -116,7 +116,7 @@ public class HomeTests : LocalTest
 		// without contact a kept object is dropped after a second
 		door.hit_object = Player;
 		Frames (45);
-		Assert.NotNull (door.hit_object);
+		Assert.Same (Player, door.hit_object);
 		Frames (10);
 		Assert.Null (door.hit_object);
 	}
@@ -184,7 +184,7 @@ public class ForestTests : LocalTest
 		Cam.position = new Vector3 (0, 2, 200);
 		Frames (1500);
 		Assert.False (first);
-		Assert.False (One<sc_game> ().animals.Contains (first));
+		Assert.DoesNotContain (One<sc_game> ().animals, a => a == first);
 		Assert.All (Forest.animals, a => Assert.Equal (30, Flat (a), 3));
 	}
 

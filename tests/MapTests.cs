@@ -148,11 +148,9 @@ public class MapTests : SceneTest
 		m.gw.CheckTask ();
 		Assert.True (check.activeSelf);
 
-		global_windows old = m.gw;
-		m.gw.LoadLevel (0);
-		Assert.Equal ((1f, 0), (Time.timeScale, PlayerPrefs.GetInt ("LoadLevel")));
-		Frames (1);
-		Assert.NotSame (old, Scenes.map.gw);
+		m.gw.ActivateWindow (true, 72);
+		m.gw.LoadLevel (6);
+		Assert.Equal ((1f, 6, "Loading"), (Time.timeScale, PlayerPrefs.GetInt ("LoadLevel"), Application.requested_level));
 	}
 
 	[Fact]

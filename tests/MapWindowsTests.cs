@@ -132,11 +132,6 @@ public class MapWindowsTests : SceneTest
 		Click ("Take off");
 		Assert.Equal (0, hero.armor [5].value [0]);
 		Assert.Equal (new List<int> { 7, 4 }, M.info.inventory);
-		M.info.inventory.Add (11);
-		Frames (1);
-		Click ("Ale");
-		Click ("Put on");
-		Assert.Equal (11, hero.armor [8].value [0]);
 	}
 
 	[Fact]

@@ -50,7 +50,7 @@ private List<gui_button2> button = new List<gui_button2>();
 	{
 	button[i].down_pressed = false;
 	var b = dialog[index].button[i];
-	// The function runs first: it may open another window (3, 5, 7, 8).
+	// The function runs first: functions 3, 5, 7 and 8 may open another window.
 	int answer = b.function > 0 ? script_windows.DialogFunction(b.function) : 0;
 	if (b.dialog > 0) LoadDialog(b.dialog);
 	if (answer > 0) gui_text.text = language.lord_answer.language[language.language].text[answer];

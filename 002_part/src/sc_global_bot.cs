@@ -8,7 +8,7 @@ public class ClassBuilding
 }
 
 /// <summary>
-/// A lord's own will on the global map; the player can send it to a building.
+/// The bot of a lord's army on the global map: GoToBuild sends the army to a building.
 /// </summary>
 public class sc_global_bot : MonoBehaviour {
 	public void GoToBuild (ClassBuilding build) {

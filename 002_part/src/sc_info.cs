@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The saved state of the game (object "Info"): the player's standing and items, clans, items,
+/// The saved state of the game (object "Info"): the player's standing and inventory, clans, items,
 /// banners and the armies. Tables come from Resources/sc_info, the player's state from PlayerPrefs.
 /// </summary>
 public class sc_info : MonoBehaviour {
