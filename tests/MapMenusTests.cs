@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -124,10 +123,10 @@ public class MapMenusTests : SceneTest
 		new GameObject ("FightInfo");
 		Open (50);
 		Assert.Equal (0f, Time.timeScale);
-		TextWriter out0 = Console.Out, log = new StringWriter ();
-		Console.SetOut (log);
-		try { Click ("Main menu"); } finally { Console.SetOut (out0); }
-		Assert.Contains ("load level Loading", log.ToString ());
+		// Engine frames, not the host's: the request for the Loading scene stays to be read.
+		GUI.Click (GUI.last_frame.First (d => d.text == "Main menu").rect.center);
+		Engine.Frames (2);
+		Assert.Equal ("Loading", Application.requested_level);
 		Assert.Equal ((-1, 1f), (PlayerPrefs.GetInt ("LoadLevel"), Time.timeScale));
 		Assert.Null (GameObject.Find ("FightInfo"));
 	}
