@@ -41,13 +41,9 @@ public static partial class Scenes
 		GameObject game = Obj ("Game");
 		s.player = Add<sc_player> (game, ("script_info", s.info), ("script_input", s.input));
 		s.game = Add<sc_game> (game, ("_camera", s.cam), ("language", s.language), ("script_player", s.player), ("script_info", s.info));
-		s.window = new Transform [30];
+		s.window = Windows (s.ui, 30);
 		ClassGWSit[] sit = new ClassGWSit [30];
-		for (int i = 0; i < 30; i++) {
-			s.window [i] = Obj ("window " + i, s.ui).transform;
-			s.window [i].gameObject.SetActive (false);
-			sit [i] = new ClassGWSit ();
-		}
+		for (int i = 0; i < 30; i++) sit [i] = new ClassGWSit ();
 		s.win = Add<windows> (Obj ("Windows", s.ui), ("window", s.window), ("window_sit", sit), ("script_input", s.input),
 			("script_player", s.player), ("language", s.language), ("script_game", s.game));
 		// the help popup (win_helpbox), shown over the windows

@@ -57,11 +57,9 @@ public static partial class Scenes
 		GameObject game = Obj ("Game");
 		m.gw = game.AddComponent<global_windows> ();
 		m.game = Add<sc_global_game> (game, ("script_info", m.info), ("script_unit", m.lord), ("script_windows", m.gw), ("language", m.language));
-		m.window = new Transform [73];
+		m.window = Windows (m.ui, 73);
 		ClassGWSit[] sit = new ClassGWSit [73];
 		for (int i = 0; i < 73; i++) {
-			m.window [i] = Obj ("window " + i, m.ui).transform;
-			m.window [i].gameObject.SetActive (false);
 			// The map stops under a window; the army lists (2, 11) and inventory (15) keep time 1 without camera, the Map (1) has none.
 			bool list = i == 2 || i == 11 || i == 15;
 			sit [i] = new ClassGWSit { time = list ? 1 : 0, _camera = !list && i != 1 };
