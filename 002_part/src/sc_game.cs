@@ -79,7 +79,7 @@ public class sc_game : MonoBehaviour {
 
 	/// <summary>
 	/// One soldier of clan/type joins the player's army (script_info.global_unit[0]), in his stack if
-	/// there is one. false when the army is full. Saved 0.1 s later, after the caller takes the price.
+	/// there is one. false when the army is full. The caller takes the price and saves.
 	/// </summary>
 	public bool AddSolder(int _clan, int _type)
 	{
@@ -95,7 +95,6 @@ public class sc_game : MonoBehaviour {
 		}
 		stack.count++;
 		army.ColculateSolders();
-		Invoke("Save", 0.1f);
 		return true;
 	}
 

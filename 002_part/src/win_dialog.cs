@@ -218,6 +218,7 @@ public class win_dialog : MonoBehaviour
                     {
                         script_windows.script_man_talk.dialog_want_recruit = 10;
                         script_info.AddMoney(-price);
+                        script_game.Save();
                         i = 5;
                     }
                     else
@@ -243,6 +244,7 @@ public class win_dialog : MonoBehaviour
                 {
                     script_windows.script_man_talk.dialog_want_recruit = 10;
                     script_info.AddMoney(-(num2 + script_windows.script_man_talk.dialog_dept));
+                    script_game.Save();
                     i = 5;
                 }
                 else
