@@ -21,7 +21,7 @@ public static class Host
 				case "quit": return;
 				case "frames": Frames (int.Parse (arg)); break;
 				case "key": Input.PressKey (Enum.Parse<KeyCode> (arg, true)); Frames (1); break;
-				case "axis": string[] a = arg.Split (' '); Input.SetAxis (a [0], float.Parse (a [1])); Frames (1); break;
+				case "axis": int k = arg.LastIndexOf (' '); Input.SetAxis (arg [..k], float.Parse (arg [(k + 1)..])); Frames (1); break;
 				case "click": if (!Click (arg)) Console.WriteLine ("no button " + arg); break;
 				case "call": Console.WriteLine (CallMethod (arg)); break;
 				case "show": Show (arg); break;
@@ -113,10 +113,11 @@ public static class Host
 	{
 		GameObject g = Engine.Objects.FirstOrDefault (o => o.name == name);
 		if (!g) {
-			foreach (GameObject o in Engine.Objects.Where (o => o.name.StartsWith (name))) Console.WriteLine (o.name + " " + o.transform.position);
+			foreach (GameObject o in Engine.Objects.Where (o => o.name.StartsWith (name))) Console.WriteLine (o.name + " " + Place (o.transform));
 			return;
 		}
 		Console.WriteLine (name + ": " + g.transform.childCount + " children");
-		foreach (Transform t in g.transform) Console.WriteLine ("  " + t.name + " " + t.position);
+		foreach (Transform t in g.transform) Console.WriteLine ("  " + t.name + " " + Place (t));
 	}
+	static string Place (Transform t) => t.position + " " + t.eulerAngles;
 }

@@ -100,10 +100,10 @@ public static partial class Scenes
 		return inv;
 	}
 
-	// The goods shop (19): the stock handed over by the trader or the doctor.
-	static win_shop_goods ShopGoods (LocalScene s)
+	// The goods shop (19): the stock handed over by the trader or the doctor; on 4, the armourer's category.
+	static win_shop_goods ShopGoods (LocalScene s, int n = 19, string title = "Goods")
 	{
-		Transform w = LocWin (s, 19, "Goods");
+		Transform w = LocWin (s, n, title);
 		return Add<win_shop_goods> (w.gameObject, ("button_back", LocButton ("Back", w, 0.55f, 0.7f)), ("button_buy", LocButton ("buy", w, 0.25f, 0.7f)),
 			("money", LocLabel ("money", w, 0.25f, 0.6f)), ("inventory", Grid (s, w)), ("script_windows", s.win), ("language", s.language), ("script_player", s.player), ("script_info", s.info));
 	}
@@ -146,7 +146,8 @@ public static partial class Scenes
 		Closed (s, 22);
 		Closed (s, 23);
 		win_shop_goods shop = ShopGoods (s);
-		foreach (var (n, t) in new [] { (4, "Armour"), (7, "Sale"), (18, "Healing") }) LocWin (s, n, t);
+		Set (ShopGoods (s, 4, "Armour"), "sh_objects", true);
+		foreach (var (n, t) in new [] { (7, "Sale"), (18, "Healing") }) LocWin (s, n, t);
 		Door (s, "door bar", -1, 0, 0.05f, 1, 1, 0, 0);
 		Door (s, "door armourer", -1, 1, 0.25f, 2, 2, 0, 0);
 		Door (s, "door doctor", -1, -1, 0.45f, 6, 3, 0, 0);

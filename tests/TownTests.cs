@@ -158,7 +158,8 @@ public class TownTests : SceneTest
 		Frames (1);
 		Assert.Contains ("Hello, traveller.", Screen ());
 		Click ("Tell about me");
-		Frames (1);
+		// the old buttons, destroyed in Update, are gone before that frame draws
+		Assert.DoesNotContain ("Join my army", Screen ());
 		Assert.Contains ("Thanks, I will tell everyone about you.", Screen ());
 		Assert.Equal (3, Info.fame);
 		Click ("Back");
@@ -227,6 +228,8 @@ public class TownTests : SceneTest
 		// Guard: price_index 3, level 2: 3 * 2 * 5 / 2 = 15
 		Assert.Equal (joined ? 985 : money, Info.money);
 		Assert.Equal (army + (joined ? 1 : 0), Info.global_unit [0].unit_count);
+		// stored at once, while the talk window stops time
+		Assert.Equal (joined ? 985 : 0, PlayerPrefs.GetInt ("money"));
 		if (!joined) return;
 		Assert.Contains (Info.global_unit [0].unit, u => u.clan == 4 && u.type == 5);
 		Click ("Back");
@@ -265,17 +268,12 @@ public class TownTests : SceneTest
 		Click ("Pay the debt");
 		Assert.Equal (1000 - 15 - 40, Info.money);
 		Assert.Equal (10, man.dialog_want_recruit);
-		// the army is saved, with the money paid, once the window is closed and time runs
-		Click ("Back");
-		Frames (1);
-		Click ("Back");
-		Frames (5);
 		Assert.Equal (945, PlayerPrefs.GetInt ("money"));
 		Assert.Contains ("\"clan\":4,\"type\":5", PlayerPrefs.GetString ("global_unit0"));
 	}
 
 	[Fact]
-	public void Armourer_categories_open_window_4_with_their_items_and_sale_opens_7 ()
+	public void Armourer_categories_open_window_4_that_sells_their_items_and_sale_opens_7 ()
 	{
 		Load ("interior");
 		Frames (10);
@@ -284,8 +282,12 @@ public class TownTests : SceneTest
 		Frames (1);
 		Click ("Armour");
 		Assert.True (Open (4));
-		Assert.Equal (new [] { 2 }, Win.sh_objects);
 		Assert.Equal (1, Win.sh_num);
+		Frames (1);
+		Assert.Contains ("[button] Mail ", Screen ());
+		Click ("Order");
+		Assert.Equal (1000 - 200, Info.money);
+		Assert.Equal (new [] { 7, 10, 2 }, Info.inventory);
 		Win.ActivateWindow (true, 2, 0, false, true, false);
 		Frames (1);
 		Click ("Sell");

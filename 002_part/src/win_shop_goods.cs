@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Goods shop: lists the stock handed over by win_goodsman or win_doctor and sells the chosen item
-/// into the player's inventory.
+/// Goods shop: lists the stock handed over by win_goodsman or win_doctor (or, with sh_objects, the
+/// armourer's category that win_armorman hands to the hub) and sells the chosen item into the
+/// player's inventory.
 /// </summary>
 public class win_shop_goods : MonoBehaviour {
 	[SerializeField] private gui_button2 button_back;
@@ -14,6 +15,7 @@ public class win_shop_goods : MonoBehaviour {
 	[SerializeField] private sc_language language;
 	[SerializeField] private sc_player script_player;
 	[SerializeField] private sc_info script_info;
+	[SerializeField] private bool sh_objects;
 	[HideInInspector] public List<int> objects = new List<int>();
 
 	void Update () {
@@ -40,7 +42,7 @@ public class win_shop_goods : MonoBehaviour {
 	public void Activate()
 	{
 		inventory.Reset();
-		inventory.objects = Functions.ReturnList(objects);
+		inventory.objects = Functions.ReturnList(sh_objects ? script_windows.sh_objects : objects);
 		inventory.Sort();
 		inventory.scale.y = inventory.objects.Count / inventory.scale.x + 1f;
 		script_windows.SelectObject(0, inventory.objects, 0);

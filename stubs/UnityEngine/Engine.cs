@@ -103,10 +103,11 @@ namespace UnityEngine
 				if (i.target && i.target.gameObject.activeInHierarchy) Call (i.target, i.method);
 			}
 			foreach (MonoBehaviour m in Live ()) if (m.started && m.gameObject.activeInHierarchy && m.enabled) Call (m, "LateUpdate");
+			// what the frame destroyed is gone before OnGUI draws
+			foreach (var d in destroy_queue.Where (d => d.time <= Time.time).ToList ()) { destroy_queue.Remove (d); DestroyNow (d.obj); }
 			GUI.BeginFrame ();
 			foreach (MonoBehaviour m in Live ()) if (m.started && m.gameObject.activeInHierarchy && m.enabled) Call (m, "OnGUI");
 			GUI.EndFrame ();
-			foreach (var d in destroy_queue.Where (d => d.time <= Time.time).ToList ()) { destroy_queue.Remove (d); DestroyNow (d.obj); }
 			Input.EndFrame ();
 		}
 		public static void Frames (int n) { for (int i = 0; i < n; i++) Frame (); }
