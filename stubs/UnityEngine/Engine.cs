@@ -219,7 +219,6 @@ namespace UnityEngine
 		public static string requested_level;
 		public static bool quit_requested;
 		public static void LoadLevel (string name) { requested_level = name; }
-		public static void LoadLevel (int index) { requested_level = index.ToString (); }
 		public static void Quit () { quit_requested = true; }
 		internal static void Reset () { requested_level = null; quit_requested = false; }
 	}

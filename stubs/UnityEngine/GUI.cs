@@ -6,23 +6,21 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class GUIStyleState { public Color textColor = Color.white; public Texture2D background; }
+	public class GUIStyleState { public Color textColor = Color.white; }
 
 	public class GUIStyle
 	{
-		public GUIStyleState normal = new GUIStyleState (), hover = new GUIStyleState (), active = new GUIStyleState ();
+		public GUIStyleState normal = new GUIStyleState ();
 		public float fixedWidth, fixedHeight;
 		public int fontSize;
-		public static implicit operator GUIStyle (string name) => new GUIStyle ();
 	}
 
 	public class GUISkin : Object
 	{
-		public GUIStyle box = new GUIStyle (), button = new GUIStyle (), label = new GUIStyle ();
 		public GUIStyle horizontalScrollbar = new GUIStyle (), horizontalScrollbarThumb = new GUIStyle (), verticalScrollbar = new GUIStyle (), verticalScrollbarThumb = new GUIStyle ();
 	}
 
-	public enum EventType { MouseDown, MouseUp, MouseDrag, KeyDown, KeyUp, Repaint, Layout }
+	public enum EventType { MouseUp, Repaint }
 	public class Event
 	{
 		public Vector2 mousePosition;
@@ -34,16 +32,16 @@ namespace UnityEngine
 	public static class GUI
 	{
 		// One thing drawn in a frame: its kind (label, button, box, texture), its rect on the screen and its text.
-		public class Drawn { public string kind, text; public Rect rect; public Color color; }
+		public class Drawn { public string kind, text; public Rect rect; }
 		public static List<Drawn> drawn = new List<Drawn> (), last_frame = new List<Drawn> ();
 		static Vector2? click;
 		static bool hold;
 		static readonly Stack<(Vector2 offset, Rect clip)> views = new Stack<(Vector2, Rect)> ();
 
-		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
+		public static Color color = Color.white;
 		public static GUISkin skin = new GUISkin ();
 		public static int depth;
-		public static bool enabled = true, changed;
+		public static bool enabled = true;
 
 		// The host's part: a click (or a held press, for repeat buttons) at this screen point in the next frame.
 		public static void Click (Vector2 p, bool held = false) { click = p; hold = held; Event.current.mousePosition = p; }
@@ -61,7 +59,7 @@ namespace UnityEngine
 		static void Record (string kind, Rect r, string text)
 		{
 			Rect s = Screen (r);
-			if (Visible (s)) drawn.Add (new Drawn { kind = kind, rect = s, text = text ?? "", color = color });
+			if (Visible (s)) drawn.Add (new Drawn { kind = kind, rect = s, text = text ?? "" });
 		}
 		static bool Hit (Rect r, bool repeat)
 		{
@@ -72,23 +70,12 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static void Label (Rect r, string text) => Record ("label", r, text);
 		public static void Label (Rect r, string text, GUIStyle style) => Record ("label", r, text);
-		public static void Label (Rect r, Texture t) => Record ("texture", r, "");
-		public static void Label (Rect r, Texture t, GUIStyle style) => Record ("texture", r, "");
 		public static void Box (Rect r, string text) => Record ("box", r, text);
-		public static void Box (Rect r, string text, GUIStyle style) => Record ("box", r, text);
 		public static void Box (Rect r, Texture t) => Record ("box", r, "");
-		public static void Box (Rect r, Texture t, GUIStyle style) => Record ("box", r, "");
 		public static void DrawTexture (Rect r, Texture t) => Record ("texture", r, "");
 		public static bool Button (Rect r, string text) { Record ("button", r, text); return Hit (r, false); }
-		public static bool Button (Rect r, string text, GUIStyle style) { Record ("button", r, text); return Hit (r, false); }
-		public static bool Button (Rect r, Texture t) { Record ("button", r, ""); return Hit (r, false); }
-		public static bool Button (Rect r, Texture t, GUIStyle style) { Record ("button", r, ""); return Hit (r, false); }
 		public static bool RepeatButton (Rect r, string text) { Record ("button", r, text); return Hit (r, false) || Hit (r, true); }
-		public static bool RepeatButton (Rect r, string text, GUIStyle style) => RepeatButton (r, text);
-		public static bool RepeatButton (Rect r, Texture t) => RepeatButton (r, "");
-		public static bool RepeatButton (Rect r, Texture t, GUIStyle style) => RepeatButton (r, "");
 
 		public static Vector2 BeginScrollView (Rect position, Vector2 scroll, Rect view) => BeginScrollView (position, scroll, view, false, false);
 		public static Vector2 BeginScrollView (Rect position, Vector2 scroll, Rect view, bool alwaysH, bool alwaysV)

@@ -18,7 +18,7 @@ namespace UnityEngine
 		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
 		LeftShift, RightShift, LeftControl, RightControl, LeftAlt, RightAlt, Mouse0, Mouse1, Mouse2
 	}
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began }
 	public struct Touch
 	{
 		public Vector2 position { get; set; }
@@ -97,8 +97,6 @@ namespace UnityEngine
 			string file = Directory.Exists (dir) ? Directory.GetFiles (dir, Path.GetFileName (path) + ".*").FirstOrDefault () : null;
 			return file == null ? null : new TextAsset (File.ReadAllText (file)) { name = Path.GetFileName (path) };
 		}
-		public static T Load<T> (string path) where T : Object => Load (path, typeof (T)) as T;
-		public static Object Load (string path) => Load (path, typeof (Object));
 	}
 
 	public static class JsonUtility

@@ -11,17 +11,10 @@ namespace UnityEngine
 		public static Vector2 zero => new Vector2 (0, 0);
 		public static Vector2 one => new Vector2 (1, 1);
 		public float magnitude => (float)Math.Sqrt (x * x + y * y);
-		public float sqrMagnitude => x * x + y * y;
-		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Distance (Vector2 a, Vector2 b) => (a - b).magnitude;
 		public static Vector2 operator + (Vector2 a, Vector2 b) => new Vector2 (a.x + b.x, a.y + b.y);
 		public static Vector2 operator - (Vector2 a, Vector2 b) => new Vector2 (a.x - b.x, a.y - b.y);
-		public static Vector2 operator - (Vector2 a) => new Vector2 (-a.x, -a.y);
-		public static Vector2 operator * (Vector2 a, float d) => new Vector2 (a.x * d, a.y * d);
-		public static Vector2 operator * (float d, Vector2 a) => new Vector2 (a.x * d, a.y * d);
 		public static Vector2 operator / (Vector2 a, float d) => new Vector2 (a.x / d, a.y / d);
-		public static bool operator == (Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 1e-10f;
-		public static bool operator != (Vector2 a, Vector2 b) => !(a == b);
 		public static implicit operator Vector3 (Vector2 v) => new Vector3 (v.x, v.y, 0);
 		public static implicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
 		public override bool Equals (object o) => o is Vector2 v && x == v.x && y == v.y;
@@ -54,13 +47,11 @@ namespace UnityEngine
 		public static float Dot (Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross (Vector3 a, Vector3 b) => new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static Vector3 Scale (Vector3 a, Vector3 b) => new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z);
-		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
 		public static Vector3 MoveTowards (Vector3 a, Vector3 b, float d) { Vector3 v = b - a; float m = v.magnitude; return m <= d || m == 0 ? b : a + v / m * d; }
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator - (Vector3 a) => new Vector3 (-a.x, -a.y, -a.z);
 		public static Vector3 operator * (Vector3 a, float d) => new Vector3 (a.x * d, a.y * d, a.z * d);
-		public static Vector3 operator * (float d, Vector3 a) => new Vector3 (a.x * d, a.y * d, a.z * d);
 		public static Vector3 operator / (Vector3 a, float d) => new Vector3 (a.x / d, a.y / d, a.z / d);
 		public static bool operator == (Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
 		public static bool operator != (Vector3 a, Vector3 b) => !(a == b);
@@ -110,7 +101,6 @@ namespace UnityEngine
 			Vector3 t = Vector3.Cross (u, v) * 2;
 			return v + t * q.w + Vector3.Cross (u, t);
 		}
-		public static float Dot (Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		public static Quaternion LookRotation (Vector3 forward) => LookRotation (forward, Vector3.up);
 		public static Quaternion LookRotation (Vector3 forward, Vector3 up)
 		{
@@ -129,16 +119,6 @@ namespace UnityEngine
 			if (axis.sqrMagnitude < 1e-10f) { axis = Vector3.Cross (Vector3.right, from); if (axis.sqrMagnitude < 1e-10f) axis = Vector3.Cross (Vector3.up, from); }
 			return AngleAxis ((float)Math.Acos (Mathf.Clamp (d, -1, 1)) * Mathf.Rad2Deg, axis);
 		}
-		public static Quaternion Lerp (Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01 (t);
-			if (Dot (a, b) < 0) b = new Quaternion (-b.x, -b.y, -b.z, -b.w);
-			Quaternion q = new Quaternion (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t);
-			float m = (float)Math.Sqrt (Dot (q, q));
-			return new Quaternion (q.x / m, q.y / m, q.z / m, q.w / m);
-		}
-		public static bool operator == (Quaternion a, Quaternion b) => Dot (a, b) > 0.999999f;
-		public static bool operator != (Quaternion a, Quaternion b) => !(a == b);
 		public override bool Equals (object o) => o is Quaternion q && x == q.x && y == q.y && z == q.z && w == q.w;
 		public override int GetHashCode () => HashCode.Combine (x, y, z, w);
 	}
@@ -197,15 +177,11 @@ namespace UnityEngine
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public const float Infinity = float.PositiveInfinity;
-		public static float Abs (float f) => Math.Abs (f);
 		public static int Abs (int i) => Math.Abs (i);
-		public static float Min (float a, float b) => a < b ? a : b;
-		public static int Min (int a, int b) => a < b ? a : b;
 		public static float Clamp (float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp (int v, int min, int max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01 (float v) => Clamp (v, 0, 1);
 		public static float Lerp (float a, float b, float t) => a + (b - a) * Clamp01 (t);
-		public static float MoveTowards (float a, float b, float d) => Math.Abs (b - a) <= d ? b : a + Math.Sign (b - a) * d;
 		public static float Sin (float f) => (float)Math.Sin (f);
 		public static float Cos (float f) => (float)Math.Cos (f);
 		public static float Tan (float f) => (float)Math.Tan (f);
@@ -228,10 +204,7 @@ namespace UnityEngine
 		public static Color blue => new Color (0, 0, 1);
 		public static Color cyan => new Color (0, 1, 1);
 		public static Color gray => new Color (0.5f, 0.5f, 0.5f);
-		public static Color clear => new Color (0, 0, 0, 0);
 		public static Color Lerp (Color x, Color y, float t) { t = Mathf.Clamp01 (t); return new Color (x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t); }
-		public static Color operator * (Color c, float d) => new Color (c.r * d, c.g * d, c.b * d, c.a * d);
-		public static Color operator + (Color x, Color y) => new Color (x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
 		public static Color operator - (Color x, Color y) => new Color (x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
 		public static bool operator == (Color x, Color y) { Color d = x - y; return d.r * d.r + d.g * d.g + d.b * d.b + d.a * d.a < 1e-10f; }
 		public static bool operator != (Color x, Color y) => !(x == y);
@@ -253,8 +226,6 @@ namespace UnityEngine
 	{
 		public float x, y, width, height;
 		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public Vector2 position => new Vector2 (x, y);
-		public Vector2 size => new Vector2 (width, height);
 		public Vector2 center => new Vector2 (x + width / 2, y + height / 2);
 		public float xMax => x + width;
 		public float yMax => y + height;

@@ -34,12 +34,6 @@ namespace UnityEngine
 			tr.rotation = rotation;
 			return t;
 		}
-		public static T Instantiate<T> (T original, Transform parent) where T : Object
-		{
-			T t = (T)Engine.Clone (original);
-			(t is GameObject g ? g.transform : ((Component)(Object)t).transform).SetParent (parent, false);
-			return t;
-		}
 		public static void Destroy (Object o) => Destroy (o, 0);
 		public static void Destroy (Object o, float t) { if (o) Engine.destroy_queue.Add ((o, Time.time + t)); }
 		public static void DestroyImmediate (Object o) => Engine.DestroyNow (o);
@@ -114,10 +108,8 @@ namespace UnityEngine
 		public override string name { get { return game_object != null ? game_object.name : base.name; } set { if (game_object != null) game_object.name = value; else base.name = value; } }
 		public T GetComponent<T> () => game_object.GetComponent<T> ();
 		public Component GetComponent (Type type) => game_object.GetComponent (type);
-		public T[] GetComponents<T> () => game_object.GetComponents<T> ();
 		public T GetComponentInChildren<T> () => game_object.GetComponentInChildren<T> ();
 		public T[] GetComponentsInChildren<T> (bool includeInactive = false) => game_object.GetComponentsInChildren<T> (includeInactive);
-		public Component[] GetComponentsInChildren (Type type) => game_object.GetComponentsInChildren (type);
 	}
 
 	public class Behaviour : Component
@@ -137,7 +129,6 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 		public void Invoke (string methodName, float time) => Engine.invokes.Add (new Engine.Invocation { target = this, method = methodName, time = Time.time + time });
-		public void CancelInvoke () => Engine.invokes.RemoveAll (i => i.target == this);
 		public void CancelInvoke (string methodName) => Engine.invokes.RemoveAll (i => i.target == this && i.method == methodName);
 		public bool IsInvoking (string methodName) => Engine.invokes.Any (i => i.target == this && i.method == methodName);
 	}
@@ -163,7 +154,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform parent { get { return _parent; } set { SetParent (value, true); } }
-		public void SetParent (Transform p) => SetParent (p, true);
 		public void SetParent (Transform p, bool worldPositionStays)
 		{
 			Vector3 pos = position, scale = lossyScale;
@@ -213,13 +203,10 @@ namespace UnityEngine
 		}
 		public Vector3 lossyScale => _parent ? Vector3.Scale (_parent.lossyScale, localScale) : localScale;
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation (value); } }
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 		public Vector3 TransformPoint (Vector3 p) => localToWorldMatrix.MultiplyPoint3x4 (p);
 		public Vector3 InverseTransformPoint (Vector3 p) => worldToLocalMatrix.MultiplyPoint3x4 (p);
 		public Vector3 TransformDirection (Vector3 d) => rotation * d;
 		public void Translate (Vector3 d) => position += TransformDirection (d);
-		public void Translate (float x, float y, float z) => Translate (new Vector3 (x, y, z));
 		public void LookAt (Transform t) => LookAt (t.position);
 		public void LookAt (Vector3 p) => rotation = Quaternion.LookRotation (p - position);
 	}

@@ -34,10 +34,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class MeshCollider : Collider
-	{
-		public Mesh sharedMesh;
-	}
+	public class MeshCollider : Collider { }
 
 	public class Rigidbody : Component
 	{
@@ -62,11 +59,9 @@ namespace UnityEngine
 
 		static IEnumerable<Collider> Colliders () => Engine.Objects.Where (g => g.activeInHierarchy).SelectMany (g => g.GetComponents<Collider> ()).Where (c => c.enabled);
 
-		public static bool Raycast (Ray ray, out RaycastHit hit) => Raycast (ray.origin, ray.direction, out hit, Mathf.Infinity, DefaultRaycastLayers);
 		public static bool Raycast (Ray ray, out RaycastHit hit, float distance) => Raycast (ray.origin, ray.direction, out hit, distance, DefaultRaycastLayers);
 		public static bool Raycast (Ray ray, out RaycastHit hit, float distance, int mask) => Raycast (ray.origin, ray.direction, out hit, distance, mask);
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) => Raycast (origin, direction, out hit, distance, DefaultRaycastLayers);
-		public static bool Raycast (Vector3 origin, Vector3 direction, float distance) => Raycast (origin, direction, out _, distance, DefaultRaycastLayers);
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int mask)
 		{
 			hit = new RaycastHit ();

@@ -6,10 +6,10 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class Texture : Object { public int width, height; }
-	public class Texture2D : Texture { public Texture2D (int w, int h) { width = w; height = h; } public Texture2D () { } }
-	public class Sprite : Object { public Texture2D texture; }
-	public class AudioClip : Object { public float length; }
+	public class Texture : Object { }
+	public class Texture2D : Texture { public Texture2D (int w, int h) { } public Texture2D () { } }
+	public class Sprite : Object { }
+	public class AudioClip : Object { }
 
 	public class Material : Object
 	{
@@ -21,7 +21,6 @@ namespace UnityEngine
 		public void SetColor (string n, Color c) => values [n] = c;
 		public Color GetColor (string n) => Get<Color> (n);
 		public void SetFloat (string n, float f) => values [n] = f;
-		public float GetFloat (string n) => Get<float> (n);
 		public void SetTexture (string n, Texture t) => values [n] = t;
 		public Texture GetTexture (string n) => Get<Texture> (n);
 		public void SetTextureOffset (string n, Vector2 o) => values [n + "_ST"] = o;
@@ -37,7 +36,6 @@ namespace UnityEngine
 		public int subMeshCount { get { return sub.Count; } set { while (sub.Count < value) sub.Add (new int[0]); if (sub.Count > value) sub.RemoveRange (value, sub.Count - value); } }
 		public int[] triangles { get { return sub.SelectMany (s => s).ToArray (); } set { sub = new List<int[]> { value }; } }
 		public int[] GetTriangles (int i) => sub [i];
-		public void RecalculateBounds () { }
 	}
 
 	public class MeshFilter : Component
@@ -52,10 +50,8 @@ namespace UnityEngine
 		public Material[] sharedMaterials = new Material[0];
 		public Material sharedMaterial { get { return sharedMaterials.FirstOrDefault (); } set { sharedMaterials = new [] { value }; } }
 		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
-		public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
 
 	public struct LOD
 	{
@@ -74,11 +70,11 @@ namespace UnityEngine
 	public class TerrainData : Object { public Vector3 size; }
 	public class Terrain : Behaviour { public TerrainData terrainData; }
 
-	public class Light : Behaviour { public float intensity = 1; public Color color = Color.white; }
+	public class Light : Behaviour { public float intensity = 1; }
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000;
+		public float fieldOfView = 60, orthographicSize = 5;
 		public bool orthographic;
 		public static Camera main => GameObject.FindWithTag ("MainCamera")?.GetComponent<Camera> ();
 		public static Camera current => main;
@@ -112,12 +108,11 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1;
+		public float volume = 1;
 		public bool isPlaying { get; private set; }
 		// Every clip played at a point, for the host to read.
 		public static readonly List<AudioClip> played_at_point = new List<AudioClip> ();
 		public void Play () { isPlaying = true; }
-		public void Stop () { isPlaying = false; }
 		public static void PlayClipAtPoint (AudioClip c, Vector3 p) => played_at_point.Add (c);
 	}
 
@@ -126,8 +121,6 @@ namespace UnityEngine
 		readonly Dictionary<string, object> values = new Dictionary<string, object> ();
 		public void SetInteger (string n, int v) => values [n] = v;
 		public int GetInteger (string n) => values.TryGetValue (n, out object v) ? (int)v : 0;
-		public void SetFloat (string n, float v) => values [n] = v;
-		public float GetFloat (string n) => values.TryGetValue (n, out object v) ? (float)v : 0;
 	}
 
 	public static class Gizmos

@@ -3,7 +3,6 @@ namespace UnityEngine.UI
 {
 	public class Graphic : MonoBehaviour { public Color color = Color.white; }
 	public class Image : Graphic { public Sprite sprite; }
-	public class Text : Graphic { public string text; }
-	public class Selectable : MonoBehaviour { public Image image => GetComponent<Image> (); public bool interactable = true; }
+	public class Selectable : MonoBehaviour { public Image image => GetComponent<Image> (); }
 	public class Button : Selectable { }
 }
