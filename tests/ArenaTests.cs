@@ -58,7 +58,7 @@ public class ArenaTests : SceneTest
 		sc_man_new foe = Fighters ().Single ();
 		Assert.Equal ((u.name, 1), (foe.name, foe.team));
 		Frames (200);
-		Assert.True (player.GetComponent<sc_man_new> ().health < Info.clan [0].units [0].health);
+		Assert.True (player.GetComponent<sc_man> ().health < Info.clan [0].units [0].health);
 		foe.Damage (10000, Vector3.zero, 0, player.GetComponent<sc_man_new> (), 0);
 		Frames (2);
 		Assert.Equal (1000 + fee, Info.money);

@@ -163,6 +163,12 @@ public class FightTests : SceneTest
 		Assert.Empty (Team (0));
 		Until (() => Team (1).Count == 16 && F.FU.Count == 0, 200);
 		Assert.Equal (4, Team (0).Count);
+		// the last battle's catapult went with its units: one left, on the list as the scene's engines
+		Frames (1);
+		List<Transform> siege = One<sc_game> ().team_siege [1]._transform;
+		Assert.Single (Object.FindObjectsOfType<sc_catapult> ());
+		Assert.Equal (1, siege.Count (t => t && t.GetComponent<sc_catapult> ()));
+		Assert.All (siege, t => Assert.True (t));
 		F.EndFight ();
 		Frames (1);
 		Click ("В бой");

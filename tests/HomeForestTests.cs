@@ -68,7 +68,7 @@ public class HomeTests : LocalTest
 		Assert.Equal (GameObject.Find ("spawn_player 0").transform.position, Player.position);
 		Frames (100);
 		// fight mode is off: the home men (team 0) do not attack the player (team 1)
-		Assert.Equal (500, Player.GetComponent<sc_man_new> ().health);
+		Assert.Equal (500, Player.GetComponent<sc_man> ().health);
 		Time.timeScale = 0.5f;
 		Frames (1);
 		Assert.DoesNotContain ("Home", Screen ());

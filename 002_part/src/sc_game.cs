@@ -141,7 +141,6 @@ public class sc_game : MonoBehaviour {
 			s_new.clan = _clan;
 			s_new.type = _type;
 			s_new.team = _team;
-			s_new.health = unit.health;
 			if (_kind == 1)
 				man.gameObject.AddComponent<sc_bot_town>().script_man = s_new;
 			if (fight && !_player)
@@ -159,8 +158,8 @@ public class sc_game : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Clears the scene for a new battle: every unit leaves it and the lists; a second later the
-	/// battle brings its units in again.
+	/// Clears the scene for a new battle: every unit and catapult leaves it and the lists (the scene's
+	/// own siege engines stay and join again); a second later the battle brings its units in again.
 	/// </summary>
 	public void Restart()
 	{
@@ -170,8 +169,16 @@ public class sc_game : MonoBehaviour {
 				Destroy(units[i].gameObject);
 		}
 		units.Clear();
-		for (int i = 0; i < team_units.Length; i++)
+		for (int i = 0; i < team_units.Length; i++) {
 			team_units[i]._transform.Clear();
+			//выключенная катапульта в этом кадре уже не встаёт в список снова
+			foreach (Transform _s in team_siege[i]._transform)
+				if (_s.GetComponent<sc_catapult>()) {
+					_s.gameObject.SetActive(false);
+					Destroy(_s.gameObject);
+				}
+			team_siege[i]._transform.Clear();
+		}
 		player = null;
 		script_fight.Invoke("AddUnits", 1f);
 	}

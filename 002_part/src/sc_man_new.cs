@@ -7,7 +7,6 @@ public class sc_man_new : MonoBehaviour {
 	public int clan;
 	public int type;
 	public int team;
-	public int health;
 	public sc_fight script_fight;
 	public ClassFU fight_unit;
 	private sc_game script_game;
@@ -16,12 +15,13 @@ public class sc_man_new : MonoBehaviour {
 		script_game = GameObject.Find("Game").GetComponent<sc_game>();
 	}
 
-	//урон; _attacker получает _exp опыта за убийство
+	//урон здоровью sc_man; _attacker получает _exp опыта за убийство; павший игрок остаётся на сцене
 	public void Damage(int _damage, Vector3 _dir, int _type, sc_man_new _attacker, int _exp) {
-		if (health <= 0)
+		sc_man _man = GetComponent<sc_man>();
+		if (_man.health <= 0)
 			return;
-		health -= _damage;
-		if (health > 0)
+		_man.health -= _damage;
+		if (_man.health > 0)
 			return;
 		if (script_fight) {
 			script_fight.DeathUnit(fight_unit);
@@ -31,7 +31,8 @@ public class sc_man_new : MonoBehaviour {
 		script_game.units.Remove(transform);
 		if (team >= 0)
 			script_game.team_units[team]._transform.Remove(transform);
-		Destroy(gameObject);
+		if (!_man.player)
+			Destroy(gameObject);
 	}
 	//радость победы
 	void Cheer() {

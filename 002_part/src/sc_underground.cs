@@ -14,21 +14,30 @@ public class sc_underground : MonoBehaviour {
 	private int prize;
 	private int bet;
 	private int bet_team;
+	private Vector3 player_position, player_euler;          //где игрок стоял до поединка
 
 	void Start () {
 		script_game = GameObject.Find("Game").GetComponent<sc_game>();
 	}
-	//бой до гибели одного из бойцов
+	//бой до гибели одного из бойцов (павший бот уничтожен, у павшего игрока нет здоровья)
 	void Update () {
-		if (fight && (!fighter[0] || !fighter[1]))
-			EndFight(fighter[0] ? 0 : 1);
+		if (fight && (Fallen(0) || Fallen(1)))
+			EndFight(Fallen(0) ? 1 : 0);
 	}
 
+	bool Fallen(int _i) {
+		return !fighter[_i] || fighter[_i].GetComponent<sc_man>().health <= 0;
+	}
+	//пока идёт бой, новый не начинается
 	public void Fight(bool _player, int _clan, int _type, ClassGlobalUnit _unit1, ClassGlobalUnit _unit2) {
+		if (fight)
+			return;
 		int _t = 0;
 		player_fight = _player;
 		if (_player) {
 			fighter[0] = script_game.script_player.player;
+			player_position = fighter[0].position;
+			player_euler = fighter[0].eulerAngles;
 			fighter[0].position = point[0].position;
 			fighter[0].eulerAngles = point[0].eulerAngles;
 			fighter[0].GetComponent<sc_man>().WeaponSelect(bow ? 1 : 0);
@@ -41,8 +50,12 @@ public class sc_underground : MonoBehaviour {
 		fighter[1] = script_game.CreateUnit(_unit2, _clan, _type, point[1].position, point[1].eulerAngles, false, 1 - _t, 0, true);
 		fight = true;
 	}
-	//ставка на бойца team (0 - первый, 1 - второй), деньги уже сняты
+	//ставка на бойца team (0 - первый, 1 - второй), деньги уже сняты; пока идёт бой, они возвращаются
 	public void DoBet(int _team, int _bet) {
+		if (fight) {
+			script_game.script_player.AddMoney(_bet, true);
+			return;
+		}
 		bet_team = _team;
 		bet = _bet;
 	}
@@ -54,6 +67,10 @@ public class sc_underground : MonoBehaviour {
 		if (bet > 0 && bet_team == _winner)
 			script_game.script_player.AddMoney(bet * 2, true);
 		bet = 0;
+		if (player_fight) {
+			fighter[0].position = player_position;
+			fighter[0].eulerAngles = player_euler;
+		}
 		Transform _w = fighter[_winner];
 		if (_w) {
 			_w.GetComponent<sc_man_new>().Invoke("Cheer", 1f);

@@ -85,6 +85,12 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture (e.InnerException).Throw (); }
 		}
 
+		// As the engine does, an error in one script is printed and the frame goes on with the next.
+		static void Run (MonoBehaviour m, string name)
+		{
+			try { Call (m, name); } catch (Exception e) { Debug.Log (e.GetType ().Name + ": " + e.Message + " in " + m.GetType ().Name + "." + name); }
+		}
+
 		static IEnumerable<MonoBehaviour> Live () =>
 			objects.ToList ().Where (g => !g.destroyed && g.activeInHierarchy)
 				.SelectMany (g => g.components.ToList ()).OfType<MonoBehaviour> ().Where (m => !m.destroyed && m.enabled);
@@ -97,14 +103,14 @@ namespace UnityEngine
 				if (!g.destroyed && g.activeInHierarchy) foreach (Component c in g.components.ToList ()) Wake (c);
 			foreach (MonoBehaviour m in Live ()) if (!m.started && m.gameObject.activeInHierarchy && m.enabled) { m.started = true; Call (m, "Start"); }
 			Physics.Step ();
-			foreach (MonoBehaviour m in Live ()) if (m.started && m.gameObject.activeInHierarchy && m.enabled) Call (m, "Update");
+			foreach (MonoBehaviour m in Live ()) if (m.started && m.gameObject.activeInHierarchy && m.enabled) Run (m, "Update");
 			foreach (Invocation i in invokes.Where (i => i.time <= Time.time).OrderBy (i => i.time).ToList ()) {
 				if (i.repeat > 0) i.time += i.repeat; else invokes.Remove (i);
-				if (i.target && i.target.gameObject.activeInHierarchy) Call (i.target, i.method);
+				if (i.target && i.target.gameObject.activeInHierarchy) Run (i.target, i.method);
 			}
-			foreach (MonoBehaviour m in Live ()) if (m.started && m.gameObject.activeInHierarchy && m.enabled) Call (m, "LateUpdate");
+			foreach (MonoBehaviour m in Live ()) if (m.started && m.gameObject.activeInHierarchy && m.enabled) Run (m, "LateUpdate");
 			GUI.BeginFrame ();
-			foreach (MonoBehaviour m in Live ()) if (m.started && m.gameObject.activeInHierarchy && m.enabled) Call (m, "OnGUI");
+			foreach (MonoBehaviour m in Live ()) if (m.started && m.gameObject.activeInHierarchy && m.enabled) Run (m, "OnGUI");
 			GUI.EndFrame ();
 			foreach (var d in destroy_queue.Where (d => d.time <= Time.time).ToList ()) { destroy_queue.Remove (d); DestroyNow (d.obj); }
 			Input.EndFrame ();
