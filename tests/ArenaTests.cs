@@ -66,6 +66,27 @@ public class ArenaTests : SceneTest
 	}
 
 	[Fact]
+	public void LostDuelLeavesThePlayerWhereHeStoodWithTheHealthHeHasAndTheArenaGoesOn ()
+	{
+		Open ("Duel");
+		Transform player = One<sc_player> ().player;
+		Vector3 door = player.position;
+		Go ("OK");
+		sc_man_new foe = Fighters ().Single ();
+		Frames (100);
+		sc_man man = player.GetComponent<sc_man> ();
+		int left = man.health - 10000;
+		player.GetComponent<sc_man_new> ().Damage (10000, Vector3.zero, 0, foe, 0);
+		Frames (200);
+		Assert.True (door == player.position);
+		Assert.Equal (left, man.health);
+		Assert.Equal (left, PlayerPrefs.GetInt ("health"));
+		Assert.Empty (Fighters ());
+		Go ("Arena");
+		Assert.Contains ("[button] Duel ", Screen ());
+	}
+
+	[Fact]
 	public void BetNeedsNeighboursAndMoneyAndALostStakeStaysLost ()
 	{
 		Load ("arena");
@@ -89,6 +110,15 @@ public class ArenaTests : SceneTest
 		Assert.Equal (99, Info.money);
 		Info.money = 1000;
 		Click ("OK");
+		// while it runs, a second bet gives the money back and the fighters stay
+		sc_man_new[] two = Fighters ();
+		Frames (1);
+		Go ("Arena");
+		Go ("Bets");
+		Go ("OK");
+		Click ("OK");
+		Assert.Equal (two, Fighters ());
+		Assert.Equal (900, Info.money);
 		// backed team 0; the first falls: the stake is lost and the winner leaves without turning on the player
 		Fighters () [0].Damage (10000, Vector3.zero, 0, null, 0);
 		Frames (2);
