@@ -57,7 +57,8 @@ public static class Host
 	}
 
 	// Clicks the middle of the drawn button with that caption (or of the button under a label with
-	// that text) and runs two frames: the press in the first, its Update in the second.
+	// that text), or else presses the active canvas (UI) button of that name as the event system does,
+	// and runs two frames: the press in the first, its Update in the second.
 	public static bool Click (string caption)
 	{
 		var drawn = GUI.last_frame;
@@ -67,8 +68,10 @@ public static class Host
 			if (label != null) button = drawn.LastOrDefault (d => d.kind == "button" && d.rect.Contains (label.rect.center));
 			if (button != null) button = new GUI.Drawn { rect = new Rect (label.rect.center.x, label.rect.center.y, 0, 0) };
 		}
-		if (button == null) return false;
-		GUI.Click (button.rect.center);
+		UnityEngine.UI.Button ui = Engine.Objects.Where (g => g.name == caption && g.activeInHierarchy).Select (g => g.GetComponent<UnityEngine.UI.Button> ()).FirstOrDefault (b => b);
+		if (button != null) GUI.Click (button.rect.center);
+		else if (ui) ui.onClick.Invoke ();
+		else return false;
 		Frames (2);
 		return true;
 	}
@@ -78,15 +81,18 @@ public static class Host
 			.Select (d => $"[{d.kind}] {d.text} @{d.rect.x:F0},{d.rect.y:F0}\n"));
 
 	// What the editor's inspector buttons (or SendMessage) do: a public method of the scene's components by name.
+	// TYPE.METHOD names the component's type.
 	public static string CallMethod (string text)
 	{
 		string[] w = text.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+		int dot = w [0].IndexOf ('.');
+		string type = w [0] [..Math.Max (dot, 0)], name = w [0] [(dot + 1)..];
 		foreach (GameObject g in Engine.Objects.ToList ())
 			foreach (MonoBehaviour m in g.GetComponents<MonoBehaviour> ()) {
-				MethodInfo mi = m.GetType ().GetMethods ().FirstOrDefault (x => x.Name == w [0] && x.GetParameters ().Count (p => !p.IsOptional) <= w.Length - 1 && x.GetParameters ().Length >= w.Length - 1 && x.DeclaringType.Assembly == m.GetType ().Assembly);
+				MethodInfo mi = (type == "" || m.GetType ().Name == type) ? m.GetType ().GetMethods ().FirstOrDefault (x => x.Name == name && x.GetParameters ().Count (p => !p.IsOptional) <= w.Length - 1 && x.GetParameters ().Length >= w.Length - 1 && x.DeclaringType.Assembly == m.GetType ().Assembly) : null;
 				if (mi == null) continue;
 				object[] args = mi.GetParameters ().Select ((p, i) => i + 1 < w.Length ? Value (w [i + 1], p.ParameterType) : p.DefaultValue).ToArray ();
-				return m.GetType ().Name + "." + w [0] + " -> " + (mi.Invoke (m, args) ?? "done");
+				return m.GetType ().Name + "." + name + " -> " + (mi.Invoke (m, args) ?? "done");
 			}
 		return "no method " + w [0];
 	}

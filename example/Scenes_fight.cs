@@ -88,17 +88,19 @@ public static partial class Scenes
 		s.win.global_unit_0 = s.win.global_unit_1 = new List<ClassGlobalMapUnit> ();
 		s.game.script_fight = fight;
 
-		// the squad menu (sc_squad_controll shows it) with the three squads of the player's soldiers
+		// the squad menu, which the canvas button "Squads" opens (sc_squad_controll), with the squads of the player's
+		// soldiers: one for all or the swordsmen (the menu's entries 0 and 1), one for the archers
 		Transform sq = Obj ("SquadMenu", s.ui).transform;
-		GameObject menu = Obj ("squad menu", sq);
+		GameObject menu = Obj ("squad menu", sq), but = Obj ("Squads", canvas);
 		menu.SetActive (false);
-		Add<sc_squad_controll> (sq.gameObject, ("menu", menu.transform));
+		sc_squad_controll controll = Add<sc_squad_controll> (sq.gameObject, ("menu", menu.transform), ("input", s.input.transform), ("button", but.AddComponent<gui_convas_button> ()));
+		but.AddComponent<UnityEngine.UI.Button> ().onClick.AddListener (() => controll.Activate (true));
 		s.player.squad_menu = sq;
-		sc_squad[] squads = new sc_squad [3];
-		for (int i = 0; i < 3; i++) squads [i] = Obj ("squad " + i, menu.transform).AddComponent<sc_squad> ();
+		sc_squad infantry = Obj ("squad 0", menu.transform).AddComponent<sc_squad> ();
+		sc_squad[] squads = { infantry, infantry, Obj ("squad 1", menu.transform).AddComponent<sc_squad> () };
 		gui_button_active[] B (float y, params string[] t) => Array.ConvertAll (t, c => FightW<gui_button_active> (c, menu.transform, 0.1f + 0.15f * Array.IndexOf (t, c), y, text: c));
 		Add<sc_squard_menu> (menu, ("input", s.input.transform), ("squad_menu", new [] { new ClassSquadMenu (), new ClassSquadMenu (), new ClassSquadMenu () }),
-			("but_squad_player", Obj ("but_squad", canvas).AddComponent<gui_convas_button> ()),
+			("but_squad_player", but.GetComponent<gui_convas_button> ()),
 			("but_solder", B (0.1f, "All", "Swordsmen", "Archers")), ("but_squad", B (0.2f, "Line", "Wedge", "Loose")), ("but_command", B (0.3f, "Hold", "Charge")),
 			("but_cat_com", B (0.5f, "Cease", "Shoot")), ("but_cat_tar", B (0.6f, "At men", "At engines")), ("but_close", FightW<gui_button2> ("close", menu.transform, 0.8f, 0.1f, text: "Close")),
 			("squad_ob", squads), ("script_player", s.player), ("script_game", s.game));

@@ -49,6 +49,10 @@ public class FightTests : SceneTest
 		Assert.Contains ("Лучник-North(4)", s);
 		Assert.Contains ("Потери врага (4)", s);
 		Assert.DoesNotContain ("В бой", s);
+		// the test launch's exit throws (first-commit code): the error is printed and the frames go on
+		Click ("Выход");
+		Frames (2);
+		Assert.Contains ("Победа!", Screen ());
 	}
 
 	[Fact]
@@ -189,10 +193,10 @@ public class FightTests : SceneTest
 		sc_squard_menu menu = Field<Transform> (One<sc_squad_controll> (), "menu").GetComponent<sc_squard_menu> ();
 		sc_squad[] squad = Field<sc_squad[]> (menu, "squad_ob");
 		bool[] Pressed (string f) => Field<gui_button_active[]> (menu, f).Select (b => b.pressed).ToArray ();
-		One<sc_squad_controll> ().Activate (true);
-		Transform input = One<sc_input> ().transform;
-		input.gameObject.SetActive (false);
-		Frames (1);
+		// the canvas button opens the menu and hides the input and itself
+		Transform input = One<sc_input> ().transform, but = GameObject.Find ("Squads").transform;
+		Click ("Squads");
+		Assert.Equal ((true, false, false), (menu.gameObject.activeSelf, input.gameObject.activeSelf, but.gameObject.activeSelf));
 		Click ("All");
 		Click ("Hold");
 		Assert.Equal ((true, 0), (squad [0].activate, squad [0].command));
@@ -219,8 +223,33 @@ public class FightTests : SceneTest
 		Assert.Equal (1, cat.target_type);
 		Assert.Equal (new [] { false, true }, Pressed ("but_cat_tar"));
 		Click ("Close");
-		Assert.False (menu.gameObject.activeSelf);
-		Assert.True (input.gameObject.activeSelf);
+		Assert.Equal ((false, true, true), (menu.gameObject.activeSelf, input.gameObject.activeSelf, but.gameObject.activeSelf));
+		Assert.Equal ("sc_squad_controll.Activate -> done", Host.CallMethod ("sc_squad_controll.Activate true"));
+		Assert.True (menu.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void Each_bot_follows_the_active_squad_of_its_soldiers_or_else_the_squad_for_all ()
+	{
+		GameObject g = new GameObject ("FightInfo");
+		Object.DontDestroyOnLoad (g);
+		sc_fight_info fi = g.AddComponent<sc_fight_info> ();
+		fi.info = new ClassFIInfo ();
+		fi.team_set = new List<ClassFightTeam> { new ClassFightTeam (), new ClassFightTeam () };
+		// the hero, three swordsmen (spears) and three archers (bows) against two
+		fi.FU_0.Add (Army (0, (0, 0, 1), (1, 1, 3), (1, 3, 3)));
+		fi.FU_1.Add (Army (3, (3, 1, 2)));
+		Load ("fight");
+		Until (() => Team (1).Count == 2);
+		Transform[] sword = Team (0).Where (t => t.name == "Olaf").ToArray (), bow = Team (0).Where (t => t.name == "Knut").ToArray ();
+		Click ("Squads");
+		Click ("All");
+		Click ("Hold");
+		Click ("Archers");
+		Click ("Charge");
+		Vector3[] p = sword.Concat (bow).Select (t => t.position).ToArray ();
+		Frames (20);
+		Assert.Equal (new [] { true, true, true, false, false, false }, sword.Concat (bow).Select ((t, i) => t.position == p [i]));
 	}
 
 	[Fact]

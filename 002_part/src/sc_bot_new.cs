@@ -9,14 +9,17 @@ public class sc_bot_new : MonoBehaviour {
 	private sc_man_new script_man;
 	private sc_game script_game;
 	private sc_squad[] squad;
+	private int solders;                    //свои солдаты в меню отрядов: 1 - мечники, 2 - лучники (с луком)
 	private float timer;
 
 	void Start () {
 		script_man = GetComponent<sc_man_new>();
 		script_game = GameObject.Find("Game").GetComponent<sc_game>();
 		//отряды игрока слушают команды меню отрядов
-		if (script_fight && script_man.team == 0 && script_game.script_player.squad_menu)
+		if (script_fight && script_man.team == 0 && script_game.script_player.squad_menu) {
 			squad = script_game.script_player.squad_menu.GetComponentsInChildren<sc_squad>(true);
+			solders = script_man.unit.armor.Length > 4 && script_man.unit.armor[4].value[0] > 0 ? 2 : 1;
+		}
 	}
 
 	void Update () {
@@ -35,13 +38,16 @@ public class sc_bot_new : MonoBehaviour {
 		timer += Time.deltaTime;
 		if (!_enemy)
 			return;
-		//защитники замка держат позиции, команда 0 - стоять
+		//защитники замка держат позиции; бот слушает активный отряд своих солдат, иначе отряд всех (0); команда 0 - стоять
 		bool _hold = castle && tactic_defence && script_man.team == tactic_team;
 		if (squad != null) {
+			sc_squad _squad = null;
 			for (int i = 0; i < squad.Length; i++) {
-				if (squad[i].activate && squad[i].command == 0)
-					_hold = true;
+				if (squad[i].activate && (squad[i].solders == solders || (squad[i].solders == 0 && !_squad)))
+					_squad = squad[i];
 			}
+			if (_squad && _squad.command == 0)
+				_hold = true;
 		}
 		Vector3 _pos = _enemy.transform.position;
 		transform.LookAt(new Vector3(_pos.x, transform.position.y, _pos.z));
