@@ -13,6 +13,19 @@ public class FightTests : SceneTest
 	static sc_man_new Man (Transform t) => t.GetComponent<sc_man_new> ();
 	static ClassGlobalMapUnit Army (int index, params (int clan, int type, int count)[] u) =>
 		new ClassGlobalMapUnit { index = index, unit = u.Select (s => new ClassGlobalTypeUnit { clan = s.clan, type = s.type, count = s.count }).ToList () };
+	// the FightInfo of the two armies that a scene before kept
+	static sc_fight_info Kept (ClassGlobalMapUnit army_0, ClassGlobalMapUnit army_1)
+	{
+		GameObject g = new GameObject ("FightInfo");
+		Object.DontDestroyOnLoad (g);
+		sc_fight_info fi = g.AddComponent<sc_fight_info> ();
+		fi.booty = new ClassBooty ();
+		fi.info = new ClassFIInfo { player_count = 1 };
+		fi.team_set = new List<ClassFightTeam> { new ClassFightTeam (), new ClassFightTeam () };
+		fi.FU_0.Add (army_0);
+		fi.FU_1.Add (army_1);
+		return fi;
+	}
 
 	[Fact]
 	public void Test_launch_lines_both_sides_up_facing_each_other_and_fights_to_the_result_window ()
@@ -125,14 +138,7 @@ public class FightTests : SceneTest
 	[Fact]
 	public void Won_battle_over_a_whole_army_gives_booty_and_exit_saves_the_armies_and_loads_the_map ()
 	{
-		GameObject g = new GameObject ("FightInfo");
-		Object.DontDestroyOnLoad (g);
-		sc_fight_info fi = g.AddComponent<sc_fight_info> ();
-		fi.booty = new ClassBooty ();
-		fi.info = new ClassFIInfo { player_count = 1 };
-		fi.team_set = new List<ClassFightTeam> { new ClassFightTeam (), new ClassFightTeam () };
-		fi.FU_0.Add (Army (0, (0, 0, 1), (1, 2, 5)));
-		fi.FU_1.Add (Army (3, (3, 1, 2)));
+		sc_fight_info fi = Kept (Army (0, (0, 0, 1), (1, 2, 5)), Army (3, (3, 1, 2)));
 		Load ("fight");
 		Until (() => Team (1).Count == 2);
 		Input.PressKey (KeyCode.U);
@@ -231,14 +237,8 @@ public class FightTests : SceneTest
 	[Fact]
 	public void Each_bot_follows_the_active_squad_of_its_soldiers_or_else_the_squad_for_all ()
 	{
-		GameObject g = new GameObject ("FightInfo");
-		Object.DontDestroyOnLoad (g);
-		sc_fight_info fi = g.AddComponent<sc_fight_info> ();
-		fi.info = new ClassFIInfo ();
-		fi.team_set = new List<ClassFightTeam> { new ClassFightTeam (), new ClassFightTeam () };
 		// the hero, three swordsmen (spears) and three archers (bows) against two
-		fi.FU_0.Add (Army (0, (0, 0, 1), (1, 1, 3), (1, 3, 3)));
-		fi.FU_1.Add (Army (3, (3, 1, 2)));
+		Kept (Army (0, (0, 0, 1), (1, 1, 3), (1, 3, 3)), Army (3, (3, 1, 2)));
 		Load ("fight");
 		Until (() => Team (1).Count == 2);
 		Transform[] sword = Team (0).Where (t => t.name == "Olaf").ToArray (), bow = Team (0).Where (t => t.name == "Knut").ToArray ();
