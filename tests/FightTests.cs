@@ -133,6 +133,10 @@ public class FightTests : SceneTest
 		Assert.Equal ((-12, 0), (fi.info.spirit, fi.info.stamina));
 		Click ("В бой");
 		Assert.True (Open (27));
+		// fighting again clears every man, the fallen hero too
+		Frames (1);
+		Click ("В бой");
+		Assert.Empty (Object.FindObjectsOfType<sc_man> ());
 	}
 
 	[Fact]

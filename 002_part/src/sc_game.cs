@@ -179,6 +179,9 @@ public class sc_game : MonoBehaviour {
 				}
 			team_siege[i]._transform.Clear();
 		}
+		//павший игрок уже не в units, но ещё на сцене
+		if (player)
+			Destroy(player.gameObject);
 		player = null;
 		script_fight.Invoke("AddUnits", 1f);
 	}
