@@ -58,11 +58,32 @@ public class ArenaTests : SceneTest
 		sc_man_new foe = Fighters ().Single ();
 		Assert.Equal ((u.name, 1), (foe.name, foe.team));
 		Frames (200);
-		Assert.True (player.GetComponent<sc_man_new> ().health < Info.clan [0].units [0].health);
+		Assert.True (player.GetComponent<sc_man> ().health < Info.clan [0].units [0].health);
 		foe.Damage (10000, Vector3.zero, 0, player.GetComponent<sc_man_new> (), 0);
 		Frames (2);
 		Assert.Equal (1000 + fee, Info.money);
 		Assert.Equal (1000 + fee, PlayerPrefs.GetInt ("money"));
+	}
+
+	[Fact]
+	public void LostDuelLeavesThePlayerWhereHeStoodWithTheHealthHeHasAndTheArenaGoesOn ()
+	{
+		Open ("Duel");
+		Transform player = One<sc_player> ().player;
+		Vector3 door = player.position;
+		Go ("OK");
+		sc_man_new foe = Fighters ().Single ();
+		Frames (100);
+		sc_man man = player.GetComponent<sc_man> ();
+		int left = man.health - 10000;
+		player.GetComponent<sc_man_new> ().Damage (10000, Vector3.zero, 0, foe, 0);
+		Frames (200);
+		Assert.True (door == player.position);
+		Assert.Equal (left, man.health);
+		Assert.Equal (left, PlayerPrefs.GetInt ("health"));
+		Assert.Empty (Fighters ());
+		Go ("Arena");
+		Assert.Contains ("[button] Duel ", Screen ());
 	}
 
 	[Fact]
@@ -89,6 +110,15 @@ public class ArenaTests : SceneTest
 		Assert.Equal (99, Info.money);
 		Info.money = 1000;
 		Click ("OK");
+		// while it runs, a second bet gives the money back and the fighters stay
+		sc_man_new[] two = Fighters ();
+		Frames (1);
+		Go ("Arena");
+		Go ("Bets");
+		Go ("OK");
+		Click ("OK");
+		Assert.Equal (two, Fighters ());
+		Assert.Equal (900, Info.money);
 		// backed team 0; the first falls: the stake is lost and the winner leaves without turning on the player
 		Fighters () [0].Damage (10000, Vector3.zero, 0, null, 0);
 		Frames (2);

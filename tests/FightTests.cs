@@ -13,6 +13,19 @@ public class FightTests : SceneTest
 	static sc_man_new Man (Transform t) => t.GetComponent<sc_man_new> ();
 	static ClassGlobalMapUnit Army (int index, params (int clan, int type, int count)[] u) =>
 		new ClassGlobalMapUnit { index = index, unit = u.Select (s => new ClassGlobalTypeUnit { clan = s.clan, type = s.type, count = s.count }).ToList () };
+	// the FightInfo of the two armies that a scene before kept
+	static sc_fight_info Kept (ClassGlobalMapUnit army_0, ClassGlobalMapUnit army_1)
+	{
+		GameObject g = new GameObject ("FightInfo");
+		Object.DontDestroyOnLoad (g);
+		sc_fight_info fi = g.AddComponent<sc_fight_info> ();
+		fi.booty = new ClassBooty ();
+		fi.info = new ClassFIInfo { player_count = 1 };
+		fi.team_set = new List<ClassFightTeam> { new ClassFightTeam (), new ClassFightTeam () };
+		fi.FU_0.Add (army_0);
+		fi.FU_1.Add (army_1);
+		return fi;
+	}
 
 	[Fact]
 	public void Test_launch_lines_both_sides_up_facing_each_other_and_fights_to_the_result_window ()
@@ -49,6 +62,10 @@ public class FightTests : SceneTest
 		Assert.Contains ("Лучник-North(4)", s);
 		Assert.Contains ("Потери врага (4)", s);
 		Assert.DoesNotContain ("В бой", s);
+		// the test launch's exit throws (first-commit code): the error is printed and the frames go on
+		Click ("Выход");
+		Frames (2);
+		Assert.Contains ("Победа!", Screen ());
 	}
 
 	[Fact]
@@ -116,19 +133,16 @@ public class FightTests : SceneTest
 		Assert.Equal ((-12, 0), (fi.info.spirit, fi.info.stamina));
 		Click ("В бой");
 		Assert.True (Open (27));
+		// fighting again clears every man, the fallen hero too
+		Frames (1);
+		Click ("В бой");
+		Assert.Empty (Object.FindObjectsOfType<sc_man> ());
 	}
 
 	[Fact]
 	public void Won_battle_over_a_whole_army_gives_booty_and_exit_saves_the_armies_and_loads_the_map ()
 	{
-		GameObject g = new GameObject ("FightInfo");
-		Object.DontDestroyOnLoad (g);
-		sc_fight_info fi = g.AddComponent<sc_fight_info> ();
-		fi.booty = new ClassBooty ();
-		fi.info = new ClassFIInfo { player_count = 1 };
-		fi.team_set = new List<ClassFightTeam> { new ClassFightTeam (), new ClassFightTeam () };
-		fi.FU_0.Add (Army (0, (0, 0, 1), (1, 2, 5)));
-		fi.FU_1.Add (Army (3, (3, 1, 2)));
+		sc_fight_info fi = Kept (Army (0, (0, 0, 1), (1, 2, 5)), Army (3, (3, 1, 2)));
 		Load ("fight");
 		Until (() => Team (1).Count == 2);
 		Input.PressKey (KeyCode.U);
@@ -163,6 +177,12 @@ public class FightTests : SceneTest
 		Assert.Empty (Team (0));
 		Until (() => Team (1).Count == 16 && F.FU.Count == 0, 200);
 		Assert.Equal (4, Team (0).Count);
+		// the last battle's catapult went with its units: one left, on the list as the scene's engines
+		Frames (1);
+		List<Transform> siege = One<sc_game> ().team_siege [1]._transform;
+		Assert.Single (Object.FindObjectsOfType<sc_catapult> ());
+		Assert.Equal (1, siege.Count (t => t && t.GetComponent<sc_catapult> ()));
+		Assert.All (siege, t => Assert.True (t));
 		F.EndFight ();
 		Frames (1);
 		Click ("В бой");
@@ -183,10 +203,10 @@ public class FightTests : SceneTest
 		sc_squard_menu menu = Field<Transform> (One<sc_squad_controll> (), "menu").GetComponent<sc_squard_menu> ();
 		sc_squad[] squad = Field<sc_squad[]> (menu, "squad_ob");
 		bool[] Pressed (string f) => Field<gui_button_active[]> (menu, f).Select (b => b.pressed).ToArray ();
-		One<sc_squad_controll> ().Activate (true);
-		Transform input = One<sc_input> ().transform;
-		input.gameObject.SetActive (false);
-		Frames (1);
+		// the canvas button opens the menu and hides the input and itself
+		Transform input = One<sc_input> ().transform, but = GameObject.Find ("Squads").transform;
+		Click ("Squads");
+		Assert.Equal ((true, false, false), (menu.gameObject.activeSelf, input.gameObject.activeSelf, but.gameObject.activeSelf));
 		Click ("All");
 		Click ("Hold");
 		Assert.Equal ((true, 0), (squad [0].activate, squad [0].command));
@@ -213,8 +233,27 @@ public class FightTests : SceneTest
 		Assert.Equal (1, cat.target_type);
 		Assert.Equal (new [] { false, true }, Pressed ("but_cat_tar"));
 		Click ("Close");
-		Assert.False (menu.gameObject.activeSelf);
-		Assert.True (input.gameObject.activeSelf);
+		Assert.Equal ((false, true, true), (menu.gameObject.activeSelf, input.gameObject.activeSelf, but.gameObject.activeSelf));
+		Assert.Equal ("sc_squad_controll.Activate -> done", Host.CallMethod ("sc_squad_controll.Activate true"));
+		Assert.True (menu.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void Each_bot_follows_the_active_squad_of_its_soldiers_or_else_the_squad_for_all ()
+	{
+		// the hero, three swordsmen (spears) and three archers (bows) against two
+		Kept (Army (0, (0, 0, 1), (1, 1, 3), (1, 3, 3)), Army (3, (3, 1, 2)));
+		Load ("fight");
+		Until (() => Team (1).Count == 2);
+		Transform[] sword = Team (0).Where (t => t.name == "Olaf").ToArray (), bow = Team (0).Where (t => t.name == "Knut").ToArray ();
+		Click ("Squads");
+		Click ("All");
+		Click ("Hold");
+		Click ("Archers");
+		Click ("Charge");
+		Vector3[] p = sword.Concat (bow).Select (t => t.position).ToArray ();
+		Frames (20);
+		Assert.Equal (new [] { true, true, true, false, false, false }, sword.Concat (bow).Select ((t, i) => t.position == p [i]));
 	}
 
 	[Fact]
