@@ -11,7 +11,7 @@ public static class Host
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		Load (args.Length > 0 ? args [0] : "map");
-		Console.WriteLine ("scene " + Scenes.current + "; commands: click CAPTION, key NAME, axis NAME VALUE, frames N, call METHOD [ARGS], set OBJECT FIELD VALUE, show NAME, screen, quit");
+		Console.WriteLine ("scene " + Scenes.current + "; commands: click CAPTION, tap X Y, key NAME, axis NAME VALUE, frames N, call METHOD [ARGS], set OBJECT FIELD VALUE, show NAME, screen, quit");
 		string line;
 		while ((line = Console.ReadLine ()) != null && !Application.quit_requested) {
 			string[] w = line.Trim ().Split (' ', 2);
@@ -23,6 +23,7 @@ public static class Host
 				case "key": Input.PressKey (Enum.Parse<KeyCode> (arg, true)); Frames (1); break;
 				case "axis": string[] a = arg.Split (' '); Input.SetAxis (a [0], float.Parse (a [1])); Frames (1); break;
 				case "click": if (!Click (arg)) Console.WriteLine ("no button " + arg); break;
+				case "tap": string[] xy = arg.Split (' '); Input.SetMousePosition (new Vector3 (float.Parse (xy [0]), float.Parse (xy [1]))); Input.PressKey (KeyCode.Mouse0); Frames (1); break;
 				case "call": Console.WriteLine (CallMethod (arg)); break;
 				case "show": Show (arg); break;
 				case "set": Console.WriteLine (SetField (arg)); break;

@@ -2,15 +2,13 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// The battle scene. `fight` takes the armies of a FightInfo object that a scene before kept (as the global
-// map hands them over); without one sc_fight makes its test armies. `fight_map` first makes that FightInfo
-// from the player's army (sc_info army 0) and army 1, with a catapult on each side and a ram and tower in stock.
+// The battle scene. `fight` takes the armies of a FightInfo object that a scene before kept (the global
+// map's window 5 hands them over); without one sc_fight makes its test armies.
 public static partial class Scenes
 {
 	static void RegisterFight ()
 	{
-		scenes ["fight"] = () => Fight (false);
-		scenes ["fight_map"] = () => Fight (true);
+		scenes ["fight"] = Fight;
 		levels [6] = "fight";
 	}
 
@@ -46,7 +44,7 @@ public static partial class Scenes
 		return s;
 	}
 
-	static void Fight (bool armies)
+	static void Fight ()
 	{
 		LocalScene s = Local ();
 		s.game.fight = true;
@@ -58,11 +56,6 @@ public static partial class Scenes
 		int cat_index = Array.FindIndex (s.info.objects, o => o.objects_name.Length > 0 && o.objects_name [0] == "catapult");
 		s.info.objects [cat_index].objects [0] = cat.transform;
 		s.game.squad_catapult = Obj ("squad_catapult", prefabs).AddComponent<sc_scuad_soldier> ().transform;
-		if (armies && !GameObject.Find ("FightInfo"))
-			Add<sc_fight_info> (Obj ("FightInfo"), ("team", 0), ("gate", 1), ("booty", new ClassBooty ()), ("info", new ClassFIInfo { player_count = 1 }),
-				("FU_0", new List<ClassGlobalMapUnit> { s.info.global_unit [0] }), ("FU_1", new List<ClassGlobalMapUnit> { s.info.global_unit [1] }),
-				("siege_weapon_0", new List<int> { cat_index }), ("siege_weapon_1", new List<int> { cat_index }),
-				("team_set", new List<ClassFightTeam> { new ClassFightTeam (), new ClassFightTeam { siege_ram = 1, siege_tower = 1 } }));
 		// the camera's arrow to an enemy
 		sc_camera camera = s.cam.gameObject.AddComponent<sc_camera> ();
 		camera.arrow = Obj ("arrow", s.cam).AddComponent<sc_arrow> ();

@@ -3,8 +3,8 @@ using UnityEngine.UI;
 
 // The global map's scene: the base (Info, Game, language, the window hub and its menu bar, the lords,
 // a town) and the windows of issue 3. Windows by the scene file that adds them:
-// this file: 0 gwn_player_menu, 1 gwn_clans, 72 gwn_army, 63 gwn_profit, 36 gwn_advisor (the menu
-//   bar's targets), 3 gwn_dialog (the lord dialog), 5 gwn_fight_set, 11 gwn_units (DialogFunction 3, 5),
+// this file: 0 gwn_player_menu, 72 gwn_army, 63 gwn_profit, 36 gwn_advisor (the menu bar's targets),
+//   3 gwn_dialog (the lord dialog), 5 gwn_fight_set (its Fight starts the battle), 11 gwn_units (DialogFunction 3, 5),
 //   9 and 12 gwn_help, global_windows.help_simple gwn_help_simple.
 // Scenes_map2 (MapWindows2) and Scenes_map3 (MapWindows3): the windows of issue 4, listed at their tops.
 public class MapScene { public global_windows gw; public sc_info info; public sc_global_game game; public sc_global_player player; public sc_language language; public sc_global_unit lord, lord2; public sc_global_build town; public Transform[] window; public Transform ui; }
@@ -60,9 +60,9 @@ public static partial class Scenes
 		m.window = Windows (m.ui, 73);
 		ClassGWSit[] sit = new ClassGWSit [73];
 		for (int i = 0; i < 73; i++) {
-			// The map stops under a window; the army lists (2, 11) and inventory (15) keep time 1 without camera, the Map (1) has none.
-			bool list = i == 2 || i == 11 || i == 15;
-			sit [i] = new ClassGWSit { time = list ? 1 : 0, _camera = !list && i != 1 };
+			// The map stops under a window; the map (1), the army lists (2, 11) and inventory (15) keep time 1 without camera.
+			bool list = i == 1 || i == 2 || i == 11 || i == 15;
+			sit [i] = new ClassGWSit { time = list ? 1 : 0, _camera = !list };
 		}
 		Transform bar = Obj ("menu bar", m.ui).transform;
 		gui_button_empty[] button = new gui_button_empty [8];
@@ -83,17 +83,16 @@ public static partial class Scenes
 			("icons_but_king", new [] { new Sprite { name = "lord" }, new Sprite { name = "king" } }),
 			("input", Obj ("input").transform), ("camera_transform", cam.transform), ("help_simple", help_simple.transform),
 			("task_checkbox", Obj ("task checkbox", bar).transform), ("language", m.language), ("script_info", m.info),
-			("script_game", m.game), ("script_player", m.player), ("global_unit_0", m.lord), ("global_unit_1", m.lord2), ("body_screen", body.AddComponent<sc_body_screen> ()) })
+			("script_game", m.game), ("script_player", m.player), ("body_screen", body.AddComponent<sc_body_screen> ()) })
 			Set (m.gw, f.Item1, f.Item2);
 
 		// Issue 3's windows: the menu bar's targets (a title each), the helps, the lord dialog.
-		foreach (int i in new [] { 0, 1, 72, 63, 36, 5, 11 }) Widget<gui_box> ("title", m.window [i], 0.3f, 0.1f, 0.4f, 0.05f).text = "window " + i;
+		foreach (int i in new [] { 0, 72, 63, 36, 5, 11 }) Widget<gui_box> ("title", m.window [i], 0.3f, 0.1f, 0.4f, 0.05f).text = "window " + i;
 		m.window [0].gameObject.AddComponent<gwn_player_menu> ();
-		m.window [1].gameObject.AddComponent<gwn_clans> ();
 		m.window [72].gameObject.AddComponent<gwn_army> ();
 		m.window [63].gameObject.AddComponent<gwn_profit> ();
 		m.window [36].gameObject.AddComponent<gwn_advisor> ();
-		m.window [5].gameObject.AddComponent<gwn_fight_set> ();
+		MapWin<gwn_fight_set> (m, m.window [5], ("button_fight", MapBut ("fight", m.window [5], 0.4f, 0.5f)));
 		m.window [11].gameObject.AddComponent<gwn_units> ();
 		MapHelp (m.window [12], false);
 		MapHelp (m.window [9], true);

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 // The map's windows of issue 4 (part 3): 8 gwn_menu_town and 10 gwn_menu_st (the town menus), 2 gwn_units_town
-// (the town's pool), 50 gwn_menu, 51 gwn_map, 53 gwn_many_units, 54 gwn_menu_difficulty, 56 the army lists;
+// (the town's pool), 50 gwn_menu, 1 gwn_map (the menu bar's Map), 53 gwn_many_units, 54 gwn_menu_difficulty, 56 the army lists;
 // the town menus' other targets 16, 33, 44, 46, 52, 55, 58 show a title.
 public static partial class Scenes
 {
@@ -24,9 +24,8 @@ public static partial class Scenes
 
 	static void MapWindows3 (MapScene m)
 	{
-		// the town at hand and the armies met (the hub's state when the player reaches them)
-		m.gw.unit_1.Add (m.town.GetComponent<sc_global_unit> ());
-		m.gw.unit_0.AddRange (new [] { m.lord2, MapUnit ("Bandits", m.info.global_unit [3], 40, 10) });
+		// the robbers' army
+		MapUnit ("Bandits", m.info.global_unit [3], 40, 10);
 
 		string menu = "button_back button_recruit button_mercenary button_market button_ships button_bis button_wait button_town ";
 		foreach (int n in new [] { 8, 10 }) {
@@ -51,8 +50,7 @@ public static partial class Scenes
 
 		// the map: its own camera looking down, the clans' names, the player's icon and the destination marker;
 		// a tap hits the ground
-		Transform w = m.window [51];
-		m.gw.window_sit [51] = new ClassGWSit { time = 1 };
+		Transform w = m.window [1];
 		m.game.lm_global_unit = LayerMask.GetMask ("global_unit", "ground");
 		Box (Obj ("Ground", null, 0, -1, 0), new Vector3 (1000, 2, 1000)).gameObject.layer = LayerMask.NameToLayer ("ground");
 		GameObject cam = Obj ("Map camera", w, 0, 100, 0);
@@ -60,7 +58,7 @@ public static partial class Scenes
 		Camera c = cam.AddComponent<Camera> ();
 		c.orthographic = true;
 		c.orthographicSize = 50;
-		gwn_map map = MapWin3<gwn_map> (m, 51, "button_ok button_zoom_plus button_zoom_minus", ("_camera", c), ("icon_target", Obj ("marker", w).transform),
+		gwn_map map = MapWin3<gwn_map> (m, 1, "button_ok button_zoom_plus button_zoom_minus", ("_camera", c), ("icon_target", Obj ("marker", w).transform),
 			("lab_clan_name", new [] { MapLab3 (w, "clan 0", 0.02f, 0.1f), MapLab3 (w, "clan 1", 0.02f, 0.17f), MapLab3 (w, "clan 2", 0.02f, 0.24f) }),
 			("button_target", Widget<gui_button_active> ("target", w, 0.6f, 0.39f, 0.18f, 0.06f)),
 			("script_icon_player", Obj ("player icon", w).AddComponent<sc_icon_player> ()), ("size_x_max", new Vector2 (100, -100)), ("size_y_max", new Vector2 (100, -100)));

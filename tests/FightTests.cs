@@ -14,6 +14,33 @@ public class FightTests : SceneTest
 	static ClassGlobalMapUnit Army (int index, params (int clan, int type, int count)[] u) =>
 		new ClassGlobalMapUnit { index = index, unit = u.Select (s => new ClassGlobalTypeUnit { clan = s.clan, type = s.type, count = s.count }).ToList () };
 
+	// The battle from the map: the player meets Sven (or the town), attacks and fights.
+	static void FightMap (bool town = false)
+	{
+		Load ("map");
+		Meet (town ? Scenes.map.town : Scenes.map.lord2);
+		Click (town ? "Attack" : "Let us fight");
+		Frames (1);
+		Click ("Fight");
+	}
+
+	[Fact]
+	public void Fight_on_the_map_hands_both_armies_and_a_towns_gate_over_to_the_battle ()
+	{
+		FightMap ();
+		MapScene m = Scenes.map;
+		sc_fight_info fi = One<sc_fight_info> ();
+		Assert.Equal (("fight", 0, 0), (Scenes.current, fi.gate, fi.team));
+		Assert.Same (m.lord.global_unit, fi.FU_0 [0]);
+		Assert.Same (m.lord2.global_unit, fi.FU_1 [0]);
+		Frames (1);
+		Assert.Same (fi.FU_1, One<windows> ().global_unit_1);
+		// a town's army fights behind the gate
+		FightMap (true);
+		fi = One<sc_fight_info> ();
+		Assert.Equal (("Town", 1, 2000), (fi.FU_1 [0].name, fi.gate, One<sc_gate> ().health));
+	}
+
 	[Fact]
 	public void Test_launch_lines_both_sides_up_facing_each_other_and_fights_to_the_result_window ()
 	{
@@ -58,7 +85,7 @@ public class FightTests : SceneTest
 		Load ("fight");
 		Assert.Equal (300, F.fight_scale);
 		PlayerPrefs.SetInt ("fight_scale", 60);
-		Load ("fight_map");
+		FightMap ();
 		Until (() => F.FU.Count > 0);
 		// 6 against 26: the fifth rule gives 12/48, the enemy's size 26, so ours may take 34 but has 6
 		Assert.Equal ((34, 26, 6, 26), (F.unit_0_scale, F.unit_1_scale, F.fight_sit [0].count_max, F.fight_sit [1].count_max));
@@ -102,7 +129,7 @@ public class FightTests : SceneTest
 	[Fact]
 	public void Lost_battle_with_the_map_armies_takes_the_losses_off_the_armies_and_the_window_lists_them ()
 	{
-		Load ("fight_map");
+		FightMap ();
 		sc_fight_info fi = One<sc_fight_info> ();
 		Until (() => Open (26));
 		Frames (1);
@@ -149,7 +176,7 @@ public class FightTests : SceneTest
 	[Fact]
 	public void Armies_window_shows_both_rosters_and_fight_starts_the_battle_again ()
 	{
-		Load ("fight_map");
+		FightMap ();
 		Until (() => Team (1).Count == 16 && F.FU.Count == 0);
 		F.EndFight ();
 		Frames (1);
@@ -177,7 +204,7 @@ public class FightTests : SceneTest
 	{
 		PlayerPrefs.SetInt ("fight_scale", 60);
 		PlayerPrefs.SetInt ("catapults_active", 1);
-		Load ("fight_map");
+		FightMap ();
 		Until (() => Object.FindObjectsOfType<sc_catapult> ().Length == 2);
 		sc_catapult cat = Object.FindObjectsOfType<sc_catapult> ().Single (c => c.GetComponent<sc_siege> ().team == 0);
 		sc_squard_menu menu = Field<Transform> (One<sc_squad_controll> (), "menu").GetComponent<sc_squard_menu> ();
@@ -220,9 +247,11 @@ public class FightTests : SceneTest
 	[Fact]
 	public void Ram_from_the_stock_drives_to_the_gate_strikes_it_backs_away_when_it_falls_and_Restart_puts_it_back ()
 	{
-		Load ("fight_map");
+		FightMap ();
 		sc_fight_info fi = One<sc_fight_info> ();
+		// a town's gate, in a battle with a lord's army
 		sc_gate gate = One<sc_gate> ();
+		gate.health = 2000;
 		Transform ram = Siege ("ram");
 		Until (() => ram.gameObject.activeSelf);
 		// the ram and one tower from team 1's stock, both ships; the second tower and ram2 stay out

@@ -15,33 +15,68 @@ public class MapMenusTests : SceneTest
 	// A button whose caption another drawn button has too.
 	static void Press (Component b) { GUI.Click (gui_button.ScreenRect (b.transform).center); Frames (2); }
 	// The player reaches the town.
-	void Town (int w) { Map (); m.gw.global_unit_1 = m.town.GetComponent<sc_global_unit> (); Open (w); }
+	void Town (int w) { Map (); Meet (m.town); Open (w); }
+	sc_global_unit Grim => GameObject.Find ("Bandits").GetComponent<sc_global_unit> ();
 
 	[Fact]
-	public void ManyUnitsListsTheArmiesAndGoSendsThePlayer ()
+	public void PlayerStoppingAtTheTownOrALordMeetsItOthersMeetNobody ()
 	{
 		Map ();
-		Open (53);
+		Click ("Map");
+		Frames (1);
+		Click ("Target");
+		Tap (Field<Camera> (W<gwn_map> (1), "_camera").WorldToScreenPoint (m.town.transform.position));
+		Frames (220);
+		sc_global_unit town = m.town.GetComponent<sc_global_unit> ();
+		Assert.Equal ((8, m.lord, town), (m.gw.window_num, m.gw.global_unit_0, m.gw.global_unit_1));
+		Assert.Equal (new [] { town }, m.gw.unit_1);
+		Assert.Empty (m.gw.unit_0);
+		Click ("Wait");
+		Near (m.town.transform.position, m.lord.transform.position);
+		Meet (m.lord2);
+		Assert.Equal ((3, m.lord2), (m.gw.window_num, m.gw.global_unit_1));
+		Assert.Equal (new [] { m.lord2 }, m.gw.unit_0);
+		Assert.Empty (m.gw.unit_1);
+		Assert.Contains ("Let us fight", Screen ());
+		// a town of the player's clan opens the menu with town control
+		m.gw.ActivateWindow (false, 0);
+		m.lord.NewClan (1);
+		Meet (m.town);
+		Assert.Equal (10, m.gw.window_num);
+		// a lord stopping at the player's place meets nobody
+		m.gw.ActivateWindow (false, 0);
+		m.lord2.GetComponent<sc_global_move> ().Go (m.lord.transform.position, null);
+		Frames (200);
+		Near (m.lord.transform.position, m.lord2.transform.position);
+		Assert.DoesNotContain (m.window, w => w.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void ManyArmiesMetAreListedAndGoMeetsTheChosenOne ()
+	{
+		Map ();
+		Grim.transform.position = new Vector3 (11.5f, 0, 0);
+		Meet (m.lord2);
 		Assert.Contains ("[button] Jarl Sven(26)", Screen ());
 		Assert.Equal (m.info.clan [3].color, Field<gui_list> (W<gwn_many_units> (53), "list").colors [1]);
 		Click ("Grim the robber(13)");
 		Assert.Equal (1, m.gw.list_index_0);
-		Vector3 to = m.gw.unit_0 [1].transform.position;
-		float d = Vector3.Distance (m.lord.transform.position, to);
 		Click ("Go");
 		Assert.False (m.window [53].gameObject.activeSelf);
 		Frames (10);
-		Assert.InRange (d - Vector3.Distance (m.lord.transform.position, to), 1.8f, 2.2f);
+		Near (Grim.transform.position, m.lord.transform.position);
+		Assert.Equal ((3, Grim), (m.gw.window_num, m.gw.global_unit_1));
+		Assert.Equal (new [] { Grim }, m.gw.unit_0);
 	}
 
 	[Fact]
 	public void MapZoomsPansAndSetsTheDestination ()
 	{
 		Map ();
-		gwn_map map = W<gwn_map> (51);
+		gwn_map map = W<gwn_map> (1);
 		Camera c = Field<Camera> (map, "_camera");
 		m.lord.transform.position = new Vector3 (5, 0, 8);
-		Open (51);
+		Open (1);
 		Near (new Vector3 (5, 100, 8), c.transform.position);
 		string s = Screen ();
 		foreach (string t in new [] { "Northern kingdom", "Southern kingdom", "Robbers", "Grim-13" }) Assert.Contains (t, s);
@@ -63,7 +98,7 @@ public class MapMenusTests : SceneTest
 		Frames (10);
 		Assert.True (Vector3.Distance (m.lord.transform.position, far) < 54);
 		Click ("OK");
-		Assert.False (m.window [51].gameObject.activeSelf);
+		Assert.False (m.window [1].gameObject.activeSelf);
 		Assert.False (Field<gui_button_active> (map, "button_target").pressed);
 	}
 
@@ -74,9 +109,9 @@ public class MapMenusTests : SceneTest
 	public void MapKeepsItsBoundsAndShowsTheMarkerOnlyFarOff ()
 	{
 		Map ();
-		gwn_map map = W<gwn_map> (51);
+		gwn_map map = W<gwn_map> (1);
 		Camera c = Field<Camera> (map, "_camera");
-		Open (51);
+		Open (1);
 		c.orthographicSize = 20;
 		Click ("+");
 		Assert.Equal (20, c.orthographicSize);
@@ -95,7 +130,7 @@ public class MapMenusTests : SceneTest
 		Tap (new Vector3 (UnityEngine.Screen.width * 0.95f, 300));
 		Near (new Vector3 (110, 0, 0), m.player.target.position);
 		// an attacking army out of sight is not named
-		m.gw.unit_0 [1].transform.position = new Vector3 (300, 0, 0);
+		Grim.transform.position = new Vector3 (300, 0, 0);
 		Frames (1);
 		Assert.DoesNotContain ("Grim-13", Screen ());
 	}

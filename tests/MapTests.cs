@@ -24,12 +24,13 @@ public class MapTests : SceneTest
 		m.gw.ActivateWindow (false, 0);
 		m.info.money = 4321;
 		m.info.fame = 77;
+		m.game.AddDeclareWar (0, 1, 0, "");
 		Click ("Save");
 		Assert.Contains ("[label] Save", Screen ());
 		Frames (10);
 		Restart ();
 		Map ();
-		Assert.Equal ((4321, 77), (m.info.money, m.info.fame));
+		Assert.Equal ((4321, 77, -1, -1, 10), (m.info.money, m.info.fame, m.info.clan [0].respect [1], m.info.clan [1].respect [0], m.info.clan [0].respect [2]));
 	}
 
 	[Fact]
@@ -157,7 +158,7 @@ public class MapTests : SceneTest
 	public void LordDialogAnswersByTheRules ()
 	{
 		Map ();
-		sc_global_unit lord = m.lord2;
+		sc_global_unit lord = m.gw.global_unit_1 = m.lord2;
 		Open (3);
 		string Ask (string caption) { Click (caption); return Field<gui_box> (m.window [3].GetComponent<gwn_dialog> (), "gui_text").text; }
 		Assert.Contains ("[button] Support me as warlord", Screen ());

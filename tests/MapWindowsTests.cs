@@ -41,6 +41,7 @@ public class MapWindowsTests : SceneTest
 	{
 		Load ("map");
 		M.lord.NewClan (1);
+		M.gw.global_unit_1 = M.lord2;
 		M.info.clan [3].building.Add (new ClassBuilding { point = M.town.transform });
 		M.gw.ActivateWindow (true, 68);
 		Frames (1);

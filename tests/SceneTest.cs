@@ -27,4 +27,12 @@ public abstract class SceneTest : IDisposable
 	protected static T Find<T> (string name) => GameObject.Find (name).GetComponent<T> ();
 	protected static T One<T> () where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T> ();
 	protected static T Field<T> (object o, string name) => Scenes.Get<T> (o, name);
+	// The player's army on the map goes to that unit's place and meets what it reached there.
+	protected static void Meet (Component u)
+	{
+		Transform p = Scenes.map.lord.transform;
+		p.GetComponent<sc_global_move> ().Go (u.transform.position, null);
+		for (int n = 0; n < 1000 && p.position != u.transform.position; n++) Frames (1);
+		Frames (1);
+	}
 }

@@ -84,6 +84,29 @@ public class sc_global_game : MonoBehaviour {
 		visual_save = false;
 	}
 
+	// The player's army stopped and meets the units it reached (within 2 of it, or only the army it followed):
+	// a town goes into unit_1 and opens its menu, gwn_menu_st's (10, with town control) for a town of the
+	// player's clan, gwn_menu_town's (8) otherwise; one army goes into unit_0 and opens the lord dialog (3),
+	// several the list of window 53.
+	public void Meet (Transform target) {
+		global_windows w = script_windows;
+		w.global_unit_0 = script_unit;
+		w.unit_0.Clear ();
+		w.unit_1.Clear ();
+		foreach (Transform t in unit)
+			if (target ? t == target : t != script_unit.transform && Vector3.Distance (t.position, script_unit.transform.position) < 2)
+				(t.GetComponent<sc_global_build> () ? w.unit_1 : w.unit_0).Add (t.GetComponent<sc_global_unit> ());
+		if (w.unit_1.Count > 0) {
+			w.global_unit_1 = w.unit_1 [0];
+			w.ActivateWindow (true, w.global_unit_1.global_unit.clan == script_unit.global_unit.clan ? 10 : 8);
+		} else if (w.unit_0.Count == 1) {
+			w.global_unit_1 = w.unit_0 [0];
+			w.ActivateWindow (true, 3);
+		} else if (w.unit_0.Count > 1) {
+			w.ActivateWindow (true, 53);
+		}
+	}
+
 	// time is the map's time scale while the window is open: 0 stops the map. Closing restores 1.
 	public void Pause (bool active, int time) {
 		Time.timeScale = active ? time : 1;

@@ -9,6 +9,7 @@ public class sc_global_move : MonoBehaviour {
 	public int dialog_want_gome, dialog_want_gocastle;
 	[HideInInspector]
 	public sc_global_bot script_bot;
+	sc_global_game script_game;
 
 	//иконка армии по отряду global_unit.squad
 	[SerializeField]
@@ -22,18 +23,23 @@ public class sc_global_move : MonoBehaviour {
 
 	void Start () {
 		script_bot = GetComponent<sc_global_bot> ();
+		script_game = GameObject.Find ("Game").GetComponent<sc_global_game> ();
 		dialog_want_gome = Random.Range (0, 2);
 		dialog_want_gocastle = Random.Range (0, 2);
 	}
 
 	void Update () {
 		if (!go) return;
-		// A target is followed for as long as it is set; a bare point ends the move on arrival.
+		// A target is followed for as long as it is set; a bare point ends the move on arrival. The player's
+		// army stops at its target too, and meets what it reached.
 		if (target) point = target.position;
 		point.y = transform.position.y;
 		transform.LookAt (point);
 		transform.position = Vector3.MoveTowards (transform.position, point, speed * Time.deltaTime);
-		if (!target && transform.position == point) go = false;
+		bool player = script_game.script_unit.transform == transform;
+		if (transform.position != point || target && !player) return;
+		go = false;
+		if (player) script_game.Meet (target);
 	}
 
 	// A hidden army leaves its town when it is sent anywhere.

@@ -51,6 +51,9 @@ public class sc_info : MonoBehaviour {
 				if (PlayerPrefs.HasKey ("unit" + i)) JsonUtility.FromJsonOverwrite (PlayerPrefs.GetString ("unit" + i), clan[0].units[i]);
 			for (int i = 0; i < global_unit.Count; i++)
 				if (PlayerPrefs.HasKey ("global_unit" + i)) JsonUtility.FromJsonOverwrite (PlayerPrefs.GetString ("global_unit" + i), global_unit[i]);
+			//уважение кланов друг к другу (война -1)
+			for (int i = 0; i < clan.Length; i++)
+				if (PlayerPrefs.HasKey ("respect" + i)) { ClassInt r = new ClassInt (); JsonUtility.FromJsonOverwrite (PlayerPrefs.GetString ("respect" + i), r); clan[i].respect = r.value; }
 		}
 		//армии по кланам
 		for (int i = 0; i < clan.Length; i++) clan[i].global_unit = new List<ClassGlobalMapUnit>();
@@ -76,6 +79,7 @@ public class sc_info : MonoBehaviour {
 		for (int i = 0; i < inventory.Count; i++) PlayerPrefs.SetInt ("inventory" + i, inventory[i]);
 		for (int i = 0; i < clan[0].units.Length; i++) PlayerPrefs.SetString ("unit" + i, JsonUtility.ToJson (clan[0].units[i]));
 		for (int i = 0; i < global_unit.Count; i++) PlayerPrefs.SetString ("global_unit" + i, JsonUtility.ToJson (global_unit[i]));
+		for (int i = 0; i < clan.Length; i++) PlayerPrefs.SetString ("respect" + i, JsonUtility.ToJson (new ClassInt { value = clan[i].respect }));
 		PlayerPrefs.SetInt ("save", 1);
 		PlayerPrefs.Save ();
 	}
