@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public class Invocation { public MonoBehaviour target; public string method; public float time, repeat; }
+		public class Invocation { public MonoBehaviour target; public string method; public float time; }
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		internal static readonly List<Invocation> invokes = new List<Invocation> ();
 		internal static readonly List<(Object obj, float time)> destroy_queue = new List<(Object, float)> ();
@@ -105,7 +105,7 @@ namespace UnityEngine
 			Physics.Step ();
 			foreach (MonoBehaviour m in Live ()) if (m.started && m.gameObject.activeInHierarchy && m.enabled) Run (m, "Update");
 			foreach (Invocation i in invokes.Where (i => i.time <= Time.time).OrderBy (i => i.time).ToList ()) {
-				if (i.repeat > 0) i.time += i.repeat; else invokes.Remove (i);
+				invokes.Remove (i);
 				if (i.target && i.target.gameObject.activeInHierarchy) Run (i.target, i.method);
 			}
 			foreach (MonoBehaviour m in Live ()) if (m.started && m.gameObject.activeInHierarchy && m.enabled) Run (m, "LateUpdate");
