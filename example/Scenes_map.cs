@@ -47,7 +47,7 @@ public static partial class Scenes
 		cam.AddComponent<Camera> ();
 		m.lord = MapUnit ("Player", m.info.global_unit [0], 0, 0);
 		m.lord2 = MapUnit ("Lord", m.info.global_unit [1], 10, 0);
-		sc_global_unit town = MapUnit ("Town", new ClassGlobalMapUnit { clan = 1, index = 100, name = "Town" }, 30, 30);
+		sc_global_unit town = MapUnit ("Town", m.info.global_unit [4], 30, 30);
 		m.town = Add<sc_global_build> (town.gameObject, ("arena", 1),
 			("recruit", new ClassGlobalMapUnit { clan = 1, unit = { new ClassGlobalTypeUnit { clan = 1, type = 1, count = 10 } } }),
 			("mercenary", new ClassGlobalMapUnit { clan = 1, unit = { new ClassGlobalTypeUnit { clan = 1, type = 2, count = 5 } } }));
