@@ -2,11 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // The global map's scene: the base (Info, Game, language, the window hub and its menu bar, the lords,
-// a town) and the windows of issue 3. Windows by the scene file that adds them:
+// a town) and the windows of the menu bar, the lord dialog and the helps. Windows by the scene file that adds them:
 // this file: 0 gwn_player_menu, 72 gwn_army, 63 gwn_profit, 36 gwn_advisor (the menu bar's targets),
 //   3 gwn_dialog (the lord dialog), 5 gwn_fight_set (its Fight starts the battle), 11 gwn_units (DialogFunction 3, 5),
 //   9 and 12 gwn_help, global_windows.help_simple gwn_help_simple.
-// Scenes_map2 (MapWindows2) and Scenes_map3 (MapWindows3): the windows of issue 4, listed at their tops.
+// Scenes_map2 (MapWindows2) and Scenes_map3 (MapWindows3): the other windows, listed at their tops.
 public class MapScene { public global_windows gw; public sc_info info; public sc_global_game game; public sc_global_player player; public sc_language language; public sc_global_unit lord, lord2; public sc_global_build town; public Transform[] window; public Transform ui; }
 
 public static partial class Scenes
@@ -86,7 +86,7 @@ public static partial class Scenes
 			("script_game", m.game), ("script_player", m.player), ("body_screen", body.AddComponent<sc_body_screen> ()) })
 			Set (m.gw, f.Item1, f.Item2);
 
-		// Issue 3's windows: the menu bar's targets (a title each), the helps, the lord dialog.
+		// the menu bar's targets (a title each), the helps, the lord dialog
 		foreach (int i in new [] { 0, 72, 63, 36, 5, 11 }) Widget<gui_box> ("title", m.window [i], 0.3f, 0.1f, 0.4f, 0.05f).text = "window " + i;
 		m.window [0].gameObject.AddComponent<gwn_player_menu> ();
 		m.window [72].gameObject.AddComponent<gwn_army> ();

@@ -1,7 +1,7 @@
 using System.Reflection;
 using UnityEngine;
 
-// The map's windows of issue 4 (part 2): 15 inventory, 24 level-up, 29 realm (gwn_king), 31 war/peace,
+// The map's windows (part 2): 15 inventory, 24 level-up, 29 realm (gwn_king), 31 war/peace,
 // 68 go to castle, 40 banners (gwn_flags), 41 standings (gwn_info), 42 mail.
 public static partial class Scenes
 {

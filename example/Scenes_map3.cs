@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-// The map's windows of issue 4 (part 3): 8 gwn_menu_town and 10 gwn_menu_st (the town menus), 2 gwn_units_town
+// The map's windows (part 3): 8 gwn_menu_town and 10 gwn_menu_st (the town menus), 2 gwn_units_town
 // (the town's pool), 50 gwn_menu, 1 gwn_map (the menu bar's Map), 53 gwn_many_units, 54 gwn_menu_difficulty, 56 the army lists;
 // the town menus' other targets 16, 33, 44, 46, 52, 55, 58 show a title.
 public static partial class Scenes

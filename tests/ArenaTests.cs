@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 6, job 6: the arena. Its door opens win_fight (13); win_fight_units (14), win_bet (15), sc_underground.
+// The arena. Its door opens win_fight (13); win_fight_units (14), win_bet (15), sc_underground.
 public class ArenaTests : SceneTest
 {
 	static void Go (string caption) { Click (caption); Frames (1); }
@@ -66,24 +66,29 @@ public class ArenaTests : SceneTest
 	}
 
 	[Fact]
-	public void LostDuelLeavesThePlayerWhereHeStoodWithTheHealthHeHasAndTheArenaGoesOn ()
+	public void LostDuelPutsThePlayerBackWoundedWhereHeStoodAndTheNextDuelRuns ()
 	{
 		Open ("Duel");
 		Transform player = One<sc_player> ().player;
-		Vector3 door = player.position;
+		Vector3 door = player.position, place = GameObject.Find ("point 0").transform.position;
 		Go ("OK");
 		sc_man_new foe = Fighters ().Single ();
 		Frames (100);
-		sc_man man = player.GetComponent<sc_man> ();
-		int left = man.health - 10000;
 		player.GetComponent<sc_man_new> ().Damage (10000, Vector3.zero, 0, foe, 0);
 		Frames (200);
+		sc_man man = player.GetComponent<sc_man> ();
 		Assert.True (door == player.position);
-		Assert.Equal (left, man.health);
-		Assert.Equal (left, PlayerPrefs.GetInt ("health"));
+		Assert.Equal ((1, 1), (man.health, PlayerPrefs.GetInt ("health")));
 		Assert.Empty (Fighters ());
+		// the foe of the next duel strikes him down again
 		Go ("Arena");
-		Assert.Contains ("[button] Duel ", Screen ());
+		Go ("Duel");
+		Go ("OK");
+		Frames (10);
+		Assert.True (place == player.position);
+		for (int i = 0; i < 200 && player.position == place; i++) Frames (1);
+		Assert.True (door == player.position);
+		Assert.Equal (1, man.health);
 	}
 
 	[Fact]

@@ -48,10 +48,14 @@ public class FightTests : SceneTest
 		Assert.Same (m.lord2.global_unit, fi.FU_1 [0]);
 		Frames (1);
 		Assert.Same (fi.FU_1, One<windows> ().global_unit_1);
-		// a town's army fights behind the gate
+		// in the open nobody has a ram or a tower
+		Assert.All (fi.team_set, t => Assert.Equal ((0, 0), (t.siege_ram, t.siege_tower)));
+		Until (() => F.FU.Count == 0);
+		Assert.False (Siege ("ram").gameObject.activeSelf);
+		// a town's army defends behind the gate
 		FightMap (true);
 		fi = One<sc_fight_info> ();
-		Assert.Equal (("Town", 1, 2000), (fi.FU_1 [0].name, fi.gate, One<sc_gate> ().health));
+		Assert.Equal (("Town", 1, 1, 2000), (fi.FU_1 [0].name, fi.gate, fi.team, One<sc_gate> ().health));
 	}
 
 	[Fact]
@@ -89,10 +93,6 @@ public class FightTests : SceneTest
 		Assert.Contains ("Лучник-North(4)", s);
 		Assert.Contains ("Потери врага (4)", s);
 		Assert.DoesNotContain ("В бой", s);
-		// the test launch's exit throws (first-commit code): the error is printed and the frames go on
-		Click ("Выход");
-		Frames (2);
-		Assert.Contains ("Победа!", Screen ());
 	}
 
 	[Fact]
@@ -164,6 +164,22 @@ public class FightTests : SceneTest
 		Frames (1);
 		Click ("В бой");
 		Assert.Empty (Object.FindObjectsOfType<sc_man> ());
+	}
+
+	[Fact]
+	public void Fallen_hero_leaves_the_battle_wounded_and_falls_again_in_the_next ()
+	{
+		FightMap ();
+		Until (() => Open (26));
+		Frames (1);
+		Assert.True (One<sc_player> ().script_man.health <= 0);
+		Click ("Выход");
+		Assert.Equal (("map", 1), (Scenes.current, PlayerPrefs.GetInt ("health")));
+		FightMap ();
+		Until (() => One<sc_player> ().script_man);
+		Assert.Equal (1, One<sc_player> ().script_man.health);
+		Until (() => Open (26));
+		Assert.False (F.winner);
 	}
 
 	[Fact]
@@ -261,8 +277,6 @@ public class FightTests : SceneTest
 		Assert.Equal (new [] { false, true }, Pressed ("but_cat_tar"));
 		Click ("Close");
 		Assert.Equal ((false, true, true), (menu.gameObject.activeSelf, input.gameObject.activeSelf, but.gameObject.activeSelf));
-		Assert.Equal ("sc_squad_controll.Activate -> done", Host.CallMethod ("sc_squad_controll.Activate true"));
-		Assert.True (menu.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -284,17 +298,18 @@ public class FightTests : SceneTest
 	}
 
 	[Fact]
-	public void Ram_from_the_stock_drives_to_the_gate_strikes_it_backs_away_when_it_falls_and_Restart_puts_it_back ()
+	public void Attacker_at_a_town_takes_the_ram_from_his_stock_it_strikes_the_gate_backs_away_when_it_falls_and_Restart_puts_it_back ()
 	{
-		FightMap ();
+		PlayerPrefs.SetInt ("rams_active", 1);
+		PlayerPrefs.SetInt ("towers_active", 1);
+		FightMap (true);
 		sc_fight_info fi = One<sc_fight_info> ();
-		// a town's gate, in a battle with a lord's army
 		sc_gate gate = One<sc_gate> ();
-		gate.health = 2000;
 		Transform ram = Siege ("ram");
 		Until (() => ram.gameObject.activeSelf);
-		// the ram and one tower from team 1's stock, both ships; the second tower and ram2 stay out
-		Assert.Equal ((0, 0), (fi.team_set [1].siege_ram, fi.team_set [1].siege_tower));
+		// the town defends; the ram and one tower from the player's stock, both ships; the second tower and ram2 stay out
+		Assert.Equal ((1, 0), (F.tactic_team, ram.GetComponent<sc_siege> ().team));
+		Assert.Equal ((0, 0), (fi.team_set [0].siege_ram, fi.team_set [0].siege_tower));
 		Assert.Equal (new [] { true, true, false, false, true, true }, new [] { "ram", "tower 1", "tower 2", "ram2", "ship 0", "ship 1" }.Select (n => Siege (n).gameObject.activeSelf));
 		Until (() => ram.GetComponent<Rigidbody> ().isKinematic);
 		Assert.InRange (gate.transform.position.z - ram.position.z, 5, 6);

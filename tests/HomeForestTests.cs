@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 5, jobs 2, 3, 5 and of 7: win_health, win_global_map, win_button_opt, InputManager, sc_hitarea,
+// The local scenes' windows and input: win_health, win_global_map, win_button_opt, InputManager, sc_hitarea,
 // sc_door_trigger, AdmobAdActivate (scenes home, forest, hunt).
 public abstract class LocalTest : SceneTest
 {

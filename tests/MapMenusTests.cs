@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 4, jobs 8-13: gwn_many_units, gwn_map, gwn_menu, gwn_menu_difficulty, the town menus with the recruit
+// The map's menus: gwn_many_units, gwn_map, gwn_menu, gwn_menu_difficulty, the town menus with the recruit
 // pool, and the army lists, in the map scene.
 public class MapMenusTests : SceneTest
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 3: the global map's hub (global_windows), its menu bar, the lord dialog and the help windows.
+// The global map's hub (global_windows), its menu bar, the lord dialog and the help windows.
 public class MapTests : SceneTest
 {
 	MapScene m;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The map's windows of issue 4, opened through global_windows.ActivateWindow in the map scene.
+// The map's windows, opened through global_windows.ActivateWindow in the map scene.
 public class MapWindowsTests : SceneTest
 {
 	static MapScene M => Scenes.map;

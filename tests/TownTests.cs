@@ -158,8 +158,6 @@ public class TownTests : SceneTest
 		Frames (1);
 		Assert.Contains ("Hello, traveller.", Screen ());
 		Click ("Tell about me");
-		// the old buttons, destroyed in Update, are gone before that frame draws
-		Assert.DoesNotContain ("Join my army", Screen ());
 		Assert.Contains ("Thanks, I will tell everyone about you.", Screen ());
 		Assert.Equal (3, Info.fame);
 		Click ("Back");

@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Window 5, before a battle: Fight hands it over. It makes the FightInfo object that sc_fight reads, the
-/// player's army (global_unit_0) as team 0 against global_unit_1's, a gate for a town, one catapult a side
-/// and a ram and a tower in team 1's stock, and loads level 6.
+/// player's army (global_unit_0) as team 0 against global_unit_1's, one catapult a side; at a town a gate,
+/// the town defending (team 1) and a ram and a tower in the player's stock; and loads level 6.
 /// </summary>
 public class gwn_fight_set : MonoBehaviour {
 	[SerializeField]
@@ -27,6 +27,7 @@ public class gwn_fight_set : MonoBehaviour {
 		// kept through the load: its own Start would come after it
 		DontDestroyOnLoad (fi.gameObject);
 		fi.gate = script_windows.global_unit_1.GetComponent<sc_global_build> () ? 1 : 0;
+		fi.team = fi.gate;
 		fi.booty = new ClassBooty ();
 		fi.info = new ClassFIInfo { player_count = 1 };
 		fi.FU_0.Add (script_windows.global_unit_0.global_unit);
@@ -34,8 +35,8 @@ public class gwn_fight_set : MonoBehaviour {
 		int catapult = Array.FindIndex (script_info.objects, o => o.objects_name.Length > 0 && o.objects_name [0] == "catapult");
 		fi.siege_weapon_0.Add (catapult);
 		fi.siege_weapon_1.Add (catapult);
+		fi.team_set.Add (new ClassFightTeam { siege_ram = fi.gate, siege_tower = fi.gate });
 		fi.team_set.Add (new ClassFightTeam ());
-		fi.team_set.Add (new ClassFightTeam { siege_ram = 1, siege_tower = 1 });
 		script_windows.LoadLevel (6);
 	}
 }

@@ -58,14 +58,15 @@ public class sc_game : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Money, inventory, max_inventory, fame and the army are sc_info's and saved by its Save.
+	/// Money, inventory, max_inventory, fame and the army are sc_info's and saved by its Save. A fallen
+	/// player is saved, and loaded, wounded: with 1 health.
 	/// </summary>
 	public void Save()
 	{
 		PlayerPrefs.SetInt("satiety", script_player.satiety);
 		PlayerPrefs.SetInt("stamina", script_player.stamina);
 		if (script_player.script_man)
-			PlayerPrefs.SetInt("health", script_player.script_man.health);
+			PlayerPrefs.SetInt("health", Mathf.Max(1, script_player.script_man.health));
 		PlayerPrefs.SetFloat("hour", time.x);
 		PlayerPrefs.SetFloat("minute", time.y);
 		PlayerPrefs.SetFloat("weekday", time.z);
@@ -132,7 +133,7 @@ public class sc_game : MonoBehaviour {
 		sc_man s_man = man.gameObject.AddComponent<sc_man>();
 		s_man.player = _player;
 		s_man.health_max = unit.health;
-		s_man.health = _player && PlayerPrefs.HasKey("health") ? PlayerPrefs.GetInt("health") : unit.health;
+		s_man.health = _player && PlayerPrefs.HasKey("health") ? Mathf.Max(1, PlayerPrefs.GetInt("health")) : unit.health;
 		if (_kind == 1 || _fight) {
 			sc_man_new s_new = man.gameObject.AddComponent<sc_man_new>();
 			s_new.unit = unit;

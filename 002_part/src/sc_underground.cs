@@ -70,6 +70,13 @@ public class sc_underground : MonoBehaviour {
 		if (player_fight) {
 			fighter[0].position = player_position;
 			fighter[0].eulerAngles = player_euler;
+			//павший игрок встаёт раненым и снова в своей команде
+			sc_man _man = fighter[0].GetComponent<sc_man>();
+			if (_man.health <= 0) {
+				_man.health = 1;
+				script_game.units.Add(fighter[0]);
+				script_game.team_units[fighter[0].GetComponent<sc_man_new>().team]._transform.Add(fighter[0]);
+			}
 		}
 		Transform _w = fighter[_winner];
 		if (_w) {
