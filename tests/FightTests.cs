@@ -40,6 +40,8 @@ public class FightTests : SceneTest
 	[Fact]
 	public void Fight_on_the_map_hands_both_armies_and_a_towns_gate_over_to_the_battle ()
 	{
+		// battle distance 1 takes its spawn corners from the combinations below fight_far_commbin
+		PlayerPrefs.SetInt ("fight_dis", 1);
 		FightMap ();
 		MapScene m = Scenes.map;
 		sc_fight_info fi = One<sc_fight_info> ();
@@ -50,6 +52,8 @@ public class FightTests : SceneTest
 		Assert.Same (fi.FU_1, One<windows> ().global_unit_1);
 		// in the open nobody has a ram or a tower
 		Assert.All (fi.team_set, t => Assert.Equal ((0, 0), (t.siege_ram, t.siege_tower)));
+		Until (() => F.friend_point != null);
+		Assert.Contains (F.friend_point.name, new [] { "spawn 0", "spawn 1" });
 		Until (() => F.FU.Count == 0);
 		Assert.False (Siege ("ram").gameObject.activeSelf);
 		// a town's army defends behind the gate

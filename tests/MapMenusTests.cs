@@ -97,6 +97,11 @@ public class MapMenusTests : SceneTest
 		Assert.True (Field<Transform> (map, "icon_target").gameObject.activeSelf);
 		Frames (10);
 		Assert.True (Vector3.Distance (m.lord.transform.position, far) < 54);
+		// a touch sets the destination where it falls, as the mouse does
+		Vector3 touched = new Vector3 (-20, 0, 30);
+		Input.SetTouches (new Touch { position = c.WorldToScreenPoint (touched), phase = TouchPhase.Began });
+		Frames (1);
+		Near (touched, m.player.target.position);
 		Click ("OK");
 		Assert.False (m.window [1].gameObject.activeSelf);
 		Assert.False (Field<gui_button_active> (map, "button_target").pressed);

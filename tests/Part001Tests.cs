@@ -9,13 +9,16 @@ public class WeatherTests : SceneTest
 	{
 		Load ("weather");
 		sc_weather w = One<sc_weather> ();
+		w.rain_probability = 0;
 		Assert.Equal (_Time.morning, w._time);
 		Frames (30);
 		Assert.Equal (8, w.time.x);
 		Assert.InRange (w.time.y, 54, 56);
-		Frames (36);
+		Frames (30);
 		Assert.Equal (new Vector2 (9, 0), w.time);
 		Assert.Equal (_Time.day, w._time);
+		// the day's light follows the morning's, whose sky is the same
+		Assert.Equal (w.light_str_day, w.light_str_max);
 		Assert.Contains ("Время: 9:0", Screen ());
 		Assert.Contains ("День", Screen ());
 		w.SetTime (new Vector2 (15, 55));
@@ -114,6 +117,11 @@ public class TreeCreatorTests : SceneTest
 		Assert.Equal (others, other.childCount);
 		Assert.True (first == other.GetChild (0).position);
 		Assert.NotNull (other.GetChild (0).Find ("collider").GetComponent<MeshCollider> ());
+		// models without a collider come back too
+		foreach (ClassTreeType t in c.GetComponent<TreeCreatorObject> ().tree) Object.DestroyImmediate (t.tree [0].Find ("collider").gameObject);
+		c.DeleteOtherTree ();
+		c.CreateSavedTrees ();
+		Assert.Equal (others, other.childCount);
 	}
 
 	[Fact]
@@ -133,6 +141,15 @@ public class TreeCreatorTests : SceneTest
 		int vertices = Enumerable.Range (0, 2).Sum (i => lod1.GetChild (i).GetComponent<MeshFilter> ().mesh.vertices.Length);
 		Assert.Equal (trees * 4, vertices);
 		Assert.Equal (2, combined.GetChild (0).GetComponent<LODGroup> ().lodCount);
+		// a second run adds its own group and leaves the first one's LODGroup and colliders single
+		c.CreateForest ();
+		c.CreateCombineMesh ();
+		Assert.Equal (2, combined.childCount);
+		for (int i = 0; i < 2; i++) {
+			Assert.Single (combined.GetChild (i).gameObject.GetComponents<LODGroup> ());
+			Transform col = combined.GetChild (i).Find ("collider");
+			for (int j = 0; j < col.childCount; j++) Assert.Single (col.GetChild (j).gameObject.GetComponents<MeshCollider> ());
+		}
 		c.DeleteComMesh ();
 		Assert.Equal (0, combined.childCount);
 	}

@@ -298,6 +298,7 @@ public class TreeCreator : MonoBehaviour{
 		// Rebuilds the chunk groups first; every tree in TreeChild inside a chunk is consumed and
 		// moved into a group.
 		CreateLODGroup();
+		int old_count = combine_mesh_ob.childCount;
 		for(int i=0; i<lod_group_ob.childCount; i++){
 			GameObject main_ob = new GameObject();
 			GameObject ob1 = new GameObject();
@@ -321,9 +322,9 @@ public class TreeCreator : MonoBehaviour{
 			if(lod_object2){CombineMesh(lod_object2, ob2);}
 			if(col_object){CombineMesh(col_object, col_ob);}
 		}
-		// This pass covers every child of CombineMesh, including ones from earlier runs, which
-		// then receive a further LODGroup.
-		for(int i=0; i<combine_mesh_ob.childCount; i++){
+		// This pass covers only the children made above; those from earlier runs already have their
+		// LODGroup and colliders.
+		for(int i=old_count; i<combine_mesh_ob.childCount; i++){
 			Transform lod_group1 = combine_mesh_ob.GetChild(i).Find("LOD_1");
 			Transform lod_group2 = combine_mesh_ob.GetChild(i).Find("LOD_2");
 			Transform lod_group3 = combine_mesh_ob.GetChild(i).Find("collider");
@@ -431,10 +432,12 @@ public class TreeCreator : MonoBehaviour{
 			if(save_tree[i].parent == 0){tr.transform.parent = tree_child_ob;}
 			else if(save_tree[i].parent == 1){
 				tr.transform.parent = other_trees_ob;
-				Transform col = tr.Find("collider").transform;
-				MeshCollider coll = (MeshCollider)col.gameObject.AddComponent(typeof(MeshCollider));
-				((MeshRenderer)col.GetComponent(typeof(MeshRenderer))).enabled = false;
-				if(tc_ob.ph_material){coll.material = tc_ob.ph_material;}
+				Transform col = tr.Find("collider");
+				if(col){
+					MeshCollider coll = (MeshCollider)col.gameObject.AddComponent(typeof(MeshCollider));
+					((MeshRenderer)col.GetComponent(typeof(MeshRenderer))).enabled = false;
+					if(tc_ob.ph_material){coll.material = tc_ob.ph_material;}
+				}
 			}
 		}
 	}

@@ -290,8 +290,8 @@ public class sc_weather : MonoBehaviour {
 	public virtual void NextTime () {
 
 		time.y++;
-		// The minute 60 is shown before the hour rolls over, so every hour has 61 minutes.
-		if (time.y > 60) {
+		// After minute 59 the hour rolls over, so every hour has 60 minutes.
+		if (time.y >= 60) {
 			time.x++;
 			time.y = 0;
 
@@ -321,7 +321,8 @@ public class sc_weather : MonoBehaviour {
 		else if (time.x >= 9 && time.x < 16) {
 			if (_time != _Time.day)_time = _Time.day;
 
-			if (index != sky_box_day._index && rain == false) {
+			// The morning already shows the day sky, so the day's light is checked too.
+			if ((index != sky_box_day._index || light_str_max != light_str_day) && rain == false) {
 				light_str_max = light_str_day;
 				SetSkyBox(sky_box_day);
 			}

@@ -175,6 +175,7 @@ public class global_windows : MonoBehaviour {
 			button [3].down_pressed = false;
 			ActivateWindow (true, 63);
 		} else if (button [4].down_pressed) {
+			button [4].down_pressed = false;
 			script_game.VisualSave ();
 			// Save runs 0.1 s later, after VisualSave has already been called.
 			script_info.Invoke ("Save", 0.1f);
@@ -250,6 +251,7 @@ public class global_windows : MonoBehaviour {
 		if(img_difficulty.sprite!=script_info.image_difficulty[script_info.difficulty])img_difficulty.sprite = script_info.image_difficulty[script_info.difficulty];
 		//добавление серебра, славы, уважения и влияния
 		if(Input.GetKeyUp(KeyCode.M) || button[7].down_pressed){
+			button[7].down_pressed = false;
 			// Key M or button 7 sets the resources to fixed high values. Fame, respect, throne and
 			// lord support are overwritten, not added to.
 			script_info.AddMoney(100000000);

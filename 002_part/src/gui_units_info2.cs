@@ -184,7 +184,8 @@ public class gui_units_info2 : MonoBehaviour
 			
 			gui_style_text.normal.textColor = Color.white;
 			
-				// This reads text[13] without checking that any language is loaded.
+			if(language.gwn_other.language.Count > 0)
+			{
 				if(this.shadow)
 				{
 					GUI.color = Color.black;
@@ -192,6 +193,7 @@ public class gui_units_info2 : MonoBehaviour
 				}
 				GUI.color = Color.white;
 				GUI.Label(new Rect(0, 0, slot_size_.x, slot_size_.y), language.gwn_other.language[language.language].text[13] + " (" + unit_count + ")", gui_style_text);
+			}
 		}
 		GUI.EndScrollView();
 	}

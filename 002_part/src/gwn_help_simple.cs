@@ -23,6 +23,7 @@ private sc_language language;
 	
 	if (button_back && button_back.down_pressed)
 	{
+	button_back.down_pressed = false;
 	// Closing only hides this object and does not touch the window history.
 	gameObject.active = false;
 	}

@@ -53,6 +53,7 @@ private sc_info script_info;
 	
 	if (button_back.down_pressed)
 	{
+	button_back.down_pressed = false;
 	script_windows.Back();
 	}
 	}

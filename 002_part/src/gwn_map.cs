@@ -163,15 +163,14 @@ public class gwn_map : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns the last touch that began this frame, with y measured from the top, or zero when
-    /// none began. Callers treat zero magnitude as no tap.
+    /// Returns the last touch that began this frame, with y measured from the bottom as the mouse's,
+    /// or zero when none began. Callers treat zero magnitude as no tap.
     /// </summary>
     private Vector3 Touch() {
         Vector3 result = Vector3.zero;
         Touch[] touches = Input.touches;
         foreach (Touch touch in touches) {
             Vector2 position = touch.position;
-            position.y = (float)Screen.height - position.y;
             if (touch.phase == TouchPhase.Began) {
                 result = position;
             }

@@ -138,6 +138,7 @@ public class gwn_menu_town : MonoBehaviour {
             script_windows.ActivateWindow(true, 5, 0, b_1: true);
         }
         else if (button_oath.down_pressed) {
+            button_oath.down_pressed = false;
             // Clan 0 marks a player with no clan. A player sworn to another clan gets help 3. A
             // clanless player needs (difficulty + 1) * 5 units, e.g. 15 at difficulty 2, before
             // confirm window 9 opens. A member of this clan gets window 9 to leave.

@@ -328,6 +328,12 @@ public class sc_fight : MonoBehaviour {
         input_canvas_ob.gameObject.SetActive(true);
         int _i = Random.Range(0, spawn_combination.Length);
         int _r = Random.Range(0, 2);
+        // fight_dis 1 uses the combinations below fight_far_commbin, and fight_dis 2 uses the
+        // rest.
+        if (fight_dis == 1)
+            _i = Random.Range(0, fight_far_commbin);
+        else if (fight_dis == 2)
+            _i = Random.Range(fight_far_commbin, spawn_combination.Length);
         // In a castle the spawn side follows the defending team. A near battle (fight_dis 0)
         // always uses combination 0 and the near-fight points.
         if (castle)
@@ -815,9 +821,9 @@ public class sc_fight : MonoBehaviour {
     //удаление игрока
     void Damage0() {
         for (int i = 0; i < 10; i++) {
-            if (script_game.team_units[0]._transform.Count > 0) {
+            if (script_game.team_units[0]._transform.Count > 1) {
                 // Random.Range with ints excludes the upper bound, and starting at 1 means index 0
-                // of team 0 is never hit.
+                // of team 0 is never hit, so a team of one is left alone.
                 script_game.team_units[0]._transform[Random.Range(1, script_game.team_units[0]._transform.Count)].GetComponent<sc_man_new>().Damage(10000, Vector3.zero, 1, null, 0);
             }
         }

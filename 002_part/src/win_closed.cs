@@ -20,6 +20,7 @@ public class win_closed : MonoBehaviour
         info.text = language.other_info.language[language.language].text[1];
         if (button_ok.down_pressed)
         {
+            button_ok.down_pressed = false;
             script_windows.ActivateWindow(false, 0, 0, false, true, false);
         }
     }
