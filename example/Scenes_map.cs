@@ -6,7 +6,7 @@ using UnityEngine.UI;
 // this file: 0 gwn_player_menu, 72 gwn_army, 63 gwn_profit, 36 gwn_advisor (the menu bar's targets),
 //   3 gwn_dialog (the lord dialog), 5 gwn_fight_set (its Fight starts the battle), 11 gwn_units (DialogFunction 3, 5),
 //   9 and 12 gwn_help, global_windows.help_simple gwn_help_simple.
-// Scenes_map2 (MapWindows2) and Scenes_map3 (MapWindows3): the other windows, listed at their tops.
+// Scenes_map_player_windows (MapWindowsOfPlayer) and Scenes_map_town_windows (MapWindowsOfTowns): the other windows, listed at their tops.
 public class MapScene { public global_windows gw; public sc_info info; public sc_global_game game; public sc_global_player player; public sc_language language; public sc_global_unit lord, lord2; public sc_global_build town; public Transform[] window; public Transform ui; }
 
 public static partial class Scenes

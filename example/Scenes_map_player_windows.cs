@@ -1,7 +1,7 @@
 using System.Reflection;
 using UnityEngine;
 
-// The map's windows (part 2): 15 inventory, 24 level-up, 29 realm (gwn_king), 31 war/peace,
+// The map's player windows: 15 inventory, 24 level-up, 29 realm (gwn_king), 31 war/peace,
 // 68 go to castle, 40 banners (gwn_flags), 41 standings (gwn_info), 42 mail.
 public static partial class Scenes
 {
@@ -22,7 +22,7 @@ public static partial class Scenes
 		return c;
 	}
 
-	static void MapWindows2 (MapScene m)
+	static void MapWindowsOfPlayer (MapScene m)
 	{
 		// the castles of the clans, and the lord's own will (gwn_gocastle sends him)
 		m.info.clan [1].building.Add (new ClassBuilding { point = m.town.transform });

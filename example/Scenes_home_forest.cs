@@ -6,7 +6,7 @@ using UnityEngine.UI;
 // 11 health, 13 map, 17 button layout.
 public static partial class Scenes
 {
-	static void RegisterLocal2 ()
+	static void RegisterHomeForest ()
 	{
 		scenes ["home"] = Home;
 		scenes ["forest"] = Forest;

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The scenes of 001_part: weather, trees, fly.
+// The scenes of the sky and clock (weather), the tree editor (trees) and the free camera (fly).
 public static partial class Scenes
 {
-	static void Register001 ()
+	static void RegisterWeatherTrees ()
 	{
 		scenes ["weather"] = Weather;
 		scenes ["trees"] = Trees;
