@@ -114,37 +114,37 @@ public void Activate()
 {
 inv_flags.objects.Clear();
 // Rows are ceil(count / columns) plus one; e.g. 10 banners in 4 columns gives 3 + 1 = 4 rows.
-inv_flags.scale.y = Mathf.Ceil((float)script_info.flag.Length/(float)inv_flags.scale.x)+1;
+inv_flags.scale.y = Mathf.Ceil(script_info.flag.Length/inv_flags.scale.x)+1;
 for (int i = 0; i < script_info.flag.Length; i++)
 {
-ClassISObject obj = new ClassISObject();
-obj.price = script_info.flag[i].price;
-obj.image = script_info.flag[i].image;
-obj.index = i;
+ClassISObject flag_object = new ClassISObject();
+flag_object.price = script_info.flag[i].price;
+flag_object.image = script_info.flag[i].image;
+flag_object.index = i;
 // Banner 0 always gets its own caption, whatever is owned or in use.
 if (i == 0)
 {
-obj.text_0 = language.gwn_other.language[language.language].text[32];
+flag_object.text_0 = language.gwn_other.language[language.language].text[32];
 }
 else
 {
 if (script_game.script_unit.global_unit.flag == i)
 {
-obj.text_0 = language.gwn_other.language[language.language].text[31];
+flag_object.text_0 = language.gwn_other.language[language.language].text[31];
 }
 else{
 if (PlayerPrefs.GetInt("flag"+i) == 1 || script_info.flag[i].price == 0)
 {
-obj.text_0 = language.gwn_other.language[language.language].text[29];
+flag_object.text_0 = language.gwn_other.language[language.language].text[29];
 }
 else{
-obj.text_0 = string.Empty;
+flag_object.text_0 = string.Empty;
 }
 }
 }
-inv_flags.objects.Add(obj);
+inv_flags.objects.Add(flag_object);
 }
-// After sorting, select_num is a list position, so obj.index is what identifies the banner.
+// After sorting, select_num is a list position, so flag_object.index is what identifies the banner.
 inv_flags.Sort2();
 CheckFightSpirit();
 }

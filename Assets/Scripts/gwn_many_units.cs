@@ -50,8 +50,7 @@ public class gwn_many_units : MonoBehaviour {
     public void Activate() {
         list.Reset();
         for (int i = 0; i < script_windows.unit_0.Count; i++) {
-            string text = language.unit_name.language[language.language].text[script_windows.unit_0[i].global_unit.name_index] + "(" + script_windows.unit_0[i].global_unit.unit_count + ")";
-            list.names.Add(text);
+            list.names.Add(language.unit_name.language[language.language].text[script_windows.unit_0[i].global_unit.name_index] + "(" + script_windows.unit_0[i].global_unit.unit_count + ")");
             list.colors.Add(script_windows.unit_0[i].color);
         }
 

@@ -202,7 +202,7 @@ public class sc_fight : MonoBehaviour {
             // lr_index / FU.Count, written as a reciprocal. Example: 10 of 40 gives 0.25. With
             // lr_index 0 the division gives infinity and the bar goes to 0. The Lerp with
             // deltaTime*3 only smooths the movement.
-            script_game.script_player.script_input.bar.localScale = new Vector3(Mathf.Lerp(script_game.script_player.script_input.bar.localScale.x, 1f / ((float)FU.Count / (float)lr_index), Time.deltaTime * 3f), 1f, 1f);
+            script_game.script_player.script_input.bar.localScale = new Vector3(Mathf.Lerp(script_game.script_player.script_input.bar.localScale.x, 1f / ((float)FU.Count / lr_index), Time.deltaTime * 3f), 1f, 1f);
             script_game.script_player.script_input.text_bar.text = script_game.language.gwn_other.language[script_game.language.language].text[70];                
         } 
         else if (fight_timer < 0) {
@@ -210,7 +210,7 @@ public class sc_fight : MonoBehaviour {
                 script_game.script_player.script_input.bar_tarhsform.gameObject.SetActive(true);
             // |fight_timer| / fight_time is the part of the wait still left. Example: fight_time
             // 3000 and fight_timer -1500 give 0.5, and the bar shrinks to 0 as the wait ends.
-            script_game.script_player.script_input.bar.localScale = new Vector3(Mathf.Lerp(script_game.script_player.script_input.bar.localScale.x, 1f / ((float)fight_time / (float)Mathf.Abs(fight_timer)), Time.deltaTime * 3f), 1f, 1f);
+            script_game.script_player.script_input.bar.localScale = new Vector3(Mathf.Lerp(script_game.script_player.script_input.bar.localScale.x, 1f / ((float)fight_time / Mathf.Abs(fight_timer)), Time.deltaTime * 3f), 1f, 1f);
             script_game.script_player.script_input.text_bar.text = script_game.language.gwn_other.language[script_game.language.language].text[69];
         } 
         else if (script_game.script_player.script_input.bar_tarhsform.gameObject.activeSelf)
@@ -397,8 +397,8 @@ public class sc_fight : MonoBehaviour {
         // least a fifth, and never more than it has. Example: fight_scale 50 with armies of 90 and
         // 10 gives 45 and 5, raised to 40 and 10 by the fifth rule. An enemy of only 3 gives 3 and
         // 47.
-        float _f = (float)fight_scale / (float)unit_all_scale;
-        unit_0_scale = (int)((float)FU_all_0.Count * _f);
+        float _f = (float)fight_scale / unit_all_scale;
+        unit_0_scale = (int)(FU_all_0.Count * _f);
         unit_1_scale = fight_scale - unit_0_scale;
         if (unit_0_scale < fight_scale / 5) {
             unit_0_scale = fight_scale / 5;
@@ -516,8 +516,8 @@ public class sc_fight : MonoBehaviour {
         }
 
         unit_all_scale = FU_all_0.Count + FU_all_1.Count;
-        float _f = (float) fight_scale / (float) unit_all_scale;
-        unit_0_scale = (int)((float)FU_all_0.Count * _f);
+        float _f = (float) fight_scale / unit_all_scale;
+        unit_0_scale = (int)(FU_all_0.Count * _f);
         unit_1_scale = fight_scale - unit_0_scale;
         if (unit_0_scale < fight_scale / 5) {
             unit_0_scale = fight_scale / 5;
