@@ -42,20 +42,20 @@ public class gui_inventory : MonoBehaviour {
 	}
 
 	void OnGUI () {
-		Vector2 s = new Vector2(Screen.width * slot_size.x, Screen.height * slot_size.y);
-		int c = (int)scale.x;
+		Vector2 slot = new Vector2(Screen.width * slot_size.x, Screen.height * slot_size.y);
+		int columns = (int)scale.x;
 		// the list may have shrunk since the click
 		if (select_num >= objects.Count) select_num = objects.Count - 1;
-		scroll = GUI.BeginScrollView(gui_button.ScreenRect(transform), scroll, new Rect(0, 0, s.x * scale.x, s.y * scale.y));
+		scroll = GUI.BeginScrollView(gui_button.ScreenRect(transform), scroll, new Rect(0, 0, slot.x * scale.x, slot.y * scale.y));
 		for (int i = 0; i < objects.Count; i++) {
-			var o = script_info.objects[objects[i]];
-			Rect b = new Rect(s.x * (i % c), s.y * (i / c), s.x, s.y);
-			if (GUI.Button(b, language.object_name.language[language.language].text[o.name_index])) {
+			var item = script_info.objects[objects[i]];
+			Rect rect = new Rect(slot.x * (i % columns), slot.y * (i / columns), slot.x, slot.y);
+			if (GUI.Button(rect, language.object_name.language[language.language].text[item.name_index])) {
 				select_num = i;
 				SelectObject();
 			}
-			if (o.image) GUI.DrawTexture(b, o.image);
-			if (texture_select && i == select_num) GUI.DrawTexture(b, texture_select);
+			if (item.image) GUI.DrawTexture(rect, item.image);
+			if (texture_select && i == select_num) GUI.DrawTexture(rect, texture_select);
 		}
 		GUI.EndScrollView();
 	}

@@ -45,9 +45,9 @@ private int player_clan;
 	if (button_go.down_pressed)
 	{
 	button_go.down_pressed = false;
-	sc_global_move obj = script_windows.global_unit_1.GetComponent<sc_global_move>();
+	sc_global_move script_move = script_windows.global_unit_1.GetComponent<sc_global_move>();
 	// The move is ordered only when the unit has a script_bot; the window closes either way.
-	if (obj.script_bot) obj.script_bot.GoToBuild(list.clan[list.select_num].building[list.select_num2]);
+	if (script_move.script_bot) script_move.script_bot.GoToBuild(list.clan[list.select_num].building[list.select_num2]);
 	script_windows.Back();
 	}
 	

@@ -25,14 +25,14 @@ private sc_language language;
 	void Update () 
 	{
 		ClassClan mail_clan = script_info.clan[script_windows.mail.clan];
-		string temp_clan = language.clan_name.language[language.language].text[script_windows.mail.clan];
-		string temp_text = script_windows.mail.unit.global_unit.name_text;
+		string clan_name = language.clan_name.language[language.language].text[script_windows.mail.clan];
+		string unit_name = script_windows.mail.unit.global_unit.name_text;
 		
 		button_back.text = language.menu_button.language[language.language].text[2];
 		// Colour tags are for the rich-text label. text_shadow gets the same sentence without
 		// tags, so the shadow shows no markup.
-		label.text = "<color=blue>"+temp_clan+"</color> "+language.gwn_mail.language[language.language].text[script_windows.mail_index]+" <color=green>"+temp_text+"</color>";
-		label.text_shadow = temp_clan+" "+language.gwn_mail.language[language.language].text[script_windows.mail_index]+" "+temp_text;
+		label.text = "<color=blue>"+clan_name+"</color> "+language.gwn_mail.language[language.language].text[script_windows.mail_index]+" <color=green>"+unit_name+"</color>";
+		label.text_shadow = clan_name+" "+language.gwn_mail.language[language.language].text[script_windows.mail_index]+" "+unit_name;
 		
 		if (button_back && button_back.down_pressed)
 		{

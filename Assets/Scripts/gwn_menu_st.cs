@@ -96,7 +96,7 @@ public class gwn_menu_st : MonoBehaviour {
             button_recruit.down_pressed = false;
             // Recruiting needs a building on unit_1[0] with recruits on offer, and uses unit_price
             // 5. Otherwise help window 12 opens with help_index 0.
-            if (script_windows.unit_1.Count > 0 && (bool)script_windows.unit_1[0].GetComponent<sc_global_build>() &&
+            if (script_windows.unit_1.Count > 0 && script_windows.unit_1[0].GetComponent<sc_global_build>() &&
                 script_windows.unit_1[0].GetComponent<sc_global_build>().recruit.unit.Count > 0) {
                 script_windows.global_unit = script_windows.unit_1[0].GetComponent<sc_global_build>().recruit;
                 script_windows.units_recruit = true;
@@ -111,7 +111,7 @@ public class gwn_menu_st : MonoBehaviour {
         else if (button_mercenary.down_pressed) {
             button_mercenary.down_pressed = false;
             // Same check as recruiting, with the mercenary pool and unit_price 50.
-            if (script_windows.unit_1.Count > 0 && (bool)script_windows.unit_1[0].GetComponent<sc_global_build>() &&
+            if (script_windows.unit_1.Count > 0 && script_windows.unit_1[0].GetComponent<sc_global_build>() &&
                 script_windows.unit_1[0].GetComponent<sc_global_build>().mercenary.unit.Count > 0) {
                 script_windows.global_unit = script_windows.unit_1[0].GetComponent<sc_global_build>().mercenary;
                 script_windows.unit_price = 50;
@@ -164,7 +164,7 @@ public class gwn_menu_st : MonoBehaviour {
     /// building. This method only turns the label on.
     /// </summary>
     public void Activate() {
-        if ((bool)lab_arena && script_windows.unit_1[0].GetComponent<sc_global_build>().arena > 0) {
+        if (lab_arena && script_windows.unit_1[0].GetComponent<sc_global_build>().arena > 0) {
             lab_arena.gameObject.SetActive(value: true);
         }
     }

@@ -48,21 +48,21 @@ private sc_language language;
 	script_windows.Help(0);
 	return;
 	}
-	ClassGlobalTypeUnit s = list.unit[script_windows.list_index_0];
+	ClassGlobalTypeUnit stack = list.unit[script_windows.list_index_0];
 	ClassGlobalMapUnit army = script_game.script_unit.global_unit;
-	ClassGlobalTypeUnit a = army.unit.Find(u => u.clan == s.clan && u.type == s.type && !u.lord);
-	if (a == null)
+	ClassGlobalTypeUnit army_stack = army.unit.Find(u => u.clan == stack.clan && u.type == stack.type && !u.lord);
+	if (army_stack == null)
 	{
-	a = new ClassGlobalTypeUnit();
-	a.clan = s.clan;
-	a.type = s.type;
-	army.unit.Add(a);
+	army_stack = new ClassGlobalTypeUnit();
+	army_stack.clan = stack.clan;
+	army_stack.type = stack.type;
+	army.unit.Add(army_stack);
 	}
-	a.count++;
+	army_stack.count++;
 	// An emptied stack leaves the pool and the selection goes back to the first row.
-	if (--s.count == 0)
+	if (--stack.count == 0)
 	{
-	list.unit.Remove(s);
+	list.unit.Remove(stack);
 	list.Reset();
 	script_windows.SelectList(0, 0);
 	}

@@ -20,16 +20,16 @@ public class sc_catapult : MonoBehaviour {
 		if (other_doing || timer < 5f)
 			return;
 		timer = 0f;
-		int _t = 1 - script_siege.team;
+		int enemy_team = 1 - script_siege.team;
 		if (target_type == 0) {
-			ClassTransformList _units = script_game.team_units[_t];
+			ClassTransformList _units = script_game.team_units[enemy_team];
 			if (!enemy && _units._transform.Count > 0)
 				enemy = _units._transform[Random.Range(0, _units._transform.Count)].GetComponent<sc_man_new>();
 			if (enemy)
 				enemy.Damage(200, enemy.transform.position - transform.position, 1, null, 0);
 		}
 		else {
-			ClassTransformList _siege = script_game.team_siege[_t];
+			ClassTransformList _siege = script_game.team_siege[enemy_team];
 			if (target_enemy && target_enemy.death)
 				target_enemy = null;
 			if (!target_enemy && _siege._transform.Count > 0)

@@ -172,25 +172,25 @@ public class sc_squard_menu : MonoBehaviour
         for (int i = 0; i < script_game.team_siege[0]._transform.Count; i++)
         {
             Transform weapon = script_game.team_siege[0]._transform[i];
-            sc_catapult script = weapon.GetComponent<sc_catapult>();
-            if (script)
+            sc_catapult script_catapult = weapon.GetComponent<sc_catapult>();
+            if (script_catapult)
             {
                 if (_type == 0)
                 {
                     if (_index == 0)
                     {
-                        script.other_doing = true;
+                        script_catapult.other_doing = true;
                     }
                     else if (_index == 1)
                     {
-                        script.other_doing = false;
+                        script_catapult.other_doing = false;
                     }
                 }
                 if (_type == 1)
                 {
-                    script.target_type = _index;
-                    script.enemy = null;
-                    script.target_enemy = null;
+                    script_catapult.target_type = _index;
+                    script_catapult.enemy = null;
+                    script_catapult.target_enemy = null;
                 }
             }
         }

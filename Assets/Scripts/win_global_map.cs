@@ -93,8 +93,8 @@ public class win_global_map : MonoBehaviour
 		Vector2 result = this.rotation;
 		// A full-width drag maps to 400 and a full-height drag to 100, each clamped to ±2.
 		// Example: 96 px on a 1920-wide screen gives 20, clamped to 2.
-		result.x = result.x * 400f / (float)Screen.width;
-		result.y = result.y * 100f / (float)Screen.height;
+		result.x = result.x * 400f / Screen.width;
+		result.y = result.y * 100f / Screen.height;
 		result.x = Mathf.Clamp(result.x, -2f, 2f);
 		result.y = Mathf.Clamp(result.y, -2f, 2f);
 		return result;
