@@ -68,14 +68,14 @@ public class InputManager : MonoBehaviour {
 	{
 		// Screen-relative scaling, then clamped to ±2. For example, a 20 px horizontal drag on
 		// 1920 gives 4.17, clamped to 2.
-		Vector2 rotation1 = rotation;
+		Vector2 view_rotation = rotation;
 
-		rotation1.x = rotation1.x * 400f / Screen.width;
-		rotation1.y = rotation1.y * 100f / Screen.height;
+		view_rotation.x = view_rotation.x * 400f / Screen.width;
+		view_rotation.y = view_rotation.y * 100f / Screen.height;
 
-		rotation1.x = Mathf.Clamp(rotation1.x, -2f, 2f);
-		rotation1.y = Mathf.Clamp(rotation1.y, -2f, 2f);
-		return rotation1;
+		view_rotation.x = Mathf.Clamp(view_rotation.x, -2f, 2f);
+		view_rotation.y = Mathf.Clamp(view_rotation.y, -2f, 2f);
+		return view_rotation;
 	}
 
 	void LateUpdate()
@@ -85,11 +85,11 @@ public class InputManager : MonoBehaviour {
 		
 		if(mobile)
 		{
-			foreach (Touch touch1 in Input.touches)
+			foreach (Touch screen_touch in Input.touches)
 			{
-				touch_position = touch1.position;
+				touch_position = screen_touch.position;
 				
-				if(touch1.phase == TouchPhase.Began)
+				if(screen_touch.phase == TouchPhase.Began)
 				{
 					touch = true;
 				}
@@ -99,11 +99,11 @@ public class InputManager : MonoBehaviour {
 				}
 				
 				// Only touches in the middle three fifths rotate. On 1920 px that is 384 to 1536.
-				if(touch1.position.x > Screen.width/5)
+				if(screen_touch.position.x > Screen.width/5)
 				{
-					if(touch1.position.x < Screen.width - Screen.width/5)
+					if(screen_touch.position.x < Screen.width - Screen.width/5)
 					{
-						rotation = touch1.deltaPosition;
+						rotation = screen_touch.deltaPosition;
 						// The first middle touch wins; later touches are not read.
 						break;
 					}

@@ -161,17 +161,17 @@ public class TreeCreator : MonoBehaviour{
 				// Each axis is read back and reassigned separately, so the y spin applied last is
 				// kept along with the x and z tilt.
 				int x = UnityEngine.Random.Range(-random_angle, random_angle);
-				Vector3 pos = tr.eulerAngles;
-				pos.x = x;
-				tr.eulerAngles = pos;
+				Vector3 euler_x = tr.eulerAngles;
+				euler_x.x = x;
+				tr.eulerAngles = euler_x;
 				int z = UnityEngine.Random.Range(-random_angle, random_angle);
-				Vector3 pos2 = tr.eulerAngles;
-				pos2.z = z;
-				tr.eulerAngles = pos2;
+				Vector3 euler_z = tr.eulerAngles;
+				euler_z.z = z;
+				tr.eulerAngles = euler_z;
 				int y = UnityEngine.Random.Range(0,360);
-				Vector3 pos3 = tr.eulerAngles;
-				pos3.y = y;
-				tr.eulerAngles = pos3;
+				Vector3 euler_y = tr.eulerAngles;
+				euler_y.y = y;
+				tr.eulerAngles = euler_y;
 			}
 			tr.transform.parent = tree_child_ob;
 			// Without separate y scaling the tree keeps uniform proportions from the x value.
@@ -247,20 +247,20 @@ public class TreeCreator : MonoBehaviour{
 				}
 				if(LOD_group_temp.Count > 0){
 					GameObject main_ob = new GameObject();
-					GameObject ob1 = new GameObject();
-					GameObject ob2 = new GameObject();
+					GameObject lod1_ob = new GameObject();
+					GameObject lod2_ob = new GameObject();
 					GameObject col_ob = new GameObject();
-					ob1.transform.parent = main_ob.transform;
-					ob2.transform.parent = main_ob.transform;
+					lod1_ob.transform.parent = main_ob.transform;
+					lod2_ob.transform.parent = main_ob.transform;
 					col_ob.transform.parent = main_ob.transform;
 					main_ob.transform.position = group_pos;
 					main_ob.name = "LOD_group";
-					ob1.name = "LOD_1";
-					ob2.name = "LOD_2";
+					lod1_ob.name = "LOD_1";
+					lod2_ob.name = "LOD_2";
 					col_ob.name = "collider";
 					main_ob.transform.parent = lod_group_ob;
-					ob1.transform.parent = main_ob.transform;
-					ob2.transform.parent = main_ob.transform;
+					lod1_ob.transform.parent = main_ob.transform;
+					lod2_ob.transform.parent = main_ob.transform;
 					LODGroup lod_group = (LODGroup)main_ob.AddComponent(typeof(LODGroup));
 					LOD[] lods = new LOD[2];
 					// Slots stay null for trees lacking a tree_LOD1 or tree_LOD2 child.
@@ -272,11 +272,11 @@ public class TreeCreator : MonoBehaviour{
 						Transform col = LOD_group_temp[k].Find("collider");
 						if(col){col.parent = col_ob.transform;}
 						if(lod1){
-							lod1.parent = ob1.transform;
+							lod1.parent = lod1_ob.transform;
 							_renderers[k] = lod1.GetComponent<Renderer>();
 						}
 						if(lod2){
-							lod2.parent = ob2.transform;
+							lod2.parent = lod2_ob.transform;
 							_renderers2[k] = lod2.GetComponent<Renderer>();
 						}
 						// The tree root is destroyed after its LOD and collider children are moved
@@ -301,25 +301,25 @@ public class TreeCreator : MonoBehaviour{
 		int old_count = combine_mesh_ob.childCount;
 		for(int i=0; i<lod_group_ob.childCount; i++){
 			GameObject main_ob = new GameObject();
-			GameObject ob1 = new GameObject();
-			GameObject ob2 = new GameObject();
+			GameObject lod1_ob = new GameObject();
+			GameObject lod2_ob = new GameObject();
 			GameObject col_ob = new GameObject();
 			// Named by the current child count, so names keep counting up across repeated runs.
 			main_ob.name = "CombineMesh" + combine_mesh_ob.childCount;
-			ob1.name = "LOD_1";
-			ob2.name = "LOD_2";
+			lod1_ob.name = "LOD_1";
+			lod2_ob.name = "LOD_2";
 			col_ob.name = "collider";
 			Vector3 group_pos = lod_group_ob.GetChild(i).position;
-			ob1.transform.parent = main_ob.transform;
-			ob2.transform.parent = main_ob.transform;
+			lod1_ob.transform.parent = main_ob.transform;
+			lod2_ob.transform.parent = main_ob.transform;
 			col_ob.transform.parent = main_ob.transform;
 			main_ob.transform.position = group_pos;
 			main_ob.transform.parent = combine_mesh_ob;
 			GameObject lod_object = lod_group_ob.GetChild(i).Find("LOD_1").gameObject;
 			GameObject lod_object2 = lod_group_ob.GetChild(i).Find("LOD_2").gameObject;
 			GameObject col_object = lod_group_ob.GetChild(i).Find("collider").gameObject;
-			if(lod_object){CombineMesh(lod_object, ob1);}
-			if(lod_object2){CombineMesh(lod_object2, ob2);}
+			if(lod_object){CombineMesh(lod_object, lod1_ob);}
+			if(lod_object2){CombineMesh(lod_object2, lod2_ob);}
 			if(col_object){CombineMesh(col_object, col_ob);}
 		}
 		// This pass covers only the children made above; those from earlier runs already have their
@@ -327,16 +327,16 @@ public class TreeCreator : MonoBehaviour{
 		for(int i=old_count; i<combine_mesh_ob.childCount; i++){
 			Transform lod_group1 = combine_mesh_ob.GetChild(i).Find("LOD_1");
 			Transform lod_group2 = combine_mesh_ob.GetChild(i).Find("LOD_2");
-			Transform lod_group3 = combine_mesh_ob.GetChild(i).Find("collider");
+			Transform col_group = combine_mesh_ob.GetChild(i).Find("collider");
 			LODGroup lod_group = (LODGroup)combine_mesh_ob.GetChild(i).gameObject.AddComponent(typeof(LODGroup));
 			LOD[] lods = new LOD[2];
 			Renderer[] _renderers = new Renderer[lod_group1.childCount];
 			Renderer[] _renderers2 = new Renderer[lod_group2.childCount];
 			for(int j=0; j<lod_group1.childCount;j++){_renderers[j] = lod_group1.GetChild(j).GetComponent<Renderer>();}
 			for(int j=0; j<lod_group2.childCount;j++){_renderers2[j] = lod_group2.GetChild(j).GetComponent<Renderer>();}
-			for(int j=0; j<lod_group3.childCount;j++){
-				MeshCollider coll = (MeshCollider)lod_group3.GetChild(j).gameObject.AddComponent(typeof(MeshCollider));
-				if(lod_group3.GetChild(j).GetComponent(typeof(MeshRenderer))){((MeshRenderer)lod_group3.GetChild(j).GetComponent(typeof(MeshRenderer))).enabled = false;}
+			for(int j=0; j<col_group.childCount;j++){
+				MeshCollider coll = (MeshCollider)col_group.GetChild(j).gameObject.AddComponent(typeof(MeshCollider));
+				if(col_group.GetChild(j).GetComponent(typeof(MeshRenderer))){((MeshRenderer)col_group.GetChild(j).GetComponent(typeof(MeshRenderer))).enabled = false;}
 				if(tc_ob.ph_material){coll.material = tc_ob.ph_material;}
 			}
 			lods[0] = new LOD(1.0f, _renderers);

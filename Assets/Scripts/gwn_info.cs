@@ -41,15 +41,15 @@ private sc_info script_info;
 	bar[3].text = script_info.spirit+"/"+1000;
 	bar[4].text = script_info.lord_support+"/"+1000;
 	bar[0].count_1 = script_info.fame;
-	bar[0].count_0 = (float)1000;
+	bar[0].count_0 = 1000;
 	bar[1].count_1 = script_info.respect;
-	bar[1].count_0 = (float)1000;
+	bar[1].count_0 = 1000;
 	bar[2].count_1 = script_info.throne;
-	bar[2].count_0 = (float)1000;
+	bar[2].count_0 = 1000;
 	bar[3].count_1 = script_info.spirit;
-	bar[3].count_0 = (float)1000;
+	bar[3].count_0 = 1000;
 	bar[4].count_1 = script_info.lord_support;
-	bar[4].count_0 = (float)1000;
+	bar[4].count_0 = 1000;
 	
 	if (button_back.down_pressed)
 	{

@@ -117,9 +117,9 @@ public class sc_global_game : MonoBehaviour {
 	public int CalculateArmor (ClassGlobalUnit unit, bool defence) {
 		int sum = 0;
 		for (int i = 0; i < unit.armor.Length; i++) {
-			ClassObject obj = script_info.objects [unit.armor [i].value [0]];
-			if (unit.armor [i].value [0] > 0 && (defence ? obj.type == 3 || obj.type == 10 : obj.type < 3 || obj.type == 6)) {
-				sum += (int)obj.info [0];
+			ClassObject item = script_info.objects [unit.armor [i].value [0]];
+			if (unit.armor [i].value [0] > 0 && (defence ? item.type == 3 || item.type == 10 : item.type < 3 || item.type == 6)) {
+				sum += (int)item.info [0];
 			}
 		}
 		return sum;

@@ -12,15 +12,15 @@ public class win_health : MonoBehaviour
 	{
 		// Health shows as a percentage: 100 / (max / health). Example: 40 of 80 shows 50. Satiety
 		// and stamina show divided by 10, truncated.
-		this.bar[0].text = (int)(100f / ((float)this.script_player.script_man.health_max / (float)this.script_player.script_man.health)) + "/" + 100;
-		this.bar[0].count_1 = (float)this.script_player.script_man.health;
-		this.bar[0].count_0 = (float)this.script_player.script_man.health_max;
+		this.bar[0].text = (int)(100f / ((float)this.script_player.script_man.health_max / this.script_player.script_man.health)) + "/" + 100;
+		this.bar[0].count_1 = this.script_player.script_man.health;
+		this.bar[0].count_0 = this.script_player.script_man.health_max;
 		this.bar[1].text = this.script_player.satiety / 10 + "/" + this.script_player.satiety_max / 10;
-		this.bar[1].count_1 = (float)this.script_player.satiety;
-		this.bar[1].count_0 = (float)this.script_player.satiety_max;
-		this.bar[2].text = (int)((float)this.script_player.stamina / 10f) + "/" + this.script_player.stamina_max / 10;
-		this.bar[2].count_1 = (float)this.script_player.stamina;
-		this.bar[2].count_0 = (float)this.script_player.stamina_max;
+		this.bar[1].count_1 = this.script_player.satiety;
+		this.bar[1].count_0 = this.script_player.satiety_max;
+		this.bar[2].text = (int)(this.script_player.stamina / 10f) + "/" + this.script_player.stamina_max / 10;
+		this.bar[2].count_1 = this.script_player.stamina;
+		this.bar[2].count_0 = this.script_player.stamina_max;
 		for (int i = 0; i < this.label.Length; i++)
 		{
 			this.label[i].text = this.language.health.language[this.language.language].text[i];
