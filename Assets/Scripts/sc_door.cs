@@ -52,7 +52,7 @@ public class sc_door : MonoBehaviour
         // Update stays off until the player stands in the trigger.
         enabled = false;
         if (icon_mesh_renderer)
-            icon_color = (Color32)icon_mesh_renderer.material.color;
+            icon_color = icon_mesh_renderer.material.color;
     }
     
     private void Update ()
