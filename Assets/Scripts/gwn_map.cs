@@ -125,7 +125,7 @@ public class gwn_map : MonoBehaviour {
 
                 // Taps in the rightmost tenth of the screen are ignored; on a 1920-wide screen
                 // that is x from 1728 up.
-                if (point.x < (float)Screen.width * 0.9f) {
+                if (point.x < Screen.width * 0.9f) {
                     Ray ray = _camera.ScreenPointToRay(point);
                     // Only hits on lm_global_unit layers within 5000 units set a destination. The
                     // marker moves first, then the player is sent there.
@@ -154,12 +154,12 @@ public class gwn_map : MonoBehaviour {
     /// Each axis is kept within -2..2.
     /// </summary>
     private Vector2 GetRotation() {
-        Vector2 vector = rotation;
-        vector.x = vector.x * 400f / (float)Screen.width;
-        vector.y = vector.y * 100f / (float)Screen.height;
-        vector.x = Mathf.Clamp(vector.x, -2f, 2f);
-        vector.y = Mathf.Clamp(vector.y, -2f, 2f);
-        return vector;
+        Vector2 touch_delta = rotation;
+        touch_delta.x = touch_delta.x * 400f / Screen.width;
+        touch_delta.y = touch_delta.y * 100f / Screen.height;
+        touch_delta.x = Mathf.Clamp(touch_delta.x, -2f, 2f);
+        touch_delta.y = Mathf.Clamp(touch_delta.y, -2f, 2f);
+        return touch_delta;
     }
 
     /// <summary>
@@ -184,8 +184,8 @@ public class gwn_map : MonoBehaviour {
     /// </summary>
     private void ActivateTarget() {
         icon_target.position = script_player.target.position;
-        float num = Vector3.Distance(script_game.script_unit.transform.position, script_player.target.position);
-        if (num > 50f) {
+        float target_distance = Vector3.Distance(script_game.script_unit.transform.position, script_player.target.position);
+        if (target_distance > 50f) {
             icon_target.gameObject.SetActive(value: true);
         }
         else {
@@ -219,17 +219,16 @@ public class gwn_map : MonoBehaviour {
         // Labels units of nonzero type with attack set, within twice the orthographic size of the
         // camera on the ground plane.
         for (int i = 0; i < script_game.unit.Count; i++) {
-            sc_global_unit component = script_game.unit[i].GetComponent<sc_global_unit>();
-            float num = Vector3.Distance(new Vector3(component.transform.position.x, 0f, component.transform.position.z), new Vector3(_camera.transform.position.x, 0f, _camera.transform.position.z));
-            if (component.global_unit.type != 0 && component.global_unit.attack && num < _camera.orthographicSize * 2f) {
-                Vector3 vector = script_game.unit[i].position;
+            sc_global_unit map_unit = script_game.unit[i].GetComponent<sc_global_unit>();
+            float camera_distance = Vector3.Distance(new Vector3(map_unit.transform.position.x, 0f, map_unit.transform.position.z), new Vector3(_camera.transform.position.x, 0f, _camera.transform.position.z));
+            if (map_unit.global_unit.type != 0 && map_unit.global_unit.attack && camera_distance < _camera.orthographicSize * 2f) {
+                Vector3 unit_position = script_game.unit[i].position;
                 GUI.depth = 50;
-                Vector3 vector2 = _camera.WorldToScreenPoint(vector + new Vector3(0f, 3 + component.global_unit.scale / 2, 0f));
+                Vector3 screen_point = _camera.WorldToScreenPoint(unit_position + new Vector3(0f, 3 + map_unit.global_unit.scale / 2, 0f));
                 // A negative z in camera space means the point is behind the camera, so no label
                 // is drawn.
-                if (_camera.transform.InverseTransformPoint(vector + new Vector3(0f, 3 + component.global_unit.scale / 2, 0f)).z > 0f) {
-                    string text = component.global_unit.name_text + "-" + component.global_unit.unit_count;
-                    script_game.DrawText(vector2 + new Vector3(0f, 0f, 0f), text, 0, new Color(component.color.r, component.color.g, component.color.b));
+                if (_camera.transform.InverseTransformPoint(unit_position + new Vector3(0f, 3 + map_unit.global_unit.scale / 2, 0f)).z > 0f) {
+                    script_game.DrawText(screen_point + new Vector3(0f, 0f, 0f), map_unit.global_unit.name_text + "-" + map_unit.global_unit.unit_count, 0, new Color(map_unit.color.r, map_unit.color.g, map_unit.color.b));
                 }
             }
         }

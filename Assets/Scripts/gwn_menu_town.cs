@@ -106,7 +106,7 @@ public class gwn_menu_town : MonoBehaviour {
             button_recruit.down_pressed = false;
             // Recruiting needs a building on unit_1[0] with recruits, and uses unit_price 5.
             // Otherwise help window 12 opens.
-            if (script_windows.unit_1.Count > 0 && (bool)script_windows.unit_1[0].GetComponent<sc_global_build>() &&
+            if (script_windows.unit_1.Count > 0 && script_windows.unit_1[0].GetComponent<sc_global_build>() &&
                 script_windows.unit_1[0].GetComponent<sc_global_build>().recruit.unit.Count > 0) {
                 script_windows.global_unit = script_windows.unit_1[0].GetComponent<sc_global_build>().recruit;
                 script_windows.units_recruit = true;
@@ -121,7 +121,7 @@ public class gwn_menu_town : MonoBehaviour {
         else if (button_mercenary.down_pressed) {
             button_mercenary.down_pressed = false;
             // Same check with the mercenary pool and unit_price 50.
-            if (script_windows.unit_1.Count > 0 && (bool)script_windows.unit_1[0].GetComponent<sc_global_build>() &&
+            if (script_windows.unit_1.Count > 0 && script_windows.unit_1[0].GetComponent<sc_global_build>() &&
                 script_windows.unit_1[0].GetComponent<sc_global_build>().mercenary.unit.Count > 0) {
                 script_windows.global_unit = script_windows.unit_1[0].GetComponent<sc_global_build>().mercenary;
                 script_windows.unit_price = 50;
@@ -142,13 +142,13 @@ public class gwn_menu_town : MonoBehaviour {
             // Clan 0 marks a player with no clan. A player sworn to another clan gets help 3. A
             // clanless player needs (difficulty + 1) * 5 units, e.g. 15 at difficulty 2, before
             // confirm window 9 opens. A member of this clan gets window 9 to leave.
-            sc_global_unit component = script_player.player.GetComponent<sc_global_unit>();
-            if (component.global_unit.clan != 0 && component.global_unit.clan != script_windows.global_unit_1.global_unit.clan) {
+            sc_global_unit player_unit = script_player.player.GetComponent<sc_global_unit>();
+            if (player_unit.global_unit.clan != 0 && player_unit.global_unit.clan != script_windows.global_unit_1.global_unit.clan) {
                 script_windows.help_index = 3;
                 script_windows.ActivateWindow(true, 12, 0, b_1: true);
             }
-            else if (component.global_unit.clan == 0 && component.global_unit.clan != script_windows.global_unit_1.global_unit.clan) {
-                if (component.global_unit.unit_count < (script_info.difficulty + 1) * 5) {
+            else if (player_unit.global_unit.clan == 0 && player_unit.global_unit.clan != script_windows.global_unit_1.global_unit.clan) {
+                if (player_unit.global_unit.unit_count < (script_info.difficulty + 1) * 5) {
                     script_windows.help_index = 17;
                     // help_text_1 carries the required count, prefixed with a space, into the help
                     // text.
@@ -160,7 +160,7 @@ public class gwn_menu_town : MonoBehaviour {
                     script_windows.ActivateWindow(true, 9, 0, b_1: true);
                 }
             }
-            else if (component.global_unit.clan == script_windows.global_unit_1.global_unit.clan) {
+            else if (player_unit.global_unit.clan == script_windows.global_unit_1.global_unit.clan) {
                 script_windows.help_index = 2;
                 script_windows.ActivateWindow(true, 9, 0, b_1: true);
             }
@@ -196,26 +196,26 @@ public class gwn_menu_town : MonoBehaviour {
         // confirm window was open.
         if (script_windows.apply) {
             if (script_windows.apply_index == 1) {
-                sc_global_unit component2 = script_player.player.GetComponent<sc_global_unit>();
-                if (component2.global_unit.clan == 0 && component2.global_unit.clan != script_windows.global_unit_1.global_unit.clan) {
+                sc_global_unit player_unit = script_player.player.GetComponent<sc_global_unit>();
+                if (player_unit.global_unit.clan == 0 && player_unit.global_unit.clan != script_windows.global_unit_1.global_unit.clan) {
                     // Joining resets throne and lord support and calls SetKing with 0 before
                     // taking the town's clan. Respect rises by 5 to 14, since integer Random.Range
                     // excludes its maximum.
                     script_info.throne = 0;
                     script_info.lord_support = 0;
                     script_info.ResetThroneSave();
-                    script_info.SetKing(component2, 0);
-                    component2.NewClan(script_windows.global_unit_1.global_unit.clan);
+                    script_info.SetKing(player_unit, 0);
+                    player_unit.NewClan(script_windows.global_unit_1.global_unit.clan);
                     script_game.AddClanRespect(0, script_windows.global_unit_1.global_unit.clan, Random.Range(5, 15));
                 }
-                else if (component2.global_unit.clan == script_windows.global_unit_1.global_unit.clan) {
+                else if (player_unit.global_unit.clan == script_windows.global_unit_1.global_unit.clan) {
                     // Leaving resets the same state and drops to clan 0 before SetKing with 1. A
                     // war is then recorded between the town's clan and clan 0.
                     script_info.throne = 0;
                     script_info.lord_support = 0;
                     script_info.ResetThroneSave();
-                    component2.NewClan(0);
-                    script_info.SetKing(component2, 1);
+                    player_unit.NewClan(0);
+                    script_info.SetKing(player_unit, 1);
                     script_game.AddDeclareWar(script_windows.global_unit_1.global_unit.clan, 0, 11, string.Empty);
                     Debug.Log("ResetThroneSave");
                 }
@@ -233,7 +233,7 @@ public class gwn_menu_town : MonoBehaviour {
     /// This method only turns the label on.
     /// </summary>
     public void Activate() {
-        if ((bool)lab_arena && script_windows.unit_1[0].GetComponent<sc_global_build>().arena > 0) {
+        if (lab_arena && script_windows.unit_1[0].GetComponent<sc_global_build>().arena > 0) {
             lab_arena.gameObject.SetActive(value: true);
         }
     }

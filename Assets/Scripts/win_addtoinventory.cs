@@ -45,7 +45,7 @@ public class win_addtoinventory : MonoBehaviour
     /// </summary>
     public void AddToInventory(int[] _objects)
     {
-        bool b = false;
+        bool inventory_full = false;
         for (int i = 0; i < _objects.Length; i++)
         {
             if (script_player.inventory.Count < script_player.max_inventory)
@@ -57,12 +57,12 @@ public class win_addtoinventory : MonoBehaviour
             else
             {
                 script_windows.helpbox.Activate(1);
-                b = true;
+                inventory_full = true;
                 break;
             }
         }
 
-        if (b)
+        if (inventory_full)
             return;
         if (inventory.objects.Count > 0 && !gameObject.active)
         {

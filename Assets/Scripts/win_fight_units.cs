@@ -42,13 +42,13 @@ public class win_fight_units : MonoBehaviour
 			this.bar[1].text = this.unit.power + "/" + 100;
 			this.bar[2].text = this.unit.accuracy + "/" + 100;
 			this.bar[3].text = this.armor / 5 + "/" + 100;
-			this.bar[0].count_1 = (float)this.unit.health;
+			this.bar[0].count_1 = this.unit.health;
 			this.bar[0].count_0 = 1000f;
-			this.bar[1].count_1 = (float)this.unit.power;
+			this.bar[1].count_1 = this.unit.power;
 			this.bar[1].count_0 = 100f;
-			this.bar[2].count_1 = (float)this.unit.accuracy;
+			this.bar[2].count_1 = this.unit.accuracy;
 			this.bar[2].count_0 = 100f;
-			this.bar[3].count_1 = (float)this.armor;
+			this.bar[3].count_1 = this.armor;
 			this.bar[3].count_0 = 500f;
 		}
 		// Armor, defence and the preview are rebuilt only while select_list is set; clearing it
@@ -110,8 +110,8 @@ public class win_fight_units : MonoBehaviour
 			this.script_windows.SelectList(0);
 		}
 		// Range(0, 2) gives 0 or 1, so when bows are allowed, bow starts on with even odds.
-		int num = UnityEngine.Random.Range(0, 2);
-		if (this.script_fight.can_bow && num == 0)
+		int bow_roll = UnityEngine.Random.Range(0, 2);
+		if (this.script_fight.can_bow && bow_roll == 0)
 		{
 			this.script_fight.bow = true;
 		}
