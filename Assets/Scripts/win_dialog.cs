@@ -145,7 +145,7 @@ public class win_dialog : MonoBehaviour
     /// </summary>
     private int DialogFunction(int _function)
     {
-        int i = 0;
+        int next_index = 0;
         // Function 1 jumps to entry 1 directly when the talker does not want to talk, and still
         // returns 0.
         if (_function == 1)
@@ -161,17 +161,17 @@ public class win_dialog : MonoBehaviour
             // entry 4.
             if (script_windows.script_man_talk.dialog_fame)
             {
-                i = 4;
+                next_index = 4;
             }
             else if (script_windows.script_man_talk.dialog_want_fame == 0)
             {
-                i = 3;
+                next_index = 3;
             }
             else
             {
                 script_game.AddFame(3);
                 script_windows.script_man_talk.dialog_fame = true;
-                i = 2;
+                next_index = 2;
             }
         }
         else if (_function == 3)
@@ -187,21 +187,21 @@ public class win_dialog : MonoBehaviour
         {
             if (script_windows.script_man_talk.dialog_type_man == 0)
             {
-                i = 10;
+                next_index = 10;
             }
             else if (script_windows.script_man_talk.dialog_want_recruit == 0)
             {
-                i = 3;
+                next_index = 3;
             }
             else if (script_windows.script_man_talk.dialog_want_recruit == 1)
             {
-                i = 6;
+                next_index = 6;
                 // Entry 6 shows the talker's debt in its money label.
-                dialog[i].money = script_windows.script_man_talk.dialog_dept;
+                dialog[next_index].money = script_windows.script_man_talk.dialog_dept;
             }
             else if (script_windows.script_man_talk.dialog_want_recruit == 10)
             {
-                i = 7;
+                next_index = 7;
             }
             else
             {
@@ -219,45 +219,45 @@ public class win_dialog : MonoBehaviour
                         script_windows.script_man_talk.dialog_want_recruit = 10;
                         script_info.AddMoney(-price);
                         script_game.Save();
-                        i = 5;
+                        next_index = 5;
                     }
                     else
                     {
-                        i = 9;
+                        next_index = 9;
                     }
                 }
                 else
                 {
-                    i = 8;
+                    next_index = 8;
                 }
             }
         }
         else if (_function == 5)
         {
-            int num2 = (int)(script_windows.script_man_talk.script_man.unit.price_index *
+            int price = (int)(script_windows.script_man_talk.script_man.unit.price_index *
                              script_windows.script_man_talk.script_man.level * 5 / 2f);
             // Function 5 requires and charges the recruit price plus the debt together.
-            if (script_info.money >= num2 + script_windows.script_man_talk.dialog_dept)
+            if (script_info.money >= price + script_windows.script_man_talk.dialog_dept)
             {
                 if (script_game.AddSolder(script_windows.script_man_talk.script_man.clan,
                         script_windows.script_man_talk.script_man.type))
                 {
                     script_windows.script_man_talk.dialog_want_recruit = 10;
-                    script_info.AddMoney(-(num2 + script_windows.script_man_talk.dialog_dept));
+                    script_info.AddMoney(-(price + script_windows.script_man_talk.dialog_dept));
                     script_game.Save();
-                    i = 5;
+                    next_index = 5;
                 }
                 else
                 {
-                    i = 9;
+                    next_index = 9;
                 }
             }
             else
             {
-                i = 8;
+                next_index = 8;
             }
         }
 
-        return i;
+        return next_index;
     }
 }

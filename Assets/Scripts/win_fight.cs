@@ -33,36 +33,36 @@ public class win_fight : MonoBehaviour
 				{
 					// Picks a random unit, then a second index within two places of it. The second
 					// index is clamped to the array and moved off the first. Example: 5 units,
-					// num2 = 4, num3 drawn as 6, clamped to 4, equal to num2, so it becomes 3. The
-					// clan needs at least two units.
-					int num = this.script_info.clan[this.clan].units.Length;
-					int num2 = UnityEngine.Random.Range(0, num);
-					int num3 = UnityEngine.Random.Range(num2 - 2, num2 + 3);
-					if (num3 >= num)
+					// first_index = 4, second_index drawn as 6, clamped to 4, equal to first_index,
+					// so it becomes 3. The clan needs at least two units.
+					int unit_count = this.script_info.clan[this.clan].units.Length;
+					int first_index = UnityEngine.Random.Range(0, unit_count);
+					int second_index = UnityEngine.Random.Range(first_index - 2, first_index + 3);
+					if (second_index >= unit_count)
 					{
-						num3 = num - 1;
+						second_index = unit_count - 1;
 					}
-					else if (num3 < 0)
+					else if (second_index < 0)
 					{
-						num3 = 0;
+						second_index = 0;
 					}
-					if (num2 == num3)
+					if (first_index == second_index)
 					{
-						if (num3 + 1 < num)
+						if (second_index + 1 < unit_count)
 						{
-							num3++;
+							second_index++;
 						}
 						else
 						{
-							num3--;
+							second_index--;
 						}
 					}
 					// Type 1 tells win_fight_units that units holds exactly the two fighters to
 					// bet on.
 					this.script_units.type = 1;
 					this.script_units.units = new ClassGlobalUnit[2];
-					this.script_units.units[0] = this.script_info.clan[this.clan].units[num2];
-					this.script_units.units[1] = this.script_info.clan[this.clan].units[num3];
+					this.script_units.units[0] = this.script_info.clan[this.clan].units[first_index];
+					this.script_units.units[1] = this.script_info.clan[this.clan].units[second_index];
 					this.script_windows.ActivateWindow(true, 14, 1, false, true, false);
 				}
 			}

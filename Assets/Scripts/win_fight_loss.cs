@@ -61,40 +61,40 @@ public class win_fight_loss : MonoBehaviour
 	/// </summary>
 	private void CalculateLoss(ClassAutoFightUnit _unit)
 	{
-		int num = 0;
+		int step_count = 0;
 		this.list_0.Reset();
 		this.list_1.Reset();
 		if (_unit.unit_0.Count > 0)
 		{
 			for (int i = 0; i < _unit.unit_0.Count; i++)
 			{
-				ClassGlobalTypeUnit classGlobalTypeUnit = _unit.unit_0[i];
-				bool flag = false;
+				ClassGlobalTypeUnit fallen_unit = _unit.unit_0[i];
+				bool found = false;
 				for (int j = 0; j < this.loss_unit.unit_0.Count; j++)
 				{
-					// num counts inner-loop steps across both sides. Past 100000 the method logs
-					// and returns, leaving lists and labels partly filled.
-					num++;
-					if (num > 100000)
+					// step_count counts inner-loop steps across both sides. Past 100000 the method
+					// logs and returns, leaving lists and labels partly filled.
+					step_count++;
+					if (step_count > 100000)
 					{
 						Debug.Log("Error0");
 						return;
 					}
-					ClassGlobalTypeUnit classGlobalTypeUnit2 = this.loss_unit.unit_0[j];
-					if (classGlobalTypeUnit.clan == classGlobalTypeUnit2.clan && classGlobalTypeUnit.type == classGlobalTypeUnit2.type)
+					ClassGlobalTypeUnit loss_entry = this.loss_unit.unit_0[j];
+					if (fallen_unit.clan == loss_entry.clan && fallen_unit.type == loss_entry.type)
 					{
-						classGlobalTypeUnit2.count++;
-						flag = true;
+						loss_entry.count++;
+						found = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!found)
 				{
-					ClassGlobalTypeUnit classGlobalTypeUnit3 = new ClassGlobalTypeUnit();
-					classGlobalTypeUnit3.clan = classGlobalTypeUnit.clan;
-					classGlobalTypeUnit3.type = classGlobalTypeUnit.type;
-					classGlobalTypeUnit3.count = 1;
-					this.loss_unit.unit_0.Add(classGlobalTypeUnit3);
+					ClassGlobalTypeUnit new_entry = new ClassGlobalTypeUnit();
+					new_entry.clan = fallen_unit.clan;
+					new_entry.type = fallen_unit.type;
+					new_entry.count = 1;
+					this.loss_unit.unit_0.Add(new_entry);
 				}
 			}
 		}
@@ -102,92 +102,62 @@ public class win_fight_loss : MonoBehaviour
 		{
 			for (int k = 0; k < _unit.unit_1.Count; k++)
 			{
-				ClassGlobalTypeUnit classGlobalTypeUnit4 = _unit.unit_1[k];
-				bool flag2 = false;
+				ClassGlobalTypeUnit fallen_unit = _unit.unit_1[k];
+				bool found = false;
 				for (int l = 0; l < this.loss_unit.unit_1.Count; l++)
 				{
-					num++;
-					if (num > 100000)
+					step_count++;
+					if (step_count > 100000)
 					{
 						Debug.Log("Error1");
 						return;
 					}
-					ClassGlobalTypeUnit classGlobalTypeUnit5 = this.loss_unit.unit_1[l];
-					if (classGlobalTypeUnit4.clan == classGlobalTypeUnit5.clan && classGlobalTypeUnit4.type == classGlobalTypeUnit5.type)
+					ClassGlobalTypeUnit loss_entry = this.loss_unit.unit_1[l];
+					if (fallen_unit.clan == loss_entry.clan && fallen_unit.type == loss_entry.type)
 					{
-						classGlobalTypeUnit5.count++;
-						flag2 = true;
+						loss_entry.count++;
+						found = true;
 						// Setting l to 1000 ends the scan after the first match, provided the list
 						// has fewer than 1000 entries.
 						l = 1000;
 					}
 				}
-				if (!flag2)
+				if (!found)
 				{
-					ClassGlobalTypeUnit classGlobalTypeUnit6 = new ClassGlobalTypeUnit();
-					classGlobalTypeUnit6.clan = classGlobalTypeUnit4.clan;
-					classGlobalTypeUnit6.type = classGlobalTypeUnit4.type;
-					classGlobalTypeUnit6.count = 1;
-					this.loss_unit.unit_1.Add(classGlobalTypeUnit6);
+					ClassGlobalTypeUnit new_entry = new ClassGlobalTypeUnit();
+					new_entry.clan = fallen_unit.clan;
+					new_entry.type = fallen_unit.type;
+					new_entry.count = 1;
+					this.loss_unit.unit_1.Add(new_entry);
 				}
 			}
 		}
-		int num2 = 0;
+		int lost_count_0 = 0;
 		for (int m = 0; m < this.loss_unit.unit_0.Count; m++)
 		{
-			ClassGlobalTypeUnit classGlobalTypeUnit7 = this.loss_unit.unit_0[m];
-			string text = string.Concat(new object[]
-			{
-				this.language.unit_type.language[this.language.language].text[this.script_info.clan[classGlobalTypeUnit7.clan].units[classGlobalTypeUnit7.type].name_index],
-				"-",
-				this.script_info.clan[classGlobalTypeUnit7.clan].nation,
-				"(",
-				classGlobalTypeUnit7.count,
-				")"
-			});
-			this.list_0.names.Add(text);
-			num2 += classGlobalTypeUnit7.count;
+			ClassGlobalTypeUnit loss_entry = this.loss_unit.unit_0[m];
+			this.list_0.names.Add(this.language.unit_type.language[this.language.language].text[this.script_info.clan[loss_entry.clan].units[loss_entry.type].name_index] + "-" + this.script_info.clan[loss_entry.clan].nation + "(" + loss_entry.count + ")");
+			lost_count_0 += loss_entry.count;
 		}
-		this.lab_loss_0.text = string.Concat(new object[]
-		{
-			this.language.gwn_other.language[this.language.language].text[9],
-			" (",
-			num2,
-			")"
-		});
-		int num3 = 0;
+		this.lab_loss_0.text = this.language.gwn_other.language[this.language.language].text[9] + " (" + lost_count_0 + ")";
+		int lost_count_1 = 0;
 		for (int n = 0; n < this.loss_unit.unit_1.Count; n++)
 		{
-			ClassGlobalTypeUnit classGlobalTypeUnit8 = this.loss_unit.unit_1[n];
-			string text2 = string.Concat(new object[]
-			{
-				this.language.unit_type.language[this.language.language].text[this.script_info.clan[classGlobalTypeUnit8.clan].units[classGlobalTypeUnit8.type].name_index],
-				"-",
-				this.script_info.clan[classGlobalTypeUnit8.clan].nation,
-				"(",
-				classGlobalTypeUnit8.count,
-				")"
-			});
-			this.list_1.names.Add(text2);
-			num3 += classGlobalTypeUnit8.count;
+			ClassGlobalTypeUnit loss_entry = this.loss_unit.unit_1[n];
+			this.list_1.names.Add(this.language.unit_type.language[this.language.language].text[this.script_info.clan[loss_entry.clan].units[loss_entry.type].name_index] + "-" + this.script_info.clan[loss_entry.clan].nation + "(" + loss_entry.count + ")");
+			lost_count_1 += loss_entry.count;
 		}
-		this.lab_loss_1.text = string.Concat(new object[]
-		{
-			this.language.gwn_other.language[this.language.language].text[10],
-			" (",
-			num3,
-			")"
-		});
+		this.lab_loss_1.text = this.language.gwn_other.language[this.language.language].text[10] + " (" + lost_count_1 + ")";
 		if (this.script_fight.script_fi)
 		{
-			// spirit = (side-1 losses − 1.5 × side-0 losses) × 2, truncated. Example: num3 = 10
-			// and num2 = 4 give (10 − 6) × 2 = 8.
-			this.script_fight.script_fi.info.spirit = (num3 - (int)((float)num2 * 1.5f)) * 2;
-			// num4 is player_count / (friend_count + player_count), the player's share of the
-			// allies. Stamina is num3 × share × 5. Example: 2 players, 2 friends and 10 losses
-			// give 0.5 × 50 = 25.
-			float num4 = 1f / ((float)(this.script_fight.script_fi.info.friend_count + this.script_fight.script_fi.info.player_count) / (float)this.script_fight.script_fi.info.player_count);
-			this.script_fight.script_fi.info.stamina = (int)((float)num3 * num4 * 5f);
+			// spirit = (side-1 losses − 1.5 × side-0 losses) × 2, truncated. Example:
+			// lost_count_1 = 10 and lost_count_0 = 4 give (10 − 6) × 2 = 8.
+			this.script_fight.script_fi.info.spirit = (lost_count_1 - (int)(lost_count_0 * 1.5f)) * 2;
+			// player_share is player_count / (friend_count + player_count), the player's share of
+			// the allies. Stamina is lost_count_1 × share × 5. Example: 2 players, 2 friends and 10
+			// losses give 0.5 × 50 = 25.
+			float player_share = 1f / ((float)(this.script_fight.script_fi.info.friend_count + this.script_fight.script_fi.info.player_count) / this.script_fight.script_fi.info.player_count);
+			this.script_fight.script_fi.info.stamina = (int)(lost_count_1 * player_share * 5f);
 		}
 	}
 
