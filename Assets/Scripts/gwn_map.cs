@@ -88,11 +88,11 @@ public class gwn_map : MonoBehaviour {
                 if (view.magnitude > 0f) {
                     // Pan speed scales with zoom: with distance.x at 20 the factor is 1 at size 20
                     // and 5 at size 100, so a drag covers similar screen distance at any zoom.
-                    _camera.transform.position += new Vector3((0f - view.x) * (_camera.orthographicSize / distance.x), 0f, (0f - view.y) * (_camera.orthographicSize / distance.x));
+                    _camera.transform.position += new Vector3(-view.x * (_camera.orthographicSize / distance.x), 0f, -view.y * (_camera.orthographicSize / distance.x));
                 }
             }
             else if (Input.GetKey(KeyCode.Mouse0)) {
-                _camera.transform.position += new Vector3(Input.GetAxis("Mouse Y") * (_camera.orthographicSize / distance.x), 0f, (0f - Input.GetAxis("Mouse X")) * (_camera.orthographicSize / distance.x));
+                _camera.transform.position += new Vector3(Input.GetAxis("Mouse Y") * (_camera.orthographicSize / distance.x), 0f, -Input.GetAxis("Mouse X") * (_camera.orthographicSize / distance.x));
             }
 
             // size_x_max.x serves as the upper limit for x and size_x_max.y as the lower.
@@ -186,10 +186,10 @@ public class gwn_map : MonoBehaviour {
         icon_target.position = script_player.target.position;
         float target_distance = Vector3.Distance(script_game.script_unit.transform.position, script_player.target.position);
         if (target_distance > 50f) {
-            icon_target.gameObject.SetActive(value: true);
+            icon_target.gameObject.SetActive(true);
         }
         else {
-            icon_target.gameObject.SetActive(value: false);
+            icon_target.gameObject.SetActive(false);
         }
     }
 
@@ -228,7 +228,7 @@ public class gwn_map : MonoBehaviour {
                 // A negative z in camera space means the point is behind the camera, so no label
                 // is drawn.
                 if (_camera.transform.InverseTransformPoint(unit_position + new Vector3(0f, 3 + map_unit.global_unit.scale / 2, 0f)).z > 0f) {
-                    script_game.DrawText(screen_point + new Vector3(0f, 0f, 0f), map_unit.global_unit.name_text + "-" + map_unit.global_unit.unit_count, 0, new Color(map_unit.color.r, map_unit.color.g, map_unit.color.b));
+                    script_game.DrawText(screen_point, map_unit.global_unit.name_text + "-" + map_unit.global_unit.unit_count, 0, new Color(map_unit.color.r, map_unit.color.g, map_unit.color.b));
                 }
             }
         }

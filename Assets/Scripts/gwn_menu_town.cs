@@ -176,7 +176,7 @@ public class gwn_menu_town : MonoBehaviour {
         }
         else if (button_wait.down_pressed) {
             button_wait.down_pressed = false;
-            script_windows.global_unit_0.GetComponent<sc_global_move>().Hide(b_0: true, script_windows.global_unit_1.transform);
+            script_windows.global_unit_0.GetComponent<sc_global_move>().Hide(_hide: true, script_windows.global_unit_1.transform);
             script_windows.ActivateWindow(false, 0, 0, b_1: true);
         }
         else if (button_ships && button_ships.down_pressed) {

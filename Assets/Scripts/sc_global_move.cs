@@ -54,14 +54,14 @@ public class sc_global_move : MonoBehaviour {
 		Go (friend.transform.position, friend.transform);
 	}
 
-	// b_0 true puts the army inside town t (it stops and its renderers turn off); false shows it.
-	public void Hide (bool b_0, Transform t) {
-		hide = b_0;
-		if (b_0) {
+	// _hide true puts the army inside town t (it stops and its renderers turn off); false shows it.
+	public void Hide (bool _hide, Transform t) {
+		hide = _hide;
+		if (_hide) {
 			go = false;
 			transform.position = t.position;
 		}
-		foreach (Renderer r in GetComponentsInChildren<Renderer> ()) r.enabled = !b_0;
+		foreach (Renderer r in GetComponentsInChildren<Renderer> ()) r.enabled = !_hide;
 	}
 
 	public void CreateDefaultIcon () {
