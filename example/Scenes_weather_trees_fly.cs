@@ -4,7 +4,7 @@ using UnityEngine;
 // The scenes of the sky and clock (weather), the tree editor (trees) and the free camera (fly).
 public static partial class Scenes
 {
-	static void RegisterWeatherTrees ()
+	static void RegisterWeatherTreesFly ()
 	{
 		scenes ["weather"] = Weather;
 		scenes ["trees"] = Trees;
